@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BossMukuro : BossObj
+{
+    const int Head = 0;
+    const int Body = 1;
+    const int Weapon1 = 2;//むくろ
+    const int Weapon2 = 3;//ほね
+    const int Weapon3 = 4;//どくろ
+    const int Weapon4 = 5;//ぼーん
+    const int Weapon5 = 6;//メイド
+    const int Weapon6 = 7;//よみ
+
+    const float BaseY = 15f;
+    const float BaseX = 50f;
+    public BossMukuro()
+    {
+    }
+
+    public override void firstMove()
+    {
+        SerifuDataList = new List<SerifuData>();
+        Vector3 serifuPoint = new Vector3(180, 315f, 5);
+        SerifuDataList.Add(new SerifuData(new string[] { "くかか！よくきたな肉ども！\n俺こそが四天王アシュラムクロ", "お前らも俺と同じ骨に\nしてやろう！きえぇぇー！" }, StageDataBase.STAGE_RANK.BOSS, 1, serifuPoint));
+
+        SerifuDataList.Add(new SerifuData(new string[] { "この俺は不死身！\nさあ骨に変えてやろう！" }, StageDataBase.STAGE_RANK.RAID, 1, serifuPoint));
+        SerifuDataList.Add(new SerifuData(new string[] { "死ねば死ぬほどパワーアップ！\nきえぇぇー！" }, StageDataBase.STAGE_RANK.RAID, 10, serifuPoint));
+        SerifuDataList.Add(new SerifuData(new string[] { "そろそろ骨折が多くなってきたぜ\nいい加減殴るのはやめてくれ！" }, StageDataBase.STAGE_RANK.RAID, 30, serifuPoint));
+
+        List<EnemyMove> enemyList = getBossAttackPointList();
+        enemyList[0].setName("しゃれこうべ");
+        enemyList[0].EnemyAttack.StartEnemyAttack(false, Random.Range(5f, 10f), new EnemyWeapon.EnemyWeaponStatus(0f, 0));
+        enemyList[0].setId(51);
+
+        enemyList[1].setName("ほねそうこう");
+        enemyList[1].setId(52);
+        enemyList[1].EnemyAttack.StartEnemyAttack(false, Random.Range(1f, 6f), new EnemyWeapon.EnemyWeaponStatus(0f, 0));
+
+        //武器関係
+        float minTime = 8f;
+        float maxTime = 12f;
+        float road = 8f;
+        int weaponIndex = 4;
+
+        enemyList[2].setName("名刀むくろ");
+        enemyList[2].setId(53);
+        enemyList[2].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[3].setName("名刀ほね");
+        enemyList[3].setId(53);
+        enemyList[3].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[4].setName("名刀どくろ");
+        enemyList[4].setId(53);
+        enemyList[4].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[5].setName("名刀ぼーん");
+        enemyList[5].setId(53);
+        enemyList[5].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[6].setName("名刀めいど");
+        enemyList[6].setId(53);
+        enemyList[6].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[7].setName("名刀よみ");
+        enemyList[7].setId(53);
+        enemyList[7].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+
+        targetOrderList = new List<int>();
+        targetOrderList.Add(Weapon1);
+        targetOrderList.Add(Weapon2);
+        targetOrderList.Add(Weapon3);
+        targetOrderList.Add(Body);
+        targetOrderList.Add(Weapon4);
+        targetOrderList.Add(Weapon5);
+        targetOrderList.Add(Weapon6);
+        targetOrderList.Add(Head);
+        StartCoroutine(FirstBossMove());
+        transform.localPosition = new Vector3(1000, BaseY, 100f);
+
+        animeObj.Play("first");
+        foreach (var boss in AttackPoints)
+        {
+            BossAnimationObj bossObj = boss as BossAnimationObj;
+            bossObj.SetAnimation(animeObj);
+        }
+        base.firstMove();
+    }
+
+    public override void InitHitPoint(long life, long gold, int level)
+    {
+        base.InitHitPoint(life, gold, level);
+
+        AttackPoints[0].SetMaxHP(life * 20 / 100);
+        AttackPoints[1].SetMaxHP(life * 30 / 100);
+        AttackPoints[2].SetMaxHP(life * 05 / 100);
+        AttackPoints[3].SetMaxHP(life * 05 / 100);
+        AttackPoints[4].SetMaxHP(life * 10 / 100);
+        AttackPoints[5].SetMaxHP(life * 10 / 100);
+        AttackPoints[6].SetMaxHP(life * 10 / 100);
+        AttackPoints[7].SetMaxHP(life * 10 / 100);
+    }
+
+
+    public System.Collections.IEnumerator FirstBossMove()
+    {
+        yield return new WaitForSeconds(0.01f);
+
+        iTween.MoveTo(gameObject, iTween.Hash("x", BaseX, "time", 0.5f));
+        animeObj.Play("first");
+        yield return new WaitForSeconds(0.5f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.AxGesture, false, 1, 0.8f);
+        yield return new WaitForSeconds(0.2f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.AxGesture, false, 1, 0.8f);
+        yield return new WaitForSeconds(0.2f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.AxGesture, false, 1, 0.8f);
+        yield return new WaitForSeconds(0.2f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.AxGesture, false, 1, 0.8f);
+        yield return new WaitForSeconds(0.2f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.AxGesture, false, 1, 0.8f);
+        yield return new WaitForSeconds(0.2f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.AxGesture, false, 1, 0.8f);
+        yield return new WaitForSeconds(0.6f);
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.MukuroVoice, true, 1, 0.8f);
+        yield return new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(2f);
+        animeObj.Play("normal");
+        bossStart();
+    }
+
+    void EffectCreate(float x, float y)
+    {
+
+        SoundManager.main.Play(SoundManager.SOUND_TYPE.ground);
+        ShackManager.getInstance().shake(15.1f);
+        var eff = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
+        Vector3 pos = gameObject.transform.localPosition;
+        pos.x += x;
+        pos.y += y;
+        eff.transform.localPosition = pos;
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+
+
+public class HomeDropMaster : CsvLoadBase {
+	
+	
+	private List<DropData> dropData;
+	
+	
+	public void Loadig(){
+		
+		dropData = new List<DropData>();
+		StartLoadCard(dropData,"privateHome_master");
+			
+	}
+	
+	public List<DropData> GetPrivateHomeDrop(){
+		return dropData;
+	}
+	
+	
+	private void StartLoadCard(List<DropData> dropList,string fileName){
+		
+		TextAsset asset = Resources.Load(string.Format("Master/{0}", fileName)) as TextAsset;
+		ArrayList csvTest4 = Library.ConvertCSV(asset.ToString());
+		foreach(ArrayList csvData in csvTest4){
+			DropData work = new DropData();
+			string [] testData = (string [])csvData.ToArray (typeof(string));
+			LoadDropItemData(work,testData,1);
+			dropList.Add(work);
+		}
+		asset = null;
+	}
+	
+	
+	
+}
