@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+
+//===============================================================
+/// <summary>
+/// プレイヤーのコマンド: tap NAME / touch X Y / wait S / show / quit
+/// </summary>
+//===============================================================
+public static class Commands
+{
+	/// <summary>Clears the engine and opens the first scene.</summary>
+	public static void Start()
+	{
+		Engine.Clear();
+		Engine.SceneLoader = Scenes.Load;
+		Scenes.Load("title");
+		Engine.Step();
+	}
+
+	/// <summary>Runs one command line; false on quit.</summary>
+	public static bool Execute(string line, TextWriter output)
+	{
+		string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return true;
+		switch (words[0])
+		{
+			case "tap":
+				if (words.Length < 2) break;
+				output.WriteLine(Tap(words[1]));
+				return true;
+			case "touch":
+				if (words.Length < 3) break;
+				Input.SetTouch(Num(words[1]), Num(words[2]));
+				Engine.Step();
+				return true;
+			case "wait":
+				if (words.Length < 2) break;
+				for (int i = (int)Math.Round(Num(words[1]) / Engine.FrameTime); i > 0; i--) Engine.Step();
+				return true;
+			case "show":
+				foreach (string s in Show()) output.WriteLine(s);
+				return true;
+			case "quit":
+				return false;
+		}
+		output.WriteLine("commands: tap NAME | touch X Y | wait S | show | quit");
+		return true;
+	}
+
+	static float Num(string s)
+	{
+		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+
+	static string Path(GameObject go)
+	{
+		string path = go.name;
+		for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
+		return path;
+	}
+
+	public static string Tap(string name)
+	{
+		List<UIButton> found = new List<UIButton>();
+		foreach (GameObject go in Engine.Objects())
+		{
+			UIButton b = go.GetComponent<UIButton>();
+			if (b != null && (go.name == name || Path(go) == name || Path(go).EndsWith("/" + name))) found.Add(b);
+		}
+		UIButton target = found.LastOrDefault(b => b.gameObject.activeInHierarchy && b.enabled);
+		if (target == null)
+		{
+			return found.Any(b => b.gameObject.activeInHierarchy) ? "refused: " + name + " is disabled" : "refused: no button " + name;
+		}
+		EventDelegate.Execute(target.onClick);
+		Engine.Step();
+		return "tapped " + Path(target.gameObject);
+	}
+
+	public static List<string> Show()
+	{
+		List<string> lines = new List<string> { "scene " + Scenes.Current };
+		foreach (GameObject go in Engine.Objects())
+		{
+			if (!go.activeInHierarchy) continue;
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && label.enabled && label.text != "") lines.Add(Path(go) + ": " + label.text.Replace("\n", " / "));
+			TextMesh mesh = go.GetComponent<TextMesh>();
+			if (mesh != null && mesh.text != "") lines.Add(Path(go) + ": " + mesh.text.Replace("\n", " / "));
+			UIButton button = go.GetComponent<UIButton>();
+			if (button != null) lines.Add(Path(go) + (button.enabled ? " [button]" : " [button, off]"));
+		}
+		return lines;
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using StandIn;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+//===============================================================
+/// <summary>
+/// テスト用: 新しい PlayerPrefs ファイルでプレイヤーを動かす
+/// </summary>
+//===============================================================
+public class GameRun
+{
+	public readonly List<string> Loaded = new List<string>();
+	public readonly StringWriter Output = new StringWriter();
+
+	/// <summary>A player on a fresh PlayerPrefs file (or the given one), at the title.</summary>
+	public GameRun(string prefsFile = null)
+	{
+		Environment.SetEnvironmentVariable("YUDORA_PREFS", prefsFile ?? Path.Combine(Path.GetTempPath(), "yudora-test-" + Guid.NewGuid() + ".prefs"));
+		PlayerPrefs.Reload();
+		Time.timeScale = 1f;
+		Engine.Exceptions.Clear();
+		Commands.Start();
+		Engine.SceneLoader = scene =>
+		{
+			Loaded.Add(scene);
+			Scenes.Load(scene);
+		};
+	}
+
+	public string Do(params string[] lines)
+	{
+		foreach (string line in lines) Commands.Execute(line, Output);
+		return Output.ToString();
+	}
+}
