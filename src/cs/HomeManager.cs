@@ -1,0 +1,7 @@
+// SKELETON: 中身は各 issue で書く
+using UnityEngine;
+
+public class HomeManager : MonoBehaviour
+{
+	public HomeDropMaster HomeDropMasterData;
+}
