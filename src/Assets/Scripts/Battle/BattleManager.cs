@@ -1,8 +1,19 @@
-// SKELETON: 中身は各 issue で書く
 using UnityEngine;
 
+//===============================================================
+/// <summary>
+/// バトル: 選んだステージとプレイヤーのHP(タイマー)を持つ
+/// </summary>
+//===============================================================
 public class BattleManager : MonoBehaviour
 {
+	//UI_STAGESEL で選んだステージ
 	public int NowStageId;
-	public BattleTimer GetBattleTimer() { throw new System.NotImplementedException(); }
+
+	BattleTimer battleTimer = new BattleTimer();
+
+	public BattleTimer GetBattleTimer()
+	{
+		return battleTimer;
+	}
 }
