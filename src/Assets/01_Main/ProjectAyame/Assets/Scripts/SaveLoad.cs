@@ -48,11 +48,11 @@ public static class SaveLoad
 	public static SaveLoad_Ranking RankingData;
 	public const int MAX_PARTY_NUM = 3;
 	public enum SAVE_KIND { KIND_FREE_RESET, KIND_STAGE_CLEAR, CONFIG_GUM_GETCHECK }
-	public enum SAVE_LONG_KIND { KIND_LONG_STAGE_RESET, KIND_LONG_RANDOM_STAGE_RESET }
+	public enum SAVE_LONG_KIND { KIND_LONG_STAGE_RESET, KIND_LONG_RANDOM_STAGE_RESET = 14 }
 	public static void AddLose() { throw new System.NotImplementedException(); }
 	public static int AddSkillAwakeningPar(int chara, int skill, int par) { throw new System.NotImplementedException(); }
 	public static int CalculationAddSkillAwakeningPoint(int chara, int skill) { throw new System.NotImplementedException(); }
-	public static long CalculationBattlePoint() { throw new System.NotImplementedException(); }
+	public static long CalculationBattlePoint() { return MySystemData.battlePoint; }
 	public static int GetAwakeningPower(int skill, SkillStatusFixingManager.CHARA_KIND chara, int level) { throw new System.NotImplementedException(); }
 	public static int GetLose() { throw new System.NotImplementedException(); }
 	public static float GetPlayerAttakPar(SkillStatusFixingManager.CHARA_KIND chara) { throw new System.NotImplementedException(); }
@@ -63,18 +63,18 @@ public static class SaveLoad
 	public static int GetSkillLevelPower(int skill, SkillStatusFixingManager.CHARA_KIND chara) { throw new System.NotImplementedException(); }
 	public static int GetSkillMaxLevel(int chara, int skill) { throw new System.NotImplementedException(); }
 	public static int GetSkillUIDamage(int skill, SkillStatusFixingManager.CHARA_KIND chara) { throw new System.NotImplementedException(); }
-	public static int GetTutorialHelp() { throw new System.NotImplementedException(); }
+	public static int GetTutorialHelp() { return MySystemData.tutorialHelp; }
 	public static string GetUserName() { throw new System.NotImplementedException(); }
 	public static int Get_Party_List(int index) { throw new System.NotImplementedException(); }
-	public static bool IsOK_ResetSpecialShuffle() { throw new System.NotImplementedException(); }
+	public static bool IsOK_ResetSpecialShuffle() { return getRestTimeSpan((int)SAVE_LONG_KIND.KIND_LONG_RANDOM_STAGE_RESET).TotalMinutes >= 30; }
 	public static bool IsOkCharaLevelUp() { throw new System.NotImplementedException(); }
 	public static bool IsOkSkillLevelUp(int chara) { throw new System.NotImplementedException(); }
-	public static bool IsOneDayCheck(SAVE_LONG_KIND kind) { throw new System.NotImplementedException(); }
+	public static bool IsOneDayCheck(SAVE_LONG_KIND kind) { return new System.DateTime(MySystemData.saveDataValLong[(int)kind]).Date != System.DateTime.Now.Date; }
 	public static void SetTutorialFirstHelp(int val) { throw new System.NotImplementedException(); }
 	public static void addBossStage(int id) { throw new System.NotImplementedException(); }
 	public static void add_skill_Levels(int chara, int skill) { throw new System.NotImplementedException(); }
-	public static List<int> getRaidStageList() { throw new System.NotImplementedException(); }
-	public static System.TimeSpan getRestTimeSpan(int kind) { throw new System.NotImplementedException(); }
+	public static List<int> getRaidStageList() { return MySystemData.raidStageList; }
+	public static System.TimeSpan getRestTimeSpan(int kind) { return new System.TimeSpan(System.DateTime.Now.Ticks - MySystemData.saveDataValLong[kind]); }
 	public static int getSkillLevelUpMoney(int chara, int skill) { throw new System.NotImplementedException(); }
 	public static List<int> get_player_Id_List() { throw new System.NotImplementedException(); }
 	public static int get_skill_Level(int chara, int skill) { throw new System.NotImplementedException(); }
