@@ -44,9 +44,11 @@ public class QuestRuleTests
 		}
 		Assert.Equal(BossManager.BOSS_TYPE.BossDarkKing, master.GetStage(204).bossType);
 		Assert.Equal(BossManager.BOSS_TYPE.BossDragon, master.GetStage(205).bossType);
+		SpecialItemDataBase items = new SpecialItemDataBase();
 		foreach (StageDataBase s in master.GetStageList(StageDataBase.STAGE_RANK.NORMAL).Concat(master.GetStageList(StageDataBase.STAGE_RANK.RAID)))
 		{
 			Assert.Contains(s.dropData.TreasureDataList, d => d.itemKind == TreasureBoxDataBase.ITEM_KIND.ITEM_SPECIAL);
+			Assert.All(s.dropData.TreasureDataList.FindAll(d => d.itemKind == TreasureBoxDataBase.ITEM_KIND.ITEM_SPECIAL), d => Assert.NotNull(items.GetItemData(d.itemId)));
 			Assert.True(s.stageId < 300 && (s.StageLvOpen == null || master.GetStage(s.StageLvOpen.StageId) != null));
 		}
 		Assert.Equal(EnemyStatus.ENEMY_TYPE.Slime2, master.GetStage(1).leader);
