@@ -10,6 +10,33 @@ public static class SaveLoad
 {
 	const string SYSTEM_KEY = "SaveSystemData";
 
+	//パーティの人数
+	public const int MAX_PARTY_NUM = 3;
+	//パーティの空き
+	public const int PARTY_EMPTY = 100;
+	//キャラ1人のスキルの数
+	public const int SKILL_NUM = 6;
+
+	//汎用の値 (SaveSystemData.saveDataVal の添字)
+	public enum SAVE_KIND
+	{
+		CONFIG_GUM_GETCHECK,
+		KIND_FREE_RESET,
+		KIND_STAGE_CLEAR,
+		KIND_FREE_GACHA,
+		MAX,
+	}
+
+	//時刻 (SaveSystemData.saveDataValLong の添字, DateTime の Ticks)
+	//12 と 14 は UI が数のまま getRestTimeSpan に渡すのでこの番号にする
+	public enum SAVE_LONG_KIND
+	{
+		KIND_LONG_STAGE_RESET = 0,
+		KIND_LONG_FREE_GACHA = 12,
+		KIND_LONG_RANDOM_STAGE_RESET = 14,
+		MAX,
+	}
+
 	public static SaveSystemData MySystemData;
 
 	//セーブデータを読む。なければ新しく作る
