@@ -9,6 +9,8 @@ using System.Collections.Generic;
 public static class SaveLoad
 {
 	const string SYSTEM_KEY = "SaveSystemData";
+	const string MATERIAL_KEY = "SaveLoadMaterial";
+	const string CHARA_STATUS_KEY = "SaveLoadCharaStatus";
 
 	//パーティの人数
 	public const int MAX_PARTY_NUM = 3;
@@ -38,6 +40,12 @@ public static class SaveLoad
 	}
 
 	public static SaveSystemData MySystemData;
+	public static SaveLoadMaterial MaterialData;
+	public static SaveLoadCharaStatus CharaStatusData;
+
+	//MySystemData を見る窓口 (これ自体は保存しない)
+	public static SaveLoad_Ranking RankingData;
+	public static SaveLoadGacha GachaData;
 
 	//セーブデータを読む。なければ新しく作る
 	public static void InitializeAuto()
@@ -45,6 +53,9 @@ public static class SaveLoad
 		if (ASerialize.Exist(SYSTEM_KEY))
 		{
 			MySystemData = ASerialize.Load<SaveSystemData>(SYSTEM_KEY);
+			MaterialData = ASerialize.Load<SaveLoadMaterial>(MATERIAL_KEY);
+			CharaStatusData = ASerialize.Load<SaveLoadCharaStatus>(CHARA_STATUS_KEY);
+			SettingSystemDataView();
 		}
 		else
 		{
@@ -56,16 +67,43 @@ public static class SaveLoad
 	public static void _InitializeSaveData()
 	{
 		MySystemData = new SaveSystemData();
+		MaterialData = new SaveLoadMaterial();
+		CharaStatusData = new SaveLoadCharaStatus();
+		SettingSystemDataView();
 		SaveAll();
 	}
 
 	public static void SaveAll()
 	{
 		ASerialize.Save(SYSTEM_KEY, MySystemData);
+		ASerialize.Save(MATERIAL_KEY, MaterialData);
+		ASerialize.Save(CHARA_STATUS_KEY, CharaStatusData);
+	}
+
+	static void SettingSystemDataView()
+	{
+		RankingData = new SaveLoad_Ranking(MySystemData);
+		GachaData = new SaveLoadGacha(MySystemData);
 	}
 
 	public static int GetStoryProgress()
 	{
 		return MySystemData.storyProgress;
+	}
+
+	//パーティ (index 番目のキャラの種類, PARTY_EMPTY = 空き)
+	public static int Get_Party_List(int index)
+	{
+		return MySystemData.party_List[index];
+	}
+
+	public static void set_party_List(int index, int charaId)
+	{
+		MySystemData.party_List[index] = charaId;
+	}
+
+	public static List<int> get_player_Id_List()
+	{
+		return MySystemData.party_List;
 	}
 }
