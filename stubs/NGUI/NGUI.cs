@@ -87,6 +87,18 @@ public class UISprite : Behaviour
 
 public class UITexture : Behaviour { }
 
+public class UIInput : Behaviour
+{
+	[SerializeField]
+	string inputValue = "";
+
+	public string value
+	{
+		get { return inputValue; }
+		set { inputValue = value ?? ""; }
+	}
+}
+
 public class UIPanel : Behaviour
 {
 	public int depth { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for SmoothMoves' bone animation: it remembers the animation the game plays.
+// Stand-in for SmoothMoves' bone animation: it remembers the animation the game plays and the mesh colour.
 using UnityEngine;
 
 namespace SmoothMoves
@@ -7,11 +7,18 @@ namespace SmoothMoves
 	{
 		[SerializeField]
 		string playing = "";
+		[SerializeField]
+		Color meshColor = Color.white;
 
 		public bool Play(string animationName)
 		{
 			playing = animationName;
 			return true;
+		}
+
+		public void SetMeshColor(Color color)
+		{
+			meshColor = color;
 		}
 	}
 }
