@@ -1,6 +1,10 @@
-// SKELETON: 中身は各 issue で書く
 using UnityEngine;
 
+//===============================================================
+/// <summary>
+/// キャラクターのボーンアニメーション (子の "Bone Animation")
+/// </summary>
+//===============================================================
 public class animeBase : MonoBehaviour
 {
 	public enum AnimeType
@@ -12,6 +16,16 @@ public class animeBase : MonoBehaviour
 		victory_loop,
 	}
 
-	public void ChangeAnimeation(AnimeType type, bool a, bool b, bool c) { throw new System.NotImplementedException(); }
-	public void setColor(float r, float g, float b, float a) { throw new System.NotImplementedException(); }
+	[SerializeField]
+	SmoothMoves.BoneAnimation boneAnimation;
+
+	public void ChangeAnimeation(AnimeType type, bool a, bool b, bool c)
+	{
+		boneAnimation.Play(type.ToString());
+	}
+
+	public void setColor(float r, float g, float b, float a)
+	{
+		boneAnimation.SetMeshColor(new Color(r, g, b, a));
+	}
 }
