@@ -95,7 +95,7 @@ public class UIBase : MonoBehaviour
 
             List<UIBase> uiBases = UIManager.getInstance().GetUIs().FindAll(x => x.type != UIEnum.UI_TYPE.UI_HOME);
 
-            List<UIBase> openUIBases = uiBases.FindAll(x => x.gameObject.activeSelf);
+            List<UIBase> openUIBases = uiBases.FindAll(x => x.gameObject.activeSelf && x != this);
 
             if (openUIBases.Count == 0)
             {

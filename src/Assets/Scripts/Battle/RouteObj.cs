@@ -1,6 +1,10 @@
-// SKELETON: 中身は各 issue で書く
 using UnityEngine;
 
+//===============================================================
+/// <summary>
+/// 街の道の点 (名前は RouteManager.TownRouteNames)
+/// </summary>
+//===============================================================
 public class RouteObj : MonoBehaviour
 {
 	public class displayMode
@@ -8,5 +12,9 @@ public class RouteObj : MonoBehaviour
 		public const UI_HOME.ACTION_KIND_MAPROUTE None = UI_HOME.ACTION_KIND_MAPROUTE.None;
 	}
 
+	//着いたときの行動
 	public UI_HOME.ACTION_KIND_MAPROUTE displayType;
+
+	//ひとつ街の中心よりの点 (中心は null)
+	public RouteObj parentRoute;
 }
