@@ -9,6 +9,9 @@ public class HelpCommentManager : MonoBehaviour {
 	public void FirstSetting()
 	{
 		HelpComment.gameObject.SetActive (false);
+		//画面が開いたら・閉じたら (閉じた画面が消えてから) 見直す
+		UIManager.getInstance().OnOpen += CheckHelpCommentView;
+		UIManager.getInstance().OnClose += () => Invoke ("CheckHelpCommentView", 0f);
 	}
 
 	public void UpdateTutorial()
@@ -27,7 +30,7 @@ public class HelpCommentManager : MonoBehaviour {
 		List<UIBase>	uiList = UIManager.getInstance().GetUIs().FindAll(delegate(UIBase x) {return (!(x.type == UIEnum.UI_TYPE.UI_HOME));});
 		List<UIBase>	viewUIList = uiList.FindAll(delegate(UIBase x) {return x.gameObject.activeSelf;});
 		//対象に
-		if (viewUIList.Count == 0) {
+		if (viewUIList.Count == 0 && SaveLoad.MySystemData.GetTutorialSlime () == 1) {
 			HelpComment.gameObject.SetActive (true);
 		} else {
 			HelpComment.gameObject.SetActive (false);
