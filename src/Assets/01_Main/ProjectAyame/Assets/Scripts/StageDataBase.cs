@@ -17,7 +17,7 @@ public class StageDataBase
 		public int StageLevel;
 	}
 
-	public static string[] StageLankText;
+	public static string[] StageLankText = { "ノーマル", "育成", "リベンジ", "ボス" };
 	public int stageId;
 	public string stageName;
 	public string detail;

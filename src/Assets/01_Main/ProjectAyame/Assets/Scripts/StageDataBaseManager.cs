@@ -4,12 +4,14 @@ using System.Collections.Generic;
 
 public class StageDataBaseManager
 {
-	public static StageDataBaseManager getInstance() { throw new System.NotImplementedException(); }
+	static StageDataBaseManager main;
+	List<StageDataBase> _stageList = new List<StageDataBase>();
+	public static StageDataBaseManager getInstance() { if (main == null) main = new StageDataBaseManager(); return main; }
 	public StageDataBase GetStage(int id) { throw new System.NotImplementedException(); }
 	public StageDataBase getNowSelStage() { throw new System.NotImplementedException(); }
 	public List<StageDataBase> GetStageList(StageDataBase.STAGE_RANK rank) { throw new System.NotImplementedException(); }
-	public List<StageDataBase> GetPlayOkStage(StageDataBase.STAGE_RANK rank) { throw new System.NotImplementedException(); }
-	public List<int> GetBossStageIdList() { throw new System.NotImplementedException(); }
+	public List<StageDataBase> GetPlayOkStage(StageDataBase.STAGE_RANK rank) { return _stageList.FindAll(x => x.rank == rank); }
+	public List<int> GetBossStageIdList() { return GetPlayOkStage(StageDataBase.STAGE_RANK.BOSS).ConvertAll(x => x.stageId); }
 	public List<int> GetShuffleRandomStage() { throw new System.NotImplementedException(); }
 	public List<StageDataBase> CalculationStageLevelToOpenStage(int id, int nowLevel, int nextLevel) { throw new System.NotImplementedException(); }
 	public int GetNewRaidStage() { throw new System.NotImplementedException(); }
