@@ -19,6 +19,27 @@ public static class Scenes
 				Prefabs.CreateRoot("FadeMove", typeof(FadeMove));
 				Prefabs.CreateRoot("UI_Title", typeof(UI_Title));
 				break;
+			case "opening":
+				Prefabs.CreateRoot("FadeMove", typeof(FadeMove));
+				Prefabs.CreateRoot("Scene/SoundManager");
+				Prefabs.CreateRoot("Scene/SoundBgm");
+				Prefabs.CreateRoot("Scene/UIManager");
+				Prefabs.CreateRoot("Scene/DialogManager");
+				Prefabs.CreateRoot("GameManager", typeof(GameManager));
+				break;
+			case "game":
+				Prefabs.CreateRoot("FadeMove", typeof(FadeMove));
+				Prefabs.CreateRoot("Scene/SoundManager");
+				Prefabs.CreateRoot("Scene/SoundBgm");
+				Prefabs.CreateRoot("SkillStatusFixingManager", typeof(SkillStatusFixingManager));
+				Prefabs.CreateRoot("Scene/UIManager");
+				Prefabs.CreateRoot("Scene/DialogManager");
+				Prefabs.CreateRoot("HomeManager", typeof(HomeManager));
+				Prefabs.CreateRoot("Scene/PlayerManager");
+				Prefabs.CreateRoot("PlayerManagerMap", typeof(PlayerManagerMap));
+				Prefabs.CreateRoot("Scene/RouteManager");
+				Prefabs.CreateRoot("GameManager", typeof(GameManager));
+				break;
 			default:
 				Debug.Log("scene " + scene + " has no roots yet");
 				break;

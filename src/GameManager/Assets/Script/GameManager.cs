@@ -1,6 +1,12 @@
 // SKELETON: 中身は各 issue で書く
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
+//===============================================================
+/// <summary>
+/// ゲームシーンの管理 (はじまり・シーンの状態・バトルや勝利へのつなぎ)
+/// </summary>
+//===============================================================
 public class GameManager : MonoBehaviour
 {
 	public enum GAME_SCENE
@@ -11,7 +17,10 @@ public class GameManager : MonoBehaviour
 		BOSS_SCENE,
 		VICTORY_SCENE,
 		GAMEOVER_SCENE,
+		OPENING,
 	}
+
+	static GameManager main;
 
 	public AdMobManager AdMobManagerBase;
 	public AdsManager AdsManagerData;
@@ -21,15 +30,97 @@ public class GameManager : MonoBehaviour
 	public VictoryManager VictoryManagerBase;
 	public bool IsDarkKingVictory;
 
-	public static GameManager getInstance() { throw new System.NotImplementedException(); }
+	[SerializeField]
+	BattleManager battleManager;
+
+	GAME_SCENE scene;
+
+	//ランキングサーバー
+	WebApi _webApi;
+
+	void Awake()
+	{
+		main = this;
+		AdMobManagerBase = new AdMobManager();
+		_webApi = new WebApi(this);
+	}
+
+	void Start()
+	{
+		FadeMove.main.OutFade();
+
+		//オープニングを見ていなければストーリーから
+		if (SaveLoad.GetStoryProgress() < (int)SaveStoryTool.STORY_PROGRESS.OPENING_END)
+		{
+			StartOpening();
+			return;
+		}
+
+		specialItemDataBase = new SpecialItemDataBase();
+		charaStatusSaveData = new SaveLoadCharaStatus();
+		stageDataSaveLoad = new StageDataSaveLoad(battleManager, SaveLoad.MySystemData);
+
+		//街へ
+		SetScene(GAME_SCENE.STAGE_SELECT);
+		PlayerManager.GetInstance().playerStatusLoad();
+		PlayerManagerMap.GetInstance().SettingFirstMap();
+		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
+		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
+	}
+
+	//オープニングのストーリー。閉じたら街へ
+	void StartOpening()
+	{
+		SetScene(GAME_SCENE.OPENING);
+		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.story);
+		UIBase story = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_STORY);
+		story.OnClose += EndOpening;
+	}
+
+	void EndOpening()
+	{
+		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.OPENING_END;
+		SaveLoad.SaveAll();
+		FadeMove.main.StartFade();
+		FadeMove.main.setReturnMsgObj(gameObject, "LoadGameScene");
+	}
+
+	void LoadGameScene()
+	{
+		SceneManager.LoadScene("game");
+	}
+
+	public static GameManager getInstance()
+	{
+		return main;
+	}
+
+	public void SetScene(GAME_SCENE scene)
+	{
+		this.scene = scene;
+	}
+
+	public GAME_SCENE getScene()
+	{
+		return scene;
+	}
+
+	//バトル中でなければプレイヤーの操作を止める
+	public bool isGameStop()
+	{
+		return scene != GAME_SCENE.BATTLE_SCENE && scene != GAME_SCENE.BOSS_SCENE;
+	}
+
+	//ランキングを読めたか
+	public bool GetRankingSuccess()
+	{
+		return _webApi.GetRankingSuccess();
+	}
+
 	public BattleManager GetBattleManager() { throw new System.NotImplementedException(); }
-	public bool GetRankingSuccess() { throw new System.NotImplementedException(); }
 	public void GoToStageSetting() { throw new System.NotImplementedException(); }
 	public void InitMaterialAndGoHome() { throw new System.NotImplementedException(); }
-	public void SetScene(GAME_SCENE scene) { throw new System.NotImplementedException(); }
 	public void StageFirstSetting(bool first) { throw new System.NotImplementedException(); }
 	public void StartVictory() { throw new System.NotImplementedException(); }
 	public void UpdateRankingData() { throw new System.NotImplementedException(); }
-	public GAME_SCENE getScene() { throw new System.NotImplementedException(); }
-	public bool isGameStop() { throw new System.NotImplementedException(); }
 }
