@@ -31,6 +31,18 @@ public class GameRun
 		};
 	}
 
+	/// <summary>A player in the town, on a save whose first party (the first three characters) is chosen.</summary>
+	public static GameRun InTown()
+	{
+		new GameRun();
+		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING;
+		for (int i = 0; i < SaveLoad.MAX_PARTY_NUM; i++) SaveLoad.set_party_List(i, i);
+		SaveLoad.SaveAll();
+		GameRun run = new GameRun(Environment.GetEnvironmentVariable("YUDORA_PREFS"));
+		run.Do("touch 1 1", "wait 1.5");
+		return run;
+	}
+
 	public string Do(params string[] lines)
 	{
 		foreach (string line in lines) Commands.Execute(line, Output);
