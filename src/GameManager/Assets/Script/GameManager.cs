@@ -111,6 +111,12 @@ public class GameManager : MonoBehaviour
 		return scene != GAME_SCENE.BATTLE_SCENE && scene != GAME_SCENE.BOSS_SCENE;
 	}
 
+	//パーティーなどが変わったのでランキングへ送りなおす
+	public void UpdateRankingData()
+	{
+		_webApi.RankingUpdate();
+	}
+
 	//ランキングを読めたか
 	public bool GetRankingSuccess()
 	{
@@ -122,5 +128,4 @@ public class GameManager : MonoBehaviour
 	public void InitMaterialAndGoHome() { throw new System.NotImplementedException(); }
 	public void StageFirstSetting(bool first) { throw new System.NotImplementedException(); }
 	public void StartVictory() { throw new System.NotImplementedException(); }
-	public void UpdateRankingData() { throw new System.NotImplementedException(); }
 }
