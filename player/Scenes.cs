@@ -38,6 +38,13 @@ public static class Scenes
 				Prefabs.CreateRoot("Scene/PlayerManager");
 				Prefabs.CreateRoot("PlayerManagerMap", typeof(PlayerManagerMap));
 				Prefabs.CreateRoot("Scene/RouteManager");
+				Prefabs.CreateRoot("Scene/EnemyManager");
+				Prefabs.CreateRoot("Scene/HitManager");
+				Prefabs.CreateRoot("Scene/BossManager");
+				Prefabs.CreateRoot("Scene/EffectManager");
+				Prefabs.CreateRoot("Scene/ItemManager");
+				Prefabs.CreateRoot("Scene/TreasureBoxManager");
+				Prefabs.CreateRoot("Scene/ShackManager");
 				Prefabs.CreateRoot("GameManager", typeof(GameManager));
 				break;
 			default:

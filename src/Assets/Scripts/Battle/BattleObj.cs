@@ -2,12 +2,17 @@ using UnityEngine;
 
 //===============================================================
 /// <summary>
-/// バトルの部品 (BattleManager が始める)
+/// バトルの部品 (シーンが始まると BattleManager が始める)
 /// </summary>
 //===============================================================
 public class BattleObj : MonoBehaviour
 {
 	protected BattleManager battleManager;
+
+	void Start()
+	{
+		GameManager.getInstance().GetBattleManager().StartBattleObj(this);
+	}
 
 	public virtual void StartObj(BattleManager mgr)
 	{

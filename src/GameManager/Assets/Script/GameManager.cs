@@ -1,4 +1,3 @@
-// SKELETON: 中身は各 issue で書く
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -38,6 +37,9 @@ public class GameManager : MonoBehaviour
 	//ランキングサーバー
 	WebApi _webApi;
 
+	//当たり判定のプールを作ったか
+	bool isHitSetting;
+
 	void Awake()
 	{
 		main = this;
@@ -66,6 +68,15 @@ public class GameManager : MonoBehaviour
 		PlayerManagerMap.GetInstance().SettingFirstMap();
 		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
+	}
+
+	//勝利演出は毎フレーム進める
+	void Update()
+	{
+		if (scene == GAME_SCENE.VICTORY_SCENE && VictoryManagerBase != null)
+		{
+			VictoryManagerBase.VictoryMove();
+		}
 	}
 
 	//オープニングのストーリー。閉じたら街へ
@@ -123,9 +134,120 @@ public class GameManager : MonoBehaviour
 		return _webApi.GetRankingSuccess();
 	}
 
-	public BattleManager GetBattleManager() { throw new System.NotImplementedException(); }
-	public void GoToStageSetting() { throw new System.NotImplementedException(); }
-	public void InitMaterialAndGoHome() { throw new System.NotImplementedException(); }
-	public void StageFirstSetting(bool first) { throw new System.NotImplementedException(); }
-	public void StartVictory() { throw new System.NotImplementedException(); }
+	public BattleManager GetBattleManager()
+	{
+		return battleManager;
+	}
+
+	/// <summary>
+	/// クエストを選んでフェードしきった: バトルを始めて明るくする
+	/// </summary>
+	public void GoToStageSetting()
+	{
+		StageFirstSetting(true);
+		FadeMove.main.OutFade();
+	}
+
+	/// <summary>
+	/// バトルを終えて町に戻る (拾ったお金・オーブは保存)
+	/// </summary>
+	public void InitMaterialAndGoHome()
+	{
+		ItemManager.getInstance().AllMoney = 0;
+		ItemManager.getInstance().AllCristal = 0;
+		SaveLoad.SaveAll();
+		Library.timeScaleChange(1f);
+
+		battleManager.GetBattleTimer().StopTimerMove();
+		PlayerManager.GetInstance().BattleEnd();
+		PlayerManager.GetInstance().SetStatus(CharaStatus.CHARA_ACT_STATUS.NORMAL);
+		EnemyManager.getInstance().EnemyClear();
+		EffectManager.main.EffectOff();
+		if (isHitSetting)
+		{
+			HitManager.GetInstance().HitClear();
+			isHitSetting = false;
+		}
+		UIManager.getInstance().UI_Close(UIEnum.UI_TYPE.UI_BATTLE);
+
+		//町のはじめの場所から歩く
+		SetScene(GAME_SCENE.STAGE_SELECT);
+		PlayerManagerMap.First_Point_Type = PlayerManagerMap.FIRST_POINT_TYPE.BATTLE;
+		PlayerManagerMap.GetInstance().SettingFirstMap();
+		UI_HOME.main.ChangeBatteMode(false);
+		UI_HOME.main.UpdateHelp();
+		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
+	}
+
+	/// <summary>
+	/// バトルの用意: バトル画面、パーティーをスタート地点へ、タイマー (HP)、ステージの敵
+	/// first はクエストに入ったとき (false はリトライ)
+	/// </summary>
+	public void StageFirstSetting(bool first)
+	{
+		SetScene(GAME_SCENE.BATTLE_SCENE);
+		VictoryManagerBase = new VictoryManager(this);
+		Library.UpdateBattleTimeSpeed();
+
+		if (first)
+		{
+			UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_BATTLE);
+		}
+		if (!isHitSetting)
+		{
+			HitManager.GetInstance().HitFirstSetting();
+			isHitSetting = true;
+		}
+		EffectManager.main.EffectOff();
+
+		//町の歩きをやめて姿を出す
+		PlayerManagerMap.GetInstance().OffMapMode();
+		PlayerManager playerManager = PlayerManager.GetInstance();
+		playerManager.DisplayCharacter(true);
+		playerManager.CharacterBattleDataAllInit();
+		playerManager.attackTargetInit();
+		playerManager.PlayerStageInitPoint();
+		playerManager.BattleStart();
+
+		BattleTimer timer = battleManager.GetBattleTimer();
+		timer.StopTimerMove();
+		timer.OnTimeEnd -= BattleTimeEnd;
+		timer.OnTimeEnd += BattleTimeEnd;
+		UI_Battle.main.SettingBattle();
+		timer.SetTimer();
+
+		EnemyManager.getInstance().StartStageEnemy(StageDataBaseManager.getInstance().getNowSelStage());
+		UI_Battle.main.UpdateTopMsg();
+		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.battle);
+	}
+
+	/// <summary>
+	/// 勝利へ (闇の王を倒したときは専用の勝利)
+	/// </summary>
+	public void StartVictory()
+	{
+		if (IsDarkKingVictory)
+		{
+			VictoryManagerBase = new VictoryManager_DarkKing(this);
+		}
+		PlayerManager.GetInstance().BattleEnd();
+		VictoryManagerBase.StartVictory();
+	}
+
+	/// <summary>
+	/// 通常のステージでHP (タイマー) が0: ゲームオーバー (ボス戦は BossManager)
+	/// </summary>
+	void BattleTimeEnd()
+	{
+		if (scene != GAME_SCENE.BATTLE_SCENE)
+		{
+			return;
+		}
+		battleManager.GetBattleTimer().StopTimerMove();
+		SetScene(GAME_SCENE.GAMEOVER_SCENE);
+		PlayerManager.GetInstance().BattleEnd();
+		PlayerManager.GetInstance().PlayerDead();
+		EnemyManager.getInstance().SetNotCreateFlag(true);
+		VictoryManagerBase.NormalGameOver();
+	}
 }

@@ -112,9 +112,19 @@ public class SaveSystemData
 		return battleSpeed;
 	}
 
+	public void SetBattleSpeed(float val)
+	{
+		battleSpeed = val;
+	}
+
 	public bool GetGameAuto()
 	{
 		return gameAuto;
+	}
+
+	public void SetGameAuto(bool val)
+	{
+		gameAuto = val;
 	}
 
 	//汎用の値
