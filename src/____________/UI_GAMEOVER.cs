@@ -72,9 +72,9 @@ public class UI_GAMEOVER : UIBase
                     dialog.SetScreenSize(DialogBase.SCREEN_SIZE.S);
                     dialog.OnClose += () =>
                     {
-                        GoHome();
                         SaveLoad.MaterialData.AddSkillBock(0, 3);
                         SaveLoad.MaterialData.AddSkillBock(1, 3);
+                        GoHome();
                     };
                 }
                 break;
@@ -92,8 +92,8 @@ public class UI_GAMEOVER : UIBase
                     dialog.SetScreenSize(DialogBase.SCREEN_SIZE.S);
                     dialog.OnClose += () =>
                     {
-                        GoHome();
                         SaveLoad.MaterialData.addGold(100000);
+                        GoHome();
                         ItemManager.getInstance().createItem(Vector3.zero, 100000, ItemMove.ITEM_TYPE.GOLD, false);
                     };
                 }

@@ -507,7 +507,7 @@ public class VictoryManager  {
 				//動画見れる
 				if(SaveLoad.MaterialData.IsMovieShow())
 				{
-					nowScene = VictoryScene.MOVIE;
+					victory_scene = VictoryScene.MOVIE;
 					nowDialog= DialogManager.GetInstance().createDialog(null,"報酬二重取り！","いまなら動画を見れば\n報酬がさらにもらえるぜ！\nレアどうぐがでるかもな！\nてことで見るかい？",DialogBase.DIALOG_TYPE.YES_NO,DialogBase.SCREEN_SIZE.S);
 					nowDialog.OnYes =
 						
