@@ -93,6 +93,16 @@ public class BattleTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	[Fact]
+	public void TheAutoButtonLetsThePartyStartAndFightAlone()
+	{
+		GameRun run = Battle(1);
+		run.Do("tap AutoButton", "wait 5.5");
+		Assert.True(Timer.IsStartTimer());
+		for (int i = 0; i < 20 && EnemyManager_Count.main.GetCount() == 8; i++) run.Do("wait 0.5");
+		Assert.True(EnemyManager_Count.main.GetCount() < 8);
+	}
+
 	//勝利のダイアログを答えていく (リベンジボスはことわる)。リトライで true
 	static bool AnswerVictory(GameRun run)
 	{
