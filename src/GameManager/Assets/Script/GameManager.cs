@@ -117,8 +117,17 @@ public class GameManager : MonoBehaviour
 		return _webApi.GetRankingSuccess();
 	}
 
-	public BattleManager GetBattleManager() { throw new System.NotImplementedException(); }
-	public void GoToStageSetting() { throw new System.NotImplementedException(); }
+	public BattleManager GetBattleManager()
+	{
+		return battleManager;
+	}
+
+	//フェードのあとバトルへ (バトルは issue「Battle」で書く。それまでは選んだステージを出すだけ)
+	public void GoToStageSetting()
+	{
+		Debug.Log("GoToStageSetting: stage " + battleManager.NowStageId);
+	}
+
 	public void InitMaterialAndGoHome() { throw new System.NotImplementedException(); }
 	public void StageFirstSetting(bool first) { throw new System.NotImplementedException(); }
 	public void StartVictory() { throw new System.NotImplementedException(); }
