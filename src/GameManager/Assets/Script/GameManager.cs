@@ -59,6 +59,7 @@ public class GameManager : MonoBehaviour
 		specialItemDataBase = new SpecialItemDataBase();
 		charaStatusSaveData = SaveLoad.CharaStatusData;
 		stageDataSaveLoad = new StageDataSaveLoad(battleManager, SaveLoad.MySystemData);
+		stageDataSaveLoad.CheckFreeResetOn();		//日が変わったらLvリセットの無料回数を戻す
 
 		//街へ
 		SetScene(GAME_SCENE.STAGE_SELECT);
