@@ -14,7 +14,6 @@ public class QuestRuleTests
 	public QuestRuleTests()
 	{
 		new GameRun();
-		SaveLoad._InitializeSaveData();
 		save = SaveLoad.MySystemData;
 		battle = Prefabs.CreateRoot("BattleManager", typeof(BattleManager)).GetComponent<BattleManager>();
 		stages = new StageDataSaveLoad(battle, save);
