@@ -57,11 +57,8 @@ public class UI_PARTY_SELECT : UIBase
             //nowSelect番号でないなら処理します
             if (nowSelect != index)
             {
-                //まずはIDに
-                List<int> idList = SaveLoad.get_player_Id_List();
-
-                //スキルデータを取得して名前を入れて
-                SkillFixingBase skill = SkillStatusFixingManager.getInstance().getSkillData((SkillStatusFixingManager.CHARA_KIND)idList[index]);
+                //スキルデータを取得して名前を入れて (ボタンの番号がキャラの種類)
+                SkillFixingBase skill = SkillStatusFixingManager.getInstance().getSkillData((SkillStatusFixingManager.CHARA_KIND)index);
 
                 //表示を更新する
                 commentaryWindow.SettingCommentary(skill.player_name + "について"
