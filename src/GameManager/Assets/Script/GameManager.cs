@@ -66,6 +66,21 @@ public class GameManager : MonoBehaviour
 		PlayerManagerMap.GetInstance().SettingFirstMap();
 		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
+
+		//オープニングのあとは最初のパーティを決める
+		if (SaveLoad.GetStoryProgress() == (int)SaveStoryTool.STORY_PROGRESS.OPENING_END)
+		{
+			UI_PARTY_SELECT partySelect = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_PARTY_SELECT) as UI_PARTY_SELECT;
+			partySelect.StoryPartySelect();
+			partySelect.OnClose += EndFirstPartySelect;
+		}
+	}
+
+	void EndFirstPartySelect()
+	{
+		UI_PARTY_SELECT.main.OnClose -= EndFirstPartySelect;
+		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING;
+		SaveLoad.SaveAll();
 	}
 
 	//オープニングのストーリー。閉じたら街へ
