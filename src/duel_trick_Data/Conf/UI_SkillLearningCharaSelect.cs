@@ -67,8 +67,7 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
             isNewSkill = true;
         }
 
-        List<int> playerIDs = SaveLoad.get_player_Id_List();
-        int val = TreasureBoxManager.GetInstance().SettingGiveBockTreasure((SkillStatusFixingManager.CHARA_KIND)playerIDs[charaID], _ui_Treasure.GetKeyIndex());
+        int val = TreasureBoxManager.GetInstance().SettingGiveBockTreasure((SkillStatusFixingManager.CHARA_KIND)charaID, _ui_Treasure.GetKeyIndex());
 
         if (!isNewSkill)
         {
@@ -166,8 +165,7 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
 
         if (SaveLoad.MaterialData.GetSkillBock(_ui_Treasure.GetKeyIndex()) >= 1)
         {
-            List<int> playerId = SaveLoad.get_player_Id_List();
-            if (SaveLoad.get_skill_Level(playerId[index], _ui_Treasure.GetKeyIndex() + 1) <= 0)
+            if (SaveLoad.get_skill_Level(index, _ui_Treasure.GetKeyIndex() + 1) <= 0)
             {
                 charaButtonIconList[index].objs[0].gameObject.SetActive(true);
             }
