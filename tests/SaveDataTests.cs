@@ -137,6 +137,7 @@ public class SaveDataTests
 	{
 		Load();
 		new GameObject("SkillStatusFixingManager").AddComponent<SkillStatusFixingManager>();
+		new GameObject("GameManager").AddComponent<GameManager>().specialItemDataBase = new SpecialItemDataBase();
 		Assert.Equal(0, SaveLoad.CalculationBattlePoint());
 
 		for (int i = 0; i < 3; i++) SaveLoad.set_party_List(i, i);

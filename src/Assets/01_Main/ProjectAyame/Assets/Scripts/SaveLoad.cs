@@ -233,11 +233,11 @@ public static class SaveLoad
 		return GetPlayerLevelPower(kind) / 100f;
 	}
 
-	//HP はキャラLv で増える
+	//HP はキャラLv で増え、どうぐの分を足す (SettingCharaStatus が GetAddHp の分を引いて出す)
 	public static float GetPlayerHP(SkillStatusFixingManager.CHARA_KIND kind)
 	{
-		// TODO(issue Camp): add item bonus (SettingCharaStatus が GetAddHp の分を引いて出す)
-		return PLAYER_BASE_HP + (CharaStatusData.Get_player_Levels((int)kind) - 1) * PLAYER_LEVEL_HP;
+		return PLAYER_BASE_HP + (CharaStatusData.Get_player_Levels((int)kind) - 1) * PLAYER_LEVEL_HP
+			+ GameManager.getInstance().specialItemDataBase.GetAddHp((int)kind);
 	}
 
 	//スキルの威力。0番以外はそのスキル自身のLv の分も上がる
