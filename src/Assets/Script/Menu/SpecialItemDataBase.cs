@@ -82,11 +82,11 @@ public class SpecialItemDataBase
 		return HavePercent(itemDatas);
 	}
 
-	//Lv 分だけ効果が上がる
+	//Lv が1上がるごとに効果が2割上がる
 	public float GetSpecialItemPower(int id)
 	{
 		SpecialItemBase item = GetItemData(id);
-		return item.power * System.Math.Max(1, GetItemLevel(id));
+		return item.power * (4 + System.Math.Max(1, GetItemLevel(id))) / 5f;
 	}
 
 	//持っているどうぐから効果を計算しなおす
