@@ -38,6 +38,10 @@ public static class Scenes
 				Prefabs.CreateRoot("Scene/PlayerManager");
 				Prefabs.CreateRoot("PlayerManagerMap", typeof(PlayerManagerMap));
 				Prefabs.CreateRoot("Scene/RouteManager");
+				Prefabs.CreateRoot("Scene/ItemManager");
+				Prefabs.CreateRoot("Scene/TreasureBoxManager");
+				Prefabs.CreateRoot("Scene/ShackManager");
+				Prefabs.CreateRoot("Scene/AdsToGiveItemManager");
 				Prefabs.CreateRoot("GameManager", typeof(GameManager));
 				break;
 			default:
