@@ -223,7 +223,8 @@ namespace StandIn
 				if (co.done || co.owner.destroyed) continue;
 				if (co.lastFrame == Frame) continue;
 				bool ready = co.wait is WaitForSeconds ? Time.time >= co.resumeAt
-					: co.wait is WWW www ? www.isDone : true;
+					: co.wait is WWW www ? www.isDone
+					: co.wait is Coroutine inner ? inner.done : true;
 				if (ready) Advance(co);
 			}
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
