@@ -66,6 +66,22 @@ public class GameManager : MonoBehaviour
 		PlayerManagerMap.GetInstance().SettingFirstMap();
 		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
+
+		StartCoroutine(StartRanking());
+	}
+
+	//バージョンを聞いてから自分の記録をランキングへ送る
+	System.Collections.IEnumerator StartRanking()
+	{
+		yield return StartCoroutine(_webApi.getVarsion());
+		UpdateRankingData();
+
+		//読めたら街のランキングボタンを入れる
+		while (!GetRankingSuccess())
+		{
+			yield return null;
+		}
+		UI_HOME.main.UpdateHelp();
 	}
 
 	//オープニングのストーリー。閉じたら街へ
