@@ -38,6 +38,7 @@ public static class Scenes
 				Prefabs.CreateRoot("Scene/PlayerManager");
 				Prefabs.CreateRoot("PlayerManagerMap", typeof(PlayerManagerMap));
 				Prefabs.CreateRoot("Scene/RouteManager");
+				Prefabs.CreateRoot("Scene/ItemManager");
 				Prefabs.CreateRoot("GameManager", typeof(GameManager));
 				break;
 			default:
