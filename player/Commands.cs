@@ -8,7 +8,7 @@ using UnityEngine;
 
 //===============================================================
 /// <summary>
-/// プレイヤーのコマンド: tap NAME / touch X Y / wait S / show / quit
+/// プレイヤーのコマンド: tap NAME / touch X Y / wait S / type TEXT / show / quit
 /// </summary>
 //===============================================================
 public static class Commands
@@ -42,13 +42,17 @@ public static class Commands
 				if (words.Length < 2) break;
 				for (int i = (int)Math.Round(Num(words[1]) / Engine.FrameTime); i > 0; i--) Engine.Step();
 				return true;
+			case "type":
+				if (words.Length < 2) break;
+				output.WriteLine(TypeText(line.Trim().Substring(4).Trim()));
+				return true;
 			case "show":
 				foreach (string s in Show()) output.WriteLine(s);
 				return true;
 			case "quit":
 				return false;
 		}
-		output.WriteLine("commands: tap NAME | touch X Y | wait S | show | quit");
+		output.WriteLine("commands: tap NAME | touch X Y | wait S | type TEXT | show | quit");
 		return true;
 	}
 
@@ -80,6 +84,15 @@ public static class Commands
 		EventDelegate.Execute(target.onClick);
 		Engine.Step();
 		return "tapped " + Path(target.gameObject);
+	}
+
+	/// <summary>Types text into the active UIInput (the newest, as a keyboard would fill the field in focus).</summary>
+	public static string TypeText(string text)
+	{
+		UIInput input = Engine.Objects().Select(go => go.GetComponent<UIInput>()).LastOrDefault(i => i != null && i.gameObject.activeInHierarchy);
+		if (input == null) return "refused: no input field";
+		input.value = text;
+		return "typed " + text;
 	}
 
 	public static List<string> Show()
