@@ -68,6 +68,8 @@ public class GameManager : MonoBehaviour
 		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
 
+		StartCoroutine(StartRanking());
+
 		//オープニングのあとは最初のパーティを決める
 		if (SaveLoad.GetStoryProgress() == (int)SaveStoryTool.STORY_PROGRESS.OPENING_END)
 		{
@@ -82,6 +84,20 @@ public class GameManager : MonoBehaviour
 		UI_PARTY_SELECT.main.OnClose -= EndFirstPartySelect;
 		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING;
 		SaveLoad.SaveAll();
+	}
+
+	//バージョンを聞いてから自分の記録をランキングへ送る
+	System.Collections.IEnumerator StartRanking()
+	{
+		yield return StartCoroutine(_webApi.getVarsion());
+		UpdateRankingData();
+
+		//読めたら街のランキングボタンを入れる
+		while (!GetRankingSuccess())
+		{
+			yield return null;
+		}
+		UI_HOME.main.UpdateHelp();
 	}
 
 	//オープニングのストーリー。閉じたら街へ
