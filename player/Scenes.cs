@@ -45,6 +45,7 @@ public static class Scenes
 				Prefabs.CreateRoot("Scene/ItemManager");
 				Prefabs.CreateRoot("Scene/TreasureBoxManager");
 				Prefabs.CreateRoot("Scene/ShackManager");
+				Prefabs.CreateRoot("Scene/AdsToGiveItemManager");
 				Prefabs.CreateRoot("GameManager", typeof(GameManager));
 				break;
 			default:

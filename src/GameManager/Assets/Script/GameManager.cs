@@ -61,6 +61,7 @@ public class GameManager : MonoBehaviour
 		specialItemDataBase = new SpecialItemDataBase();
 		charaStatusSaveData = SaveLoad.CharaStatusData;
 		stageDataSaveLoad = new StageDataSaveLoad(battleManager, SaveLoad.MySystemData);
+		stageDataSaveLoad.CheckFreeResetOn();		//日が変わったらLvリセットの無料回数を戻す
 
 		//街へ
 		SetScene(GAME_SCENE.STAGE_SELECT);
@@ -68,6 +69,37 @@ public class GameManager : MonoBehaviour
 		PlayerManagerMap.GetInstance().SettingFirstMap();
 		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
+
+		StartCoroutine(StartRanking());
+
+		//オープニングのあとは最初のパーティを決める
+		if (SaveLoad.GetStoryProgress() == (int)SaveStoryTool.STORY_PROGRESS.OPENING_END)
+		{
+			UI_PARTY_SELECT partySelect = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_PARTY_SELECT) as UI_PARTY_SELECT;
+			partySelect.StoryPartySelect();
+			partySelect.OnClose += EndFirstPartySelect;
+		}
+	}
+
+	void EndFirstPartySelect()
+	{
+		UI_PARTY_SELECT.main.OnClose -= EndFirstPartySelect;
+		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING;
+		SaveLoad.SaveAll();
+	}
+
+	//バージョンを聞いてから自分の記録をランキングへ送る
+	System.Collections.IEnumerator StartRanking()
+	{
+		yield return StartCoroutine(_webApi.getVarsion());
+		UpdateRankingData();
+
+		//読めたら街のランキングボタンを入れる
+		while (!GetRankingSuccess())
+		{
+			yield return null;
+		}
+		UI_HOME.main.UpdateHelp();
 	}
 
 	//勝利演出は毎フレーム進める
