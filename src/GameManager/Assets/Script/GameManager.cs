@@ -276,6 +276,7 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 		battleManager.GetBattleTimer().StopTimerMove();
+		Library.timeScaleChange(1f);
 		SetScene(GAME_SCENE.GAMEOVER_SCENE);
 		PlayerManager.GetInstance().BattleEnd();
 		PlayerManager.GetInstance().PlayerDead();
