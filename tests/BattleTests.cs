@@ -342,6 +342,7 @@ public class BattleTests
 	{
 		GameRun run = Battle(250);
 		SaveLoad.MySystemData.SetGameAuto(true);
+		BossManager.getInstance().InitBoss();
 		GameManager.getInstance().StartVictory();
 		for (int i = 0; i < 80 && !Shows("報酬二重取り！"); i++) run.Do("wait 0.5");
 		run.Do("wait 6");

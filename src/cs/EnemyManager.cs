@@ -162,9 +162,16 @@ public class EnemyManager : MonoBehaviour
 
 	EnemyMove SearchNearEnemy(Vector3 point, float distance)
 	{
+		//ボス戦はボスの部位もねらえる
+		List<EnemyMove> list = enemyList;
+		if (BossManager.getInstance().getBossBattleNow())
+		{
+			list = new List<EnemyMove>(enemyList);
+			list.AddRange(BossManager.getInstance().getBossEnemyList());
+		}
 		EnemyMove near = null;
 		float nearDistance = distance;
-		foreach (EnemyMove enemy in enemyList)
+		foreach (EnemyMove enemy in list)
 		{
 			if (!IsTargetOk(enemy))
 			{

@@ -212,7 +212,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// バトルの用意: バトル画面、パーティーをスタート地点へ、タイマー (HP)、ステージの敵
+	/// バトルの用意: バトル画面、パーティーをスタート地点へ、タイマー (HP)、ステージの敵かボス
 	/// first はクエストに入ったとき (false はリトライ)
 	/// </summary>
 	public void StageFirstSetting(bool first)
@@ -248,8 +248,18 @@ public class GameManager : MonoBehaviour
 		UI_Battle.main.SettingBattle();
 		timer.SetTimer();
 
-		EnemyManager.getInstance().StartStageEnemy(StageDataBaseManager.getInstance().getNowSelStage());
+		StageDataBase stage = StageDataBaseManager.getInstance().getNowSelStage();
+		EnemyManager.getInstance().StartStageEnemy(stage);
 		UI_Battle.main.UpdateTopMsg();
+
+		//ボスとリベンジのステージは警告のあとボス登場 (BGM はボスが鳴らす)
+		if (stage.bossType != BossManager.BOSS_TYPE.NONE)
+		{
+			SoundBgm.main.StopFirst();
+			UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_BOSS_MSG);
+			BossManager.getInstance().setBossData(stage.bossType, stageDataSaveLoad.GetNowStageLevelToStageTypeVal());
+			return;
+		}
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.battle);
 	}
 
