@@ -180,6 +180,7 @@ public class BossManager : BattleObj {
     void bossGameOver()
     {
         battleManager.GetBattleTimer().StopTimerMove();
+        battleManager.GetBattleTimer().OnTimeEnd -= bossGameOver;
         getInstance().GameOverBoss();//プレイヤーに移ります。
     }
 
@@ -206,6 +207,7 @@ public class BossManager : BattleObj {
         craftedBoss.targetErase();
         EnemyManager.getInstance().returnTargetArrow();
         battleManager.GetBattleTimer().StopTimerMove();
+        battleManager.GetBattleTimer().OnTimeEnd -= bossGameOver;
         EnemyManager.getInstance().SetNotCreateFlag(true);
         EnemyManager.getInstance().EnemyAllDelete();
 
