@@ -206,6 +206,7 @@ public class GameManager : MonoBehaviour
 		SetScene(GAME_SCENE.STAGE_SELECT);
 		PlayerManagerMap.First_Point_Type = PlayerManagerMap.FIRST_POINT_TYPE.BATTLE;
 		PlayerManagerMap.GetInstance().SettingFirstMap();
+		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);		//ボスのゲームオーバーは街の画面も閉じている
 		UI_HOME.main.ChangeBatteMode(false);
 		UI_HOME.main.UpdateHelp();
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
