@@ -103,6 +103,21 @@ public class BattleTests
 		Assert.True(EnemyManager_Count.main.GetCount() < 8);
 	}
 
+	[Fact]
+	public void TheFirstQuestStartsTheBattleTutorialAndGoingHomeAfterTheFirstBossEndsIt()
+	{
+		GameRun run = GameRun.InTown();
+		SaveLoad.SetTutorialFirstHelp(2);
+		GameManager.getInstance().GetBattleManager().NowStageId = 1;
+		GameManager.getInstance().GoToStageSetting();
+		run.Do("wait 1");
+		Assert.Equal(3, SaveLoad.GetTutorialHelp());
+
+		SaveLoad.SetTutorialFirstHelp(10);
+		GameManager.getInstance().InitMaterialAndGoHome();
+		Assert.Equal(11, SaveLoad.GetTutorialHelp());
+	}
+
 	//勝利のダイアログを答えていく (リベンジボスはことわる)。リトライで true
 	static bool AnswerVictory(GameRun run)
 	{

@@ -185,6 +185,11 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void InitMaterialAndGoHome()
 	{
+		//はじめてのボスを倒して帰ったらチュートリアルはおしまい
+		if (SaveLoad.GetTutorialHelp() == 10)
+		{
+			SaveLoad.SetTutorialFirstHelp(11);
+		}
 		ItemManager.getInstance().AllMoney = 0;
 		ItemManager.getInstance().AllCristal = 0;
 		SaveLoad.SaveAll();
@@ -220,6 +225,12 @@ public class GameManager : MonoBehaviour
 	{
 		SetScene(GAME_SCENE.BATTLE_SCENE);
 		VictoryManagerBase = new VictoryManager(this);
+
+		//はじめてのクエスト: ここからバトルのチュートリアル
+		if (SaveLoad.GetTutorialHelp() == 2)
+		{
+			SaveLoad.SetTutorialFirstHelp(3);
+		}
 		Library.UpdateBattleTimeSpeed();
 
 		if (first)
