@@ -81,9 +81,10 @@ public static class Commands
 		{
 			return found.Any(b => b.gameObject.activeInHierarchy) ? "refused: " + name + " is disabled" : "refused: no button " + name;
 		}
+		string tapped = "tapped " + Path(target.gameObject);
 		EventDelegate.Execute(target.onClick);
 		Engine.Step();
-		return "tapped " + Path(target.gameObject);
+		return tapped;
 	}
 
 	/// <summary>Types text into the active UIInput (the newest, as a keyboard would fill the field in focus).</summary>
