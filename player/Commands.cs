@@ -37,6 +37,7 @@ public static class Commands
 				if (words.Length < 3) break;
 				Input.SetTouch(Num(words[1]), Num(words[2]));
 				Engine.Step();
+				Engine.Step();		//タッチで開いた画面が動き出すまで
 				return true;
 			case "wait":
 				if (words.Length < 2) break;
