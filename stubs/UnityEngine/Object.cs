@@ -203,11 +203,6 @@ namespace UnityEngine
 		{
 			return owner.GetComponentsInChildren<T>(false);
 		}
-
-		public void SendMessage(string methodName)
-		{
-			owner.SendMessage(methodName);
-		}
 	}
 
 	public class Behaviour : Component

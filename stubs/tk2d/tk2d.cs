@@ -23,7 +23,6 @@ public class tk2dSprite : Behaviour
 
 public class tk2dSpriteAnimationClip
 {
-	public string name;
 }
 
 public class tk2dSpriteAnimator : Behaviour
