@@ -8,7 +8,7 @@ using UnityEngine;
 
 //===============================================================
 /// <summary>
-/// プレイヤーのコマンド: tap NAME / touch X Y / wait S / type TEXT / show / quit
+/// プレイヤーのコマンド: tap NAME / slide NAME VALUE / touch X Y / wait S / type TEXT / show / quit
 /// </summary>
 //===============================================================
 public static class Commands
@@ -33,6 +33,10 @@ public static class Commands
 				if (words.Length < 2) break;
 				output.WriteLine(Tap(words[1]));
 				return true;
+			case "slide":
+				if (words.Length < 3) break;
+				output.WriteLine(Slide(words[1], Num(words[2])));
+				return true;
 			case "touch":
 				if (words.Length < 3) break;
 				Input.SetTouch(Num(words[1]), Num(words[2]));
@@ -53,7 +57,7 @@ public static class Commands
 			case "quit":
 				return false;
 		}
-		output.WriteLine("commands: tap NAME | touch X Y | wait S | type TEXT | show | quit");
+		output.WriteLine("commands: tap NAME | slide NAME VALUE | touch X Y | wait S | type TEXT | show | quit");
 		return true;
 	}
 
@@ -69,13 +73,18 @@ public static class Commands
 		return path;
 	}
 
+	static bool Named(GameObject go, string name)
+	{
+		return go.name == name || Path(go) == name || Path(go).EndsWith("/" + name);
+	}
+
 	public static string Tap(string name)
 	{
 		List<UIButton> found = new List<UIButton>();
 		foreach (GameObject go in Engine.Objects())
 		{
 			UIButton b = go.GetComponent<UIButton>();
-			if (b != null && (go.name == name || Path(go) == name || Path(go).EndsWith("/" + name))) found.Add(b);
+			if (b != null && Named(go, name)) found.Add(b);
 		}
 		UIButton target = found.LastOrDefault(b => b.gameObject.activeInHierarchy && b.enabled);
 		if (target == null)
@@ -86,6 +95,17 @@ public static class Commands
 		EventDelegate.Execute(target.onClick);
 		Engine.Step();
 		return tapped;
+	}
+
+	/// <summary>Sets the named active UISlider to a value from 0 to 1, as a drag would (its onChange runs).</summary>
+	public static string Slide(string name, float value)
+	{
+		UISlider target = Engine.Objects().Where(go => Named(go, name)).Select(go => go.GetComponent<UISlider>())
+			.LastOrDefault(s => s != null && s.gameObject.activeInHierarchy && s.enabled);
+		if (target == null) return "refused: no slider " + name;
+		target.value = Math.Clamp(value, 0f, 1f);
+		Engine.Step();
+		return "slid " + Path(target.gameObject) + " to " + target.value.ToString(CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>Types text into the active UIInput (the newest, as a keyboard would fill the field in focus).</summary>

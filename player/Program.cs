@@ -11,7 +11,7 @@ public static class Program
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
 		Commands.Start();
-		Console.WriteLine("yudora: tap NAME | touch X Y | wait S | type TEXT | show | quit");
+		Console.WriteLine("yudora: tap NAME | slide NAME VALUE | touch X Y | wait S | type TEXT | show | quit");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

@@ -117,8 +117,9 @@ namespace UnityEngine
 			{
 				if (values == null)
 				{
-					values = File.Exists(FilePath)
-						? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
+					string text = File.Exists(FilePath) ? File.ReadAllText(FilePath) : "";
+					values = text.Trim() != ""		//空のファイルは、無いファイルと同じくキーなし
+						? JsonSerializer.Deserialize<Dictionary<string, string>>(text)
 						: new Dictionary<string, string>();
 				}
 				return values;
