@@ -307,14 +307,34 @@ public class BattleTests
 	[InlineData(30, 0.5f, 32, 2)]
 	[InlineData(100, 0.5f, 104, 2)]
 	[InlineData(300, 1f, 315, 6)]
-	public void VictoryRaisesTheStageLevelByItsLevelAndASpeedClearTriplesLevelAndDrops(int level, float life, int next, int drops)
+	public void VictoryRaisesTheStageLevelByItsLevelAndASpeedClearTriplesLevelAndDropsAndGivesOneAndAHalfTimesTheExp(int level, float life, int next, int drops)
 	{
 		Battle(1, level);
 		Timer.AddTimer(-Timer.GetMaxTimer() * (1 - life));
+		PlayerManager.GetInstance().AddScore(0, 1000);
 		GameManager.getInstance().StartVictory();
 		Assert.Equal(GameManager.GAME_SCENE.VICTORY_SCENE, GameManager.getInstance().getScene());
 		Assert.Equal(next, SaveLoad.MySystemData.save_stage_level[1]);
 		Assert.Equal(drops, UIManager.getInstance().GetItemResultData().Count);
+		Assert.Equal(life == 1f ? 1500 : 1000, SaveLoad.CharaStatusData.Get_player_Exps(0));
+	}
+
+	[Fact]
+	public void TheFirstVictoryGoesHomeAtTutorialEightWithTheNewBattlePointAndTheRankingButtonOffWithoutTheLists()
+	{
+		GameRun run = Battle(1);
+		SaveLoad.SetTutorialFirstHelp(3);
+		long before = SaveLoad.CalculationBattlePoint();
+		PlayerManager.GetInstance().AddScore(0, 5000);
+		GameManager.getInstance().StartVictory();
+		for (int i = 0; i < 30 && GameManager.getInstance().getScene() != GameManager.GAME_SCENE.STAGE_SELECT; i++)
+		{
+			run.Do("wait 1", "tap mainObj/CloseButton", "tap UI_EXP_RESULT(Clone)/CloseButton", "tap OkButton");
+		}
+		Assert.Equal(8, SaveLoad.GetTutorialHelp());
+		Assert.True(SaveLoad.CalculationBattlePoint() > before && Shows("BattlePointLabel: 戦闘力 " + SaveLoad.CalculationBattlePoint()));
+		Assert.Contains("refused: UnderUI/4 is disabled", run.Do("tap OkButton", "tap UnderUI/4"));
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]

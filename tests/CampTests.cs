@@ -71,7 +71,8 @@ public class CampTests
 		Assert.False(Open(UIEnum.UI_TYPE.UI_PARTY_SELECT));
 		Assert.Equal(new[] { 6, 1, 4 }, SaveLoad.get_player_Id_List());
 		Assert.Equal(new[] { 6, 1, 4 }, PlayerManager.GetInstance().getPlayers().Select(p => (int)p.charakind));
-		Assert.Equal((int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING, SaveLoad.GetStoryProgress());
+		Assert.Equal((int)SaveStoryTool.STORY_PROGRESS.SLIME_KING_END_CHECK, SaveLoad.GetStoryProgress());
+		Assert.True(Shows("UnderUI/2 [button]") && Shows("UnderUI/0 [button, off]") && Shows("UnderUI/1 [button, off]") && Shows("UnderUI/4 [button, off]"));
 		Assert.True(Shows("BattlePointLabel: 戦闘力 " + SaveLoad.CalculationBattlePoint()) && SaveLoad.CalculationBattlePoint() > 0);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -113,6 +114,9 @@ public class CampTests
 		run.Do("tap skillListWindow/0/0", "tap skillListWindow/0/0");
 		Assert.Equal(3, SaveLoad.get_skill_Level(1, 0));
 		Assert.Equal(700, SaveLoad.MaterialData.getGold());
+		Assert.True(Shows("SkillLevel: 3/3"));
+		Assert.Contains("refused: SkillLevelUp is disabled", run.Do("tap SkillLevelUp"));
+		Assert.Equal(3, SaveLoad.get_skill_Level(1, 0));
 
 		run.Do("tap skillListWindow/0/Panel/0");
 		Assert.True(Shows("SkillDetailObject(Clone)/Attack: 120 / +36 / +7 / +0 / +0 /  / 163"));

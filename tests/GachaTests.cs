@@ -32,7 +32,7 @@ public class GachaTests
 	[Fact]
 	public void HouseGachaSpendsEveryFreePullListsTheResultsSavesThemAndRefillsHourly()
 	{
-		GameRun run = GameRun.InTown();
+		GameRun run = GameRun.InTown(0);
 		long before = Haul();
 		run.Do("tap UnderUI/2", "wait 2", "tap PrivateHomeButton", "wait 0.1");
 		Assert.True(Shows("TimeLabel: [0033ff]10回探索可能です。"));
@@ -47,6 +47,9 @@ public class GachaTests
 
 		long after = Haul();
 		Assert.True(after > before);
+		SaveLoad.MaterialData.addGold(1000);		//保存はしない
+		run.Do("tap OkButton", "tap UI_PRIVATE_HOME(Clone)/CloseButton");
+		Assert.True(!Shows("UnderUI/2/Badge") && Shows("UnderUI/1 [button]") && Shows("UnderUI/1/Badge: !"));
 		GameRun again = new GameRun(Environment.GetEnvironmentVariable("YUDORA_PREFS"));
 		again.Do("touch 1 1", "wait 1.5");
 		Assert.Equal(after, Haul());

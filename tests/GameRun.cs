@@ -31,11 +31,12 @@ public class GameRun
 		};
 	}
 
-	/// <summary>A player in the town, on a save whose first party (the first three characters) is chosen.</summary>
-	public static GameRun InTown()
+	/// <summary>A player in the town, on a save whose first party (the first three characters) is chosen, at the given tutorial step (11: the tutorial is over).</summary>
+	public static GameRun InTown(int tutorial = 11)
 	{
 		new GameRun();
-		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING;
+		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.SLIME_KING_END_CHECK;
+		SaveLoad.SetTutorialFirstHelp(tutorial);
 		for (int i = 0; i < SaveLoad.MAX_PARTY_NUM; i++) SaveLoad.set_party_List(i, i);
 		SaveLoad.SaveAll();
 		GameRun run = new GameRun(Environment.GetEnvironmentVariable("YUDORA_PREFS"));

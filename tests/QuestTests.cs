@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 // クエストの建物: 一覧を開き、Lvをリセットし、選んだステージでバトルへ
@@ -21,13 +22,18 @@ public class QuestTests
 	public void QuestBuildingListsStagesResetsThemAndSendsTheChosenStageToBattle()
 	{
 		// チュートリアル中はノーマル、つぎにボスだけ
-		GameRun run = GameRun.InTown();
+		GameRun run = GameRun.InTown(2);
 		Walk(run);
 		Assert.True(Shows("NormalButton [button]") && Shows("BossButton [button, off]") && Shows("SpecialButton [button, off]"));
 		run.Do("tap UI_TOP_STAGE_SEL(Clone)/CloseButton", "wait 1");
 		SaveLoad.SetTutorialFirstHelp(8);
 		Walk(run);
 		Assert.True(Shows("NormalButton [button, off]") && Shows("BossButton [button]") && Shows("RevengeButton [button, off]"));
+		run.Do("tap UI_TOP_STAGE_SEL(Clone)/CloseButton", "wait 1");
+		SaveLoad.SetTutorialFirstHelp(11);
+		Walk(run);
+		Assert.True(Shows("NormalButton [button]") && Shows("BossButton [button]") && Shows("SpecialButton [button]"));
+		Assert.Equal(new Color(1, 1, 1), Engine.Objects().First(g => g.name == "NormalButton").GetComponent<UISprite>().color);
 
 		// ノーマル1をLv3まで、スライムキング討伐、リベンジ発生、リセット4回済み
 		SaveSystemData save = SaveLoad.MySystemData;

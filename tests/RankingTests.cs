@@ -66,7 +66,23 @@ public class RankingTests : IDisposable
 		second.Do("tap TopRankingButton");
 		Assert.Equal(new long[] { 1, 2 }, SaveLoad.RankingData.GetTopRanking().Select(r => r.Id));
 		Assert.Equal(new long[] { 1, 2 }, SaveLoad.RankingData.GetAroundRanking().Select(r => r.Rank));
+		second.Do("tap UI_RANK(Clone)/TurnButton");
+		Assert.False(UIManager.getInstance().is_UI_Open(UIEnum.UI_TYPE.UI_RANK));
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ANewSavePostsNothingUntilTheFirstPartyIsChosenThenItsNamedRecord()
+	{
+		StringWriter log = new StringWriter();
+		server.Log = log;
+		GameRun run = new GameRun();
+		run.Do("touch 1 1", "wait 2", "tap SkipButton", "wait 2");
+		Assert.True(UIManager.getInstance().is_UI_Open(UIEnum.UI_TYPE.UI_PARTY_SELECT));
+		Assert.Equal("", log.ToString());
+		run.Do("tap CharaButtons/0", "tap CharaButtons/1", "tap CharaButtons/2", "tap okButton", "type アリス", "tap YesButton", "wait 1");
+		Assert.Equal(1, SaveLoad.MySystemData.getID());
+		Assert.Equal("アリス", SaveLoad.RankingData.GetTopRanking().Single().Name);
 	}
 
 	[Fact]

@@ -66,7 +66,6 @@ public class TownTests
 	[InlineData(1, UIEnum.UI_TYPE.UI_YADO, "PointCamp", "CloseButton")]
 	[InlineData(2, UIEnum.UI_TYPE.UI_TOP_GACHA_SEL, "PointTutorial", "CloseButton")]
 	[InlineData(3, UIEnum.UI_TYPE.UI_TOP_SHOP_SEL, "PointShop", "CloseButton")]
-	[InlineData(4, UIEnum.UI_TYPE.UI_RANK, "PointRank", "TurnButton")]
 	public void TownButtonWalksThePartyToItsBuildingOpensItsWindowAndClosingBringsThemOut(int button, UIEnum.UI_TYPE window, string point, string close)
 	{
 		GameRun run = InTown();
@@ -87,6 +86,18 @@ public class TownTests
 		Assert.False(UIManager.getInstance().is_UI_Open(window));
 		Assert.True(Party().All(c => c.GetDisplay()));
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheTownShownAgainFollowsTheTutorialAndTheNewBattlePoint()
+	{
+		GameRun run = GameRun.InTown(1);
+		SaveLoad.MaterialData.addGold(1000);
+		Assert.Contains("refused: UnderUI/0 is disabled", run.Do("tap UnderUI/0"));
+		string before = Commands.Show().First(l => l.Contains("BattlePointLabel"));
+		run.Do("tap UnderUI/1", "wait 2", "tap PowerUpButton", "tap SkillLevelUp", "tap OkButton", "tap UI_CHARA(Clone)/CloseButton", "tap UI_YADO(Clone)/CloseButton");
+		Assert.True(Shows("UnderUI/0 [button]") && Shows("BattlePointLabel: 戦闘力 " + SaveLoad.CalculationBattlePoint()));
+		Assert.DoesNotContain(before, Commands.Show());
 	}
 
 	[Fact]

@@ -59,7 +59,6 @@ public class UI_HOME : UIBase
 		{
 			_firstUpdate = true;
 			UpdateHelp();
-			SettingBattlePoint();
 		}
 	}
 
@@ -88,10 +87,11 @@ public class UI_HOME : UIBase
 		BattlePointLabel.text = "戦闘力 " + SaveLoad.CalculationBattlePoint();
 	}
 
-	//ヘルプのスライムと下のボタンのお知らせを更新
+	//ヘルプのスライム、下のボタンのお知らせと戦闘力を更新
 	public void UpdateHelp()
 	{
 		HelpCommentManagerBaseHome.UpdateTutorial();
 		underUI.UpdateUnderUI();
+		SettingBattlePoint();
 	}
 }

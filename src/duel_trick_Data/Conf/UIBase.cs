@@ -92,6 +92,7 @@ public class UIBase : MonoBehaviour
             PlayerManager.GetInstance().DisplayCharacter(true);
 
             RouteManager.GetInstance().SetInputStopTimer(0.4f);
+            UI_HOME.main.UpdateHelp();
 
             List<UIBase> uiBases = UIManager.getInstance().GetUIs().FindAll(x => x.type != UIEnum.UI_TYPE.UI_HOME);
 

@@ -182,7 +182,10 @@ public class VictoryManager  {
 		//クリアボーナスで1.5倍に
 		if (_fastClearBonus) {
 			for (int i = 0; i < expResultData.addExps.Length; i++) {
+				long plainExp = expResultData.addExps[i];
 				expResultData.addExps[i] = (int)((float)expResultData.addExps[i] * 1.5f);
+				//増えた分も保存
+				if (plainExp > 0) _gameManager.charaStatusSaveData.Add_player_Exps(_gameManager.charaStatusSaveData.GetPartyCharaId(i), expResultData.addExps[i] - plainExp);
 			}
 		}
 
@@ -710,6 +713,7 @@ public class VictoryManager  {
 		//チュートリアル会話２
 		if (SaveLoad.GetTutorialHelp() == 7) {
 			SaveLoad.SetTutorialFirstHelp(8);
+			UI_HOME.main.UpdateHelp();
 			DialogManager.GetInstance().createDialog(null,"ランキング報酬","ランキング報酬が[ff0000]1日1回[-]もらえるぜ！\nネットワークにつながってるとき限定だがな！\n他のゆうしゃどもを出し抜いて\nオーブを手に入れまくれ！",DialogBase.DIALOG_TYPE.OK,DialogBase.SCREEN_SIZE.S);
 			SaveLoad.SaveAll();
 		}

@@ -70,21 +70,22 @@ public class GameManager : MonoBehaviour
 		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_HOME);
 		SoundBgm.main.playBgm(GameEnum.SOUND_TYPE_BGM.home);
 
-		StartCoroutine(StartRanking());
-
-		//オープニングのあとは最初のパーティを決める
+		//オープニングのあとは最初のパーティを決める (ランキングへはパーティが決まってから送る)
 		if (SaveLoad.GetStoryProgress() == (int)SaveStoryTool.STORY_PROGRESS.OPENING_END)
 		{
 			UI_PARTY_SELECT partySelect = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_PARTY_SELECT) as UI_PARTY_SELECT;
 			partySelect.StoryPartySelect();
 			partySelect.OnClose += EndFirstPartySelect;
+			return;
 		}
+		StartCoroutine(StartRanking());
 	}
 
 	void EndFirstPartySelect()
 	{
 		UI_PARTY_SELECT.main.OnClose -= EndFirstPartySelect;
-		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.FIRST_PARTY_SETTING;
+		//草原のストーリーはまだないので、パーティが決まったらチュートリアルへ
+		SaveLoad.MySystemData.storyProgress = (int)SaveStoryTool.STORY_PROGRESS.SLIME_KING_END_CHECK;
 		SaveLoad.SaveAll();
 	}
 

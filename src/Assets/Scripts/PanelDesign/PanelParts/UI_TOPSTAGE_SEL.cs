@@ -262,7 +262,9 @@ public class UI_TOPSTAGE_SEL : UIBase {
 
 	void UpdateOpenData()
 	{
-        NormalButton.enabled = true;
+        ButtonEnabledChange(NormalButton, true);
+        ButtonEnabledChange(BossButton, true);
+        ButtonEnabledChange(SpecialButton, true);
 
         if (GameManager.getInstance().stageDataSaveLoad.IsExistenceNewStage(StageDataBase.STAGE_RANK.NORMAL))
         {

@@ -143,7 +143,7 @@ public class CustomChara : UIBase
 
 
     //キャラステータス制御クラスのインスタンス
-    private SettingCharaStatus charaStatusClass;
+    public SettingCharaStatus charaStatusClass { get; private set; }
     [SerializeField]
     ViewLabels charaStatusBase;
     [SerializeField]

@@ -100,6 +100,9 @@ public class CustomSkill
 
                         //画像更新
                         SpriteSkillUpdate();
+                        //キャラ情報とアイコンも更新
+                        customChara.charaStatusClass.CharaStatusUpdate();
+                        customChara.CharaIconClass.UpdateCharaIcon(false);
                     }
                 }));
             }
