@@ -316,7 +316,8 @@ public class BattleTests
 		Assert.Equal(GameManager.GAME_SCENE.VICTORY_SCENE, GameManager.getInstance().getScene());
 		Assert.Equal(next, SaveLoad.MySystemData.save_stage_level[1]);
 		Assert.Equal(drops, UIManager.getInstance().GetItemResultData().Count);
-		Assert.Equal(life == 1f ? 1500 : 1000, SaveLoad.CharaStatusData.Get_player_Exps(0));
+		long exp = 1000 + (int)(1000 * GameManager.getInstance().specialItemDataBase.GetExpUp() / 100f);		//ドロップしたどうぐの経験値アップ込み
+		Assert.Equal(life == 1f ? (int)(exp * 1.5f) : exp, SaveLoad.CharaStatusData.Get_player_Exps(0));
 	}
 
 	[Fact]
