@@ -31,7 +31,6 @@ public class BattleTests
 	static GameRun Battle(int stageId, int stageLevel = 1)
 	{
 		GameRun run = GameRun.InTown();
-		SaveLoad.SetTutorialFirstHelp(11);
 		SaveLoad.MySystemData.SetGameAuto(false);
 		SaveLoad.MySystemData.save_stage_level[stageId] = stageLevel;
 		SaveLoad.MySystemData.save_stage_levelMemory[stageId] = stageLevel;
@@ -54,7 +53,6 @@ public class BattleTests
 	public void FightAQuestFromTheQuestWindowTouchAnEnemyAndThePartyFightsWithSkillsSpecialAutoAndSpeed()
 	{
 		GameRun run = GameRun.InTown();
-		SaveLoad.SetTutorialFirstHelp(11);
 		SaveLoad.MySystemData.SetGameAuto(false);
 		SaveLoad.MySystemData.save_stage_level[1] = 30;
 		SaveLoad.MySystemData.skill_Levels[0, 5] = 1;

@@ -31,7 +31,6 @@ public class BossTests
 	static GameRun BossBattle(int stageId, int stageLevel = 1)
 	{
 		GameRun run = GameRun.InTown();
-		SaveLoad.SetTutorialFirstHelp(11);
 		SaveLoad.MySystemData.SetGameAuto(false);
 		SaveLoad.MySystemData.save_stage_level[stageId] = stageLevel;
 		SaveLoad.MySystemData.save_stage_levelMemory[stageId] = stageLevel;
@@ -67,7 +66,6 @@ public class BossTests
 	public void ABossFromTheQuestWindowWarnsSpeaksIsTargetedAtItsWeakPointAttacksThroughTheTimerAndFallsToAVictoryKeptInTheSave()
 	{
 		GameRun run = GameRun.InTown();
-		SaveLoad.SetTutorialFirstHelp(11);
 		SaveLoad.MySystemData.SetGameAuto(false);
 		SaveSystemData save = SaveLoad.MySystemData;
 		save.save_stage_level[1] = save.save_stage_levelMemory[1] = 2;

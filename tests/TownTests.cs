@@ -136,7 +136,6 @@ public class TownTests
 	public void SettingsChangeTheSaveAndVolumeAndDeleteDataAsksThreeTimes()
 	{
 		GameRun run = InTown();
-		SaveLoad.SetTutorialFirstHelp(11);
 		SaveLoad.MySystemData.SetTutorialSlime(1);
 		SaveLoad.MySystemData.SetNotificationShuffle(0);
 		int gacha = SaveLoad.MySystemData.GetNotificationGacha();
