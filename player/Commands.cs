@@ -34,17 +34,17 @@ public static class Commands
 				output.WriteLine(Tap(words[1]));
 				return true;
 			case "slide":
-				if (words.Length < 3) break;
+				if (words.Length < 3 || !IsNum(words[2])) break;
 				output.WriteLine(Slide(words[1], Num(words[2])));
 				return true;
 			case "touch":
-				if (words.Length < 3) break;
+				if (words.Length < 3 || !IsNum(words[1]) || !IsNum(words[2])) break;
 				Input.SetTouch(Num(words[1]), Num(words[2]));
 				Engine.Step();
 				Engine.Step();		//タッチで開いた画面が動き出すまで
 				return true;
 			case "wait":
-				if (words.Length < 2) break;
+				if (words.Length < 2 || !IsNum(words[1])) break;
 				for (int i = (int)Math.Round(Num(words[1]) / Engine.FrameTime); i > 0; i--) Engine.Step();
 				return true;
 			case "type":
@@ -64,6 +64,11 @@ public static class Commands
 	static float Num(string s)
 	{
 		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+
+	static bool IsNum(string s)
+	{
+		return float.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _);
 	}
 
 	static string Path(GameObject go)

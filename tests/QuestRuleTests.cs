@@ -54,6 +54,25 @@ public class QuestRuleTests
 		Assert.Equal("リベンジ", StageDataBase.StageLankText[(int)StageDataBase.STAGE_RANK.RAID]);
 	}
 
+	class DropTable : CsvLoadBase
+	{
+		public TreasureBoxDataBase.TreasureData Read(string entry)
+		{
+			DropData drop = new DropData();
+			LoadDropItemData(drop, new[] { entry }, 0);
+			return drop.TreasureDataList[0];
+		}
+	}
+
+	[Fact]
+	public void DropEntriesTakeTheCharaKindFromTheirLastField()
+	{
+		TreasureBoxDataBase.TreasureData five = new DropTable().Read("ITEM_SKILL/1/20/0/CHARA_RANDOM");
+		Assert.Equal((SkillStatusFixingManager.CHARA_KIND.CHARA_RANDOM, 0), (five.charaKind, five.itemMaxVal));
+		TreasureBoxDataBase.TreasureData six = new DropTable().Read("ITEM_SKILL/1/20/0/50/CHARA_BRAVER");
+		Assert.Equal((SkillStatusFixingManager.CHARA_KIND.CHARA_BRAVER, 50), (six.charaKind, six.itemMaxVal));
+	}
+
 	[Fact]
 	public void StagesOpenAtTheLevelTheirConditionNamesOnce()
 	{

@@ -47,6 +47,10 @@ public class SaveDataTests
 		Assert.Equal(3, SaveLoad.CharaStatusData.Get_player_Levels(4));
 		Assert.Equal(0, SaveLoad.GachaData.GetFreeGachaNum());
 
+		//ほかの型が入った値は読まない
+		ASerialize.Save("SaveSystemData", SaveLoad.MaterialData);
+		Assert.Throws<System.Runtime.Serialization.SerializationException>(() => Load(file));
+
 		Load();
 		Assert.Equal(0, SaveLoad.GetStoryProgress());
 		Assert.Equal(new[] { 100, 100, 100 }, SaveLoad.get_player_Id_List());

@@ -8,6 +8,7 @@ public class TitleTests
 	{
 		GameRun run = new GameRun();
 		run.Do("touch 320 480", "wait 0.5");
+		Assert.EndsWith("| quit" + System.Environment.NewLine, run.Do("wait soon"));
 		Assert.Empty(run.Loaded);
 		Assert.True(FadeMove.main.transform.Find("feadObj").gameObject.activeSelf);
 		run.Do("wait 1");

@@ -29,7 +29,7 @@ public class CsvLoadBase {
 						SkillStatusFixingManager.CHARA_KIND skillKind = SkillStatusFixingManager.CHARA_KIND.CHARA_MAX;
 						if (splitInfo.Length >= 5) {
 								skillKind = (SkillStatusFixingManager.CHARA_KIND)Enum.Parse (
-									typeof(SkillStatusFixingManager.CHARA_KIND), splitInfo [infosIndex + 4], true);
+									typeof(SkillStatusFixingManager.CHARA_KIND), splitInfo [infosIndex + (splitInfo.Length >= 6 ? 5 : 4)], true);
 						}
 						TreasureBoxDataBase.TreasureData treasureData = 
 								new TreasureBoxDataBase.TreasureData (kind, num, per, add_per, add_per2 , skillKind);

@@ -34,7 +34,7 @@ public class SpecialItemDataBase
 			itemDatas.Add(new SpecialItemBase(
 				int.Parse(c[0]),
 				c[1],
-				float.Parse(c[2]),
+				float.Parse(c[2], System.Globalization.CultureInfo.InvariantCulture),
 				c[3],
 				(SpecialItemBase.SPECIAL_ITEM_TYPE)System.Enum.Parse(typeof(SpecialItemBase.SPECIAL_ITEM_TYPE), c[4]),
 				(SkillStatusFixingManager.CHARA_KIND)System.Enum.Parse(typeof(SkillStatusFixingManager.CHARA_KIND), c[5]),
