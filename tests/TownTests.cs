@@ -217,6 +217,12 @@ public class TownTests
 		Commands.Tap("NoButton");
 		Assert.False(dialogs.IsOpenDialog());
 
+		// 3つボタンで処理を入れていないボタンも閉じる
+		dialogs.createDialog(null, "たいとる", "めっせーじ", DialogBase.DIALOG_TYPE.THREE).OnOneButton = () => { };
+		Engine.Step();
+		Commands.Tap("TwoButton");
+		Assert.False(dialogs.IsOpenDialog());
+
 		NameDialog name = dialogs.CreateNameDialog();
 		Engine.Step();
 		name.GetComponentsInChildren<UIInput>()[0].value = "ゆうた";

@@ -93,19 +93,25 @@ public class DialogBase : MonoBehaviour
 			OneButton.onClick.Clear();
 			OneButton.onClick.Add(new EventDelegate(delegate() {
 				SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
-				OnOneButton();
+				if (OnOneButton != null) {
+					OnOneButton();
+				}
 				close();
 			}));
 			TwoButton.onClick.Clear();
 			TwoButton.onClick.Add(new EventDelegate(delegate() {
 				SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
-				OnTwoButton();
+				if (OnTwoButton != null) {
+					OnTwoButton();
+				}
 				close();
 			}));
 			ThreeButton.onClick.Clear();
 			ThreeButton.onClick.Add(new EventDelegate(delegate() {
 				SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
-				OnThreeButton();
+				if (OnThreeButton != null) {
+					OnThreeButton();
+				}
 				close();
 			}));
 		}
