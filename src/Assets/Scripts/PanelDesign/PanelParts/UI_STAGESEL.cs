@@ -574,7 +574,7 @@ public class UI_STAGESEL : UIBase {
                 }
 
 
-                int par = (int)(completenum * 100f / itemnum);
+                int par = itemnum == 0 ? 0 : (int)(completenum * 100f / itemnum);
 
                 string comp = string.Empty;
 
