@@ -285,7 +285,7 @@ public class UI_TOPSTAGE_SEL : UIBase {
 
         if (SaveLoad.IsOK_ResetSpecialShuffle())
         {
-            ActionMarks[2].gameObject.SetActive(false);
+            ActionMarks[2].gameObject.SetActive(true);
         }else
         {
             ActionMarks[2].gameObject.SetActive(false);
