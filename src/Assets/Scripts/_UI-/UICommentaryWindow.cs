@@ -96,6 +96,7 @@ public class CommentaryWindow : MonoBehaviour
 			_commentObject = UIManager.getInstance().CreateCommentChara(commentChara);
 			if (_commentObject == null) {
 				Library.LogError("commentCharaError " + commentChara);
+				return;
 			}
 			_commentObject.transform.parent = this.transform;
 			_commentObject.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
@@ -104,7 +105,9 @@ public class CommentaryWindow : MonoBehaviour
 	}
 
 	public void OnOffCommentObject(bool on) {
-		_commentObject.gameObject.SetActive (on);
+		if (_commentObject != null) {
+			_commentObject.gameObject.SetActive (on);
+		}
 	}
 	
 	private float timer=0;
