@@ -113,6 +113,7 @@ public class UI_SkillLearning : UIBase
 
     public void OpenKeySelect()
     {
+        isOpenCharaSelectWindow = false;
         _skillLearningLevelSelect.OnKeySelect();
         _skillLearningLevelSelect.UpdateKeyWindow();
     }
