@@ -58,7 +58,7 @@ public class SoundBgm : MonoBehaviour {
 
 
 
-                feadval -= Time.fixedDeltaTime / 5;
+                feadval -= Time.deltaTime / 5;
                 audios[0].volume = feadval;
                 audios[1].volume = feadval;
                 if (feadval <= 0)
