@@ -51,6 +51,7 @@ public class UI_GAMEOVER : UIBase
         BossManager.getInstance().InitBoss();
 
         this.DialogCreate();
+        SaveLoad.AddLose();
     }
 
     private void DialogCreate()
@@ -174,8 +175,6 @@ public class UI_GAMEOVER : UIBase
                 }
                 break;
         }
-
-        SaveLoad.AddLose();
     }
 
     private void GoHome()
