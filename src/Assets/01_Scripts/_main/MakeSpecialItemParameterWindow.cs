@@ -59,7 +59,7 @@ public class MakeSpecialItemParameterWindow
             });
         }
 
-        place += MakeSpecialItemParameterWindow.MakeSkillMsg();
+        place += offMsg ? string.Empty : MakeSpecialItemParameterWindow.MakeSkillMsg();
 
         if (place.Length == 0)
         {
