@@ -197,6 +197,16 @@ public class BattleTests
 		Assert.Equal(GameManager.GAME_SCENE.BATTLE_SCENE, GameManager.getInstance().getScene());
 		Assert.True(Shows("HP 60/60") && Shows("TouchMsg"));
 		Assert.Equal(5, SaveLoad.GetLose());
+
+		// クエストから選んだステージでも負けて町へ: 町でクエストを閉じてもゲームオーバーは出ない
+		TouchEnemy(run);
+		Timer.AddTimer(-Timer.GetMaxTimer());
+		run.Do("wait 4", "tap ThreeButton", "tap NormalButton", "wait 0.5", "tap StageOriginal(Clone)/0", "tap YesButton", "wait 2");
+		TouchEnemy(run);
+		Timer.AddTimer(-Timer.GetMaxTimer());
+		run.Do("wait 4", "tap OneButton", "wait 2", "tap UnderUI/0", "wait 2", "tap UI_TOP_STAGE_SEL(Clone)/CloseButton");
+		Assert.False(Shows("無念"));
+		Assert.Equal(7, SaveLoad.GetLose());
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -167,7 +167,11 @@ public class UI_GAMEOVER : UIBase
                             var to = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_TOP_STAGE_SEL) as UI_TOPSTAGE_SEL;
                             to.OnNotSelectQuest = () =>
                             {
-                                DialogCreate();
+                                //クエストを選ばずに戻ったときだけダイアログへ (選んで戦ったあと町で閉じたときは出さない)
+                                if (GameManager.getInstance().getScene() == GameManager.GAME_SCENE.GAMEOVER_SCENE)
+                                {
+                                    DialogCreate();
+                                }
                                 to.OnNotSelectQuest = null;
                             };
                         };
