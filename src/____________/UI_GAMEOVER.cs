@@ -51,6 +51,7 @@ public class UI_GAMEOVER : UIBase
         BossManager.getInstance().InitBoss();
 
         this.DialogCreate();
+        SaveLoad.AddLose();
     }
 
     private void DialogCreate()
@@ -166,7 +167,11 @@ public class UI_GAMEOVER : UIBase
                             var to = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_TOP_STAGE_SEL) as UI_TOPSTAGE_SEL;
                             to.OnNotSelectQuest = () =>
                             {
-                                DialogCreate();
+                                //クエストを選ばずに戻ったときだけダイアログへ (選んで戦ったあと町で閉じたときは出さない)
+                                if (GameManager.getInstance().getScene() == GameManager.GAME_SCENE.GAMEOVER_SCENE)
+                                {
+                                    DialogCreate();
+                                }
                                 to.OnNotSelectQuest = null;
                             };
                         };
@@ -174,8 +179,6 @@ public class UI_GAMEOVER : UIBase
                 }
                 break;
         }
-
-        SaveLoad.AddLose();
     }
 
     private void GoHome()
