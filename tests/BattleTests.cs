@@ -88,6 +88,33 @@ public class BattleTests
 		Assert.True(SaveLoad.MySystemData.GetGameAuto() && Shows("AutoButton/Label: オート"));
 		Assert.Equal(2f, Time.timeScale);
 		Assert.True(Shows("SpeedButton/Label: ▲▲"));
+
+		//重なり: 後ろのキャラと近いときだけ
+		Chara(2).transform.localPosition = Chara(1).transform.localPosition + new Vector3(10, 0, 0);
+		Assert.True(PlayerManager.GetInstance().isCharacterOverLap(1));
+		Chara(2).transform.localPosition = Chara(1).transform.localPosition + new Vector3(200, 0, 0);
+		Assert.False(PlayerManager.GetInstance().isCharacterOverLap(1));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void APartyWithAnEmptySlotGoesIntoBattleWithTheOthers()
+	{
+		GameRun.InTown();
+		SaveLoad.set_party_List(2, SaveLoad.PARTY_EMPTY);
+		SaveLoad.SaveAll();
+		GameRun run = new GameRun(Environment.GetEnvironmentVariable("YUDORA_PREFS"));
+		run.Do("touch 1 1", "wait 1.5");
+		SaveLoad.MySystemData.SetGameAuto(false);
+		GameManager.getInstance().GetBattleManager().NowStageId = 1;
+		GameManager.getInstance().GoToStageSetting();
+		run.Do("wait 2");
+		Assert.Equal(GameManager.GAME_SCENE.BATTLE_SCENE, GameManager.getInstance().getScene());
+		Assert.Null(Chara(2));
+		Assert.True(Shows("PlayerStatus(Clone)/1 [button]") && !Shows("PlayerStatus(Clone)/2 [button]"));
+		TouchEnemy(run);
+		run.Do("wait 3");
+		Assert.True(Timer.IsStartTimer());
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -373,6 +373,8 @@ public class PlayerManager : PlayerManagerBase
 	{
 		for ( int roop = 0; roop < Players.Length; roop++ )
 		{
+			if ( Players[roop] == null )
+				continue;
 			Players[roop].status.BattleDataInit();
 		}
 	}
@@ -411,7 +413,7 @@ public class PlayerManager : PlayerManagerBase
 			if ( Players[roop].charaIndex > idx )
 			{
 				//キャラクタ同士の判定
-				if ( 25f <= Vector2.Distance( Players[roop].transform.localPosition, Players[idx].transform.localPosition ) )
+				if ( 25f > Vector2.Distance( Players[roop].transform.localPosition, Players[idx].transform.localPosition ) )
 				{
 					return true;
 				}
