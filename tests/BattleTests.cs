@@ -256,6 +256,16 @@ public class BattleTests
 		Assert.Equal(17f, awakening.per);
 		Assert.False(awakening.IsSpecial);
 		Assert.True(braver.CreateAwakening(5).IsSpecial);
+
+		//会心は当たった敵ごとに: 多段ヒットの次の敵に倍率が重ならない
+		AddHitDataBase critical = new AddHitDataBase();
+		critical.SetAwakeningData(SkillFixingBase.AWAKENING_SKILL_KIND.CRITICAL, 200, 100);
+		EnemyMove[] enemies = Enemies();
+		long[] hps = enemies.Select(e => e.Status.hp).ToArray();
+		HitManager.GetInstance().hitAdd(braver, Vector3.zero, 10, new Vector2(2000, 2000), false, EnemyStatus.DEAD_TYPE.STRAIGHT, Vector3.zero, Vector3.zero, 3, 0.5f).AwakeningHitDataBase = critical;
+		run.Do("wait 0.1");
+		Assert.Equal(3, Enumerable.Range(0, enemies.Length).Count(i => hps[i] > enemies[i].Status.hp));
+		Assert.All(Enumerable.Range(0, enemies.Length), i => Assert.InRange(hps[i] - enemies[i].Status.hp, 0, (long)(22 * (1 + enemies[i].Status.damgeAddPar)) + 1));
 	}
 
 	[Fact]

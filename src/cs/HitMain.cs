@@ -148,6 +148,7 @@ public class HitMain : MonoBehaviour {
 			
 			float damageTextScale = 1;
 			Color damageTextColor = Color.white;
+			int attack = Attack;
 			if(AwakeningHitDataBase != null){
 				bool isAwakeningExe = Library.getRandomFloat(0,100) >= 100 - AwakeningHitDataBase.per ? true : false;
 				if(isAwakeningExe){
@@ -155,7 +156,7 @@ public class HitMain : MonoBehaviour {
 					
 					
 					if(AwakeningHitDataBase.awakeningKind == SkillFixingBase.AWAKENING_SKILL_KIND.CRITICAL){
-						Attack = (int)( Attack * (AwakeningHitDataBase.val / 100));
+						attack = (int)( Attack * (AwakeningHitDataBase.val / 100));
 						damageTextScale++;
 						damageTextColor = new Color(1,0,0,1);
 					}
@@ -189,7 +190,7 @@ public class HitMain : MonoBehaviour {
 			
 			
 			int damageNum;
-			bool isSkillFix = enemyCol.EnemyDamageManager.DamageExecution(out damageNum,Attack,charaData.charaIndex,DeadFlag,DeadType);
+			bool isSkillFix = enemyCol.EnemyDamageManager.DamageExecution(out damageNum,attack,charaData.charaIndex,DeadFlag,DeadType);
 			if(isSkillFix){
 				charaData.status.addSp(1);
 			}
