@@ -320,6 +320,18 @@ public class BattleTests
 		run.Do("wait 0.6");
 		Assert.False(a.gameObject.activeSelf);
 
+		//フラッシュ: FadeOut で濃くしたあと FadeIn で薄めて終わる
+		Flash flash = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash) as Flash;
+		SpriteRenderer flashSprite = flash.transform.Find("sprite").GetComponent<SpriteRenderer>();
+		flash.FlashSetting(Flash.FLASH_TYPE.FadeOut);
+		run.Do("wait 2");
+		Assert.Equal(1f, flashSprite.color.a);
+		flash.FlashSetting(Flash.FLASH_TYPE.FadeIn);
+		run.Do("wait 0.5");
+		Assert.InRange(flashSprite.color.a, 0.1f, 0.9f);
+		run.Do("wait 2");
+		Assert.False(flash.gameObject.activeSelf);
+
 		EnemyManager.getInstance().SetNotCreateFlag(true);
 		EnemyMove enemy = Enemies()[0];
 		foreach (EnemyMove other in Enemies().Skip(1)) other.setErase();

@@ -156,7 +156,8 @@ public class Flash : EffectMain
 				break;
 			case FLASH_TYPE.FadeIn:
 				alphe -= timer;
-				if(alphe >= 0f)
+				ColorSetting();
+				if(alphe <= 0f)
 				{
 					InitEffect();
 				}
