@@ -138,14 +138,14 @@ public class TreasureBoxManager : TreasureBoxDataBase
 
 				int cristalVal = treasure.itemVal;
 
-				SaveLoad.MaterialData.AddCristal(cristalVal);
-
 				itemVal = cristalVal;
 				itemkind = TreasureBoxDataBase.ITEM_KIND.ITEM_CRISTAL;
 				itemname = cristalVal.ToString() + "こ";
 				itemdetails = "貴重な資源。\n城ガチャとかクエストLvリセットに使います！\n";
 				start = (int)SaveLoad.MaterialData.GetCristal();
 				goal = (int)(SaveLoad.MaterialData.GetCristal() + cristalVal);
+
+				SaveLoad.MaterialData.AddCristal(cristalVal);
 				ItemManager.getInstance().createItem(Vector3.zero, cristalVal, ItemMove.ITEM_TYPE.CRISTAL);
 
 
