@@ -24,6 +24,7 @@ public class LanceShot : EffectMain
     {
         _hitCrateTimer = 0f;
         _power = 1f;
+        _hitNum = 0;
         base.OnFirstMove();
         timer = 0f;
         isStop = false;

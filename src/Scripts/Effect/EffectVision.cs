@@ -55,7 +55,7 @@ public class EffectVision : EffectMain {
 	}
 
 	void alpheSetting() {
-		spriteObj.color = new Color( 1, 1, 1, alphe );
+		spriteObj.color = new Color( spriteObj.color.r, spriteObj.color.g, spriteObj.color.b, alphe );
 	}
 
 }

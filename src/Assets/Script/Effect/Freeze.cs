@@ -30,7 +30,7 @@ public class Freeze : EffectMain {
 	{
 		base.OnStart (main);
 		timer = 1;
-		transform.localRotation = new Quaternion(0, 0, 0, Random.Range(0f, 360f));
+		transform.localEulerAngles = new Vector3(0, 0, Random.Range(0f, 360f));
 	}
 
 	/// <summary>

@@ -61,7 +61,7 @@ public class DoramuThrown : EffectMain
 				float X = UnityEngine.Random.Range(225, 400); //隕石の目安の出現位置
 				float Y = UnityEngine.Random.Range(-200, 200);//隕石の目安の出現位置
 
-				float maxhigh = 100f+transform.localPosition.y;//隕石の落ちるべき初期位置
+				float maxhigh = 100f;//隕石の落ちるべき初期位置
 
 				if (Y >= 1f) //yの値とmaxhighを+で調べ落ちる角度を調整
 				{
