@@ -383,7 +383,7 @@ public class EnemyMove : MonoBehaviour {
 			stunFlag	= true;
 			wait_time	= Random.Range (4f,6f);
 		}else{
-			if(Random.Range(0,100) <= grasp_par){
+			if(Random.Range(0,100) < grasp_par){
 				stunFlag	= true;
 			}
 		}
@@ -968,7 +968,7 @@ public class EnemyMove : MonoBehaviour {
 		ef.transform.localPosition = this.transform.localPosition;
 		
 		
-		_animeBase.setColor(new Color(0f,0f,1f,1f));
+		_animeBase.setColor(new Color(0.3f,0.3f,0.3f,1f));
 		yield return new WaitForSeconds(0.5f);
 		for(int i=0;i<5;i++){
 			_animeBase.setColor(new Color(0.3f,0.3f,0.3f,1f - i*0.2f));
