@@ -39,6 +39,7 @@ public class UI_EXP_RESULT : UIBase
 	public void SetExpResultData(ExpResultData data)
 	{
 		SaveLoadCharaStatus charaStatus = GameManager.getInstance().charaStatusSaveData;
+		bool isLevelUp = false;
 		for (int i = 0; i < charaViews.Length; i++)
 		{
 			CharaBase chara = PlayerManager.GetInstance().GetPlayer(i);
@@ -52,6 +53,7 @@ public class UI_EXP_RESULT : UIBase
 
 			int charaId = charaStatus.GetPartyCharaId(i);
 			int level = charaStatus.Get_player_Levels(charaId);
+			isLevelUp |= level > data.levels[i];
 			view.sprites[0].spriteName = chara.skillFixingStatus.charaIcon;
 			view.labels[LABEL_NAME].text = chara.skillFixingStatus.player_name;
 			view.labels[LABEL_LEVEL].text = level > data.levels[i]
@@ -60,6 +62,9 @@ public class UI_EXP_RESULT : UIBase
 			view.labels[LABEL_ADD_EXP].text = "+" + data.addExps[i] + " EXP";
 			view.labels[LABEL_NEXT_EXP].text = "次のLvまで " + (charaStatus.GetPlayerNextExp(charaId) - charaStatus.Get_player_Exps(charaId));
 		}
-		SoundManager.main.Play(SoundManager.SOUND_TYPE.lvUp);
+		if (isLevelUp)
+		{
+			SoundManager.main.Play(SoundManager.SOUND_TYPE.lvUp);
+		}
 	}
 }

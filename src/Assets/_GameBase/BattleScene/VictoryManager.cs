@@ -296,6 +296,7 @@ public class VictoryManager  {
 			
 			if (victory_timer >= 1.2f) {
 				ChangeScene(VictoryScene.TREASURE);
+				victory_timer = 0.0f;
 				
 				PlayerManager.GetInstance().setPlayerAnimes(animeBase.AnimeType.victory_loop);		//アニメ取得
 

@@ -120,7 +120,7 @@ public class UI_ItemResult : UIBase
 						if (itemResultBuff.isNewDrop == true)
 						{
 							buff.labels[1].gameObject.SetActive(true);
-							if(specialItemBuff.Rank >= 4)
+							if(num >= 4)
 							{
 								Handheld.Vibrate();
 							}
