@@ -88,6 +88,33 @@ public class BattleTests
 		Assert.True(SaveLoad.MySystemData.GetGameAuto() && Shows("AutoButton/Label: オート"));
 		Assert.Equal(2f, Time.timeScale);
 		Assert.True(Shows("SpeedButton/Label: ▲▲"));
+
+		//重なり: 後ろのキャラと近いときだけ
+		Chara(2).transform.localPosition = Chara(1).transform.localPosition + new Vector3(10, 0, 0);
+		Assert.True(PlayerManager.GetInstance().isCharacterOverLap(1));
+		Chara(2).transform.localPosition = Chara(1).transform.localPosition + new Vector3(200, 0, 0);
+		Assert.False(PlayerManager.GetInstance().isCharacterOverLap(1));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void APartyWithAnEmptySlotGoesIntoBattleWithTheOthers()
+	{
+		GameRun.InTown();
+		SaveLoad.set_party_List(2, SaveLoad.PARTY_EMPTY);
+		SaveLoad.SaveAll();
+		GameRun run = new GameRun(Environment.GetEnvironmentVariable("YUDORA_PREFS"));
+		run.Do("touch 1 1", "wait 1.5");
+		SaveLoad.MySystemData.SetGameAuto(false);
+		GameManager.getInstance().GetBattleManager().NowStageId = 1;
+		GameManager.getInstance().GoToStageSetting();
+		run.Do("wait 2");
+		Assert.Equal(GameManager.GAME_SCENE.BATTLE_SCENE, GameManager.getInstance().getScene());
+		Assert.Null(Chara(2));
+		Assert.True(Shows("PlayerStatus(Clone)/1 [button]") && !Shows("PlayerStatus(Clone)/2 [button]"));
+		TouchEnemy(run);
+		run.Do("wait 3");
+		Assert.True(Timer.IsStartTimer());
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -239,6 +266,16 @@ public class BattleTests
 		Assert.Equal(17f, awakening.per);
 		Assert.False(awakening.IsSpecial);
 		Assert.True(braver.CreateAwakening(5).IsSpecial);
+
+		//会心は当たった敵ごとに: 多段ヒットの次の敵に倍率が重ならない
+		AddHitDataBase critical = new AddHitDataBase();
+		critical.SetAwakeningData(SkillFixingBase.AWAKENING_SKILL_KIND.CRITICAL, 200, 100);
+		EnemyMove[] enemies = Enemies();
+		long[] hps = enemies.Select(e => e.Status.hp).ToArray();
+		HitManager.GetInstance().hitAdd(braver, Vector3.zero, 10, new Vector2(2000, 2000), false, EnemyStatus.DEAD_TYPE.STRAIGHT, Vector3.zero, Vector3.zero, 3, 0.5f).AwakeningHitDataBase = critical;
+		run.Do("wait 0.1");
+		Assert.Equal(3, Enumerable.Range(0, enemies.Length).Count(i => hps[i] > enemies[i].Status.hp));
+		Assert.All(Enumerable.Range(0, enemies.Length), i => Assert.InRange(hps[i] - enemies[i].Status.hp, 0, (long)(22 * (1 + enemies[i].Status.damgeAddPar)) + 1));
 	}
 
 	[Fact]
@@ -292,6 +329,18 @@ public class BattleTests
 		Assert.Same(a, EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Impuct));
 		run.Do("wait 0.6");
 		Assert.False(a.gameObject.activeSelf);
+
+		//フラッシュ: FadeOut で濃くしたあと FadeIn で薄めて終わる
+		Flash flash = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash) as Flash;
+		SpriteRenderer flashSprite = flash.transform.Find("sprite").GetComponent<SpriteRenderer>();
+		flash.FlashSetting(Flash.FLASH_TYPE.FadeOut);
+		run.Do("wait 2");
+		Assert.Equal(1f, flashSprite.color.a);
+		flash.FlashSetting(Flash.FLASH_TYPE.FadeIn);
+		run.Do("wait 0.5");
+		Assert.InRange(flashSprite.color.a, 0.1f, 0.9f);
+		run.Do("wait 2");
+		Assert.False(flash.gameObject.activeSelf);
 
 		EnemyManager.getInstance().SetNotCreateFlag(true);
 		EnemyMove enemy = Enemies()[0];
