@@ -108,7 +108,7 @@ public class SaveLoad_Ranking
 
     public static List<int> ConvertRankingPartyTextToIdList(string text) {
         List<int> listRet = new List<int>();
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < SaveLoad.MAX_PARTY_NUM; i++) {
             try {
                 listRet.Add(int.Parse(text[i].ToString()));
             }

@@ -86,7 +86,7 @@ public class StageDataSaveLoad {
 
     public long GetStagePlayTime(int id) {
         if (_saveSystemData.saveStageTimer == null) {
-            _saveSystemData.saveStageTimer = new long[300];
+            _saveSystemData.saveStageTimer = new long[SaveSystemData.STAGE_MAX];
         }
         return _saveSystemData.saveStageTimer[id];
     }
