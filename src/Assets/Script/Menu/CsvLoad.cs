@@ -19,12 +19,12 @@ public class CsvLoadBase {
 
 						TreasureBoxDataBase.ITEM_KIND kind = (TreasureBoxDataBase.ITEM_KIND)Enum.Parse (
 								typeof(TreasureBoxDataBase.ITEM_KIND), splitInfo [infosIndex], true);
-						int num = int.Parse (splitInfo [infosIndex + 1]);
+						int id = int.Parse (splitInfo [infosIndex + 1]);
 						int per = int.Parse (splitInfo [infosIndex + 2]);
-						int add_per = int.Parse (splitInfo [infosIndex + 3]);
-						int add_per2 = add_per;
+						int val = int.Parse (splitInfo [infosIndex + 3]);
+						int maxVal = val;
 						if (splitInfo.Length >= 6) {
-								add_per2 = int.Parse (splitInfo [infosIndex + 4]);
+								maxVal = int.Parse (splitInfo [infosIndex + 4]);
 						}
 						SkillStatusFixingManager.CHARA_KIND skillKind = SkillStatusFixingManager.CHARA_KIND.CHARA_MAX;
 						if (splitInfo.Length >= 5) {
@@ -32,7 +32,7 @@ public class CsvLoadBase {
 									typeof(SkillStatusFixingManager.CHARA_KIND), splitInfo [infosIndex + (splitInfo.Length >= 6 ? 5 : 4)], true);
 						}
 						TreasureBoxDataBase.TreasureData treasureData = 
-								new TreasureBoxDataBase.TreasureData (kind, num, per, add_per, add_per2 , skillKind);
+								new TreasureBoxDataBase.TreasureData (kind, id, per, val, maxVal , skillKind);
 
 						if (per >= 1000) {
 								drop.fixednessTreasureDataList.Add (treasureData);
