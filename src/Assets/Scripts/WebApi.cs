@@ -37,10 +37,10 @@ public class WebApi
 
     IEnumerator TestRanking() {
 
-        string url1 = @"http://ranking.example/kaihatu/yudora/Yudora_TestRanking.php";
+        string url = @"http://ranking.example/kaihatu/yudora/Yudora_TestRanking.php";
         byte[] rawData = new byte[2] ;
 
-        WWW www = new WWW(url1, rawData, getPassHeader());
+        WWW www = new WWW(url, rawData, getPassHeader());
 
         yield return www;
 
@@ -74,13 +74,13 @@ public class WebApi
         }
 
         _loadSuccess = false;
-        string url1 = @"http://ranking.example/kaihatu/yudora/Yudora_idCreate.php";
+        string url = @"http://ranking.example/kaihatu/yudora/Yudora_idCreate.php";
 
         WWWForm form = new WWWForm();
         form = MakeSendDataForm(form);
         byte[] rawData = form.data;
 
-        WWW www = new WWW(url1, rawData, getPassHeader());
+        WWW www = new WWW(url, rawData, getPassHeader());
 
         yield return www;
 
@@ -112,13 +112,13 @@ public class WebApi
     private IEnumerator RankingUpdateService() {
         _loadSuccess = false;
         Library.LogNumber("RankingUpdateService", 10);
-        string url1 = @"http://ranking.example/kaihatu/yudora/Yudora_postRanking.php";
+        string url = @"http://ranking.example/kaihatu/yudora/Yudora_postRanking.php";
 
         WWWForm form = new WWWForm();
         form = MakeSendDataForm(form);
         byte[] rawData = form.data;
 
-        WWW www = new WWW(url1, rawData, getPassHeader());
+        WWW www = new WWW(url, rawData, getPassHeader());
 
         yield return www;
 
@@ -193,7 +193,7 @@ public class WebApi
                     yield break;
                 }
 
-                List<SaveLoad_Ranking.RankingData> ranki = new List<SaveLoad_Ranking.RankingData>();
+                List<SaveLoad_Ranking.RankingData> rankingList = new List<SaveLoad_Ranking.RankingData>();
                 int i = 0;
                 int me = 0;
                 foreach (IDictionary data in ilist) {
@@ -202,21 +202,21 @@ public class WebApi
                     if (SaveLoad.MySystemData.getID() == rankingData.Id) {
                         me = i;
                     }
-                    ranki.Add(rankingData);
+                    rankingList.Add(rankingData);
                     i++;
                 }
 
                 if (accessNum == 1) {
-                    for (int k = 0; k < ranki.Count; k++) {
-                        ranki[k].Rank = (k - me) + SaveLoad.MySystemData.getRanking();
+                    for (int k = 0; k < rankingList.Count; k++) {
+                        rankingList[k].Rank = (k - me) + SaveLoad.MySystemData.getRanking();
                     }
                 }
 
                 if (accessNum == 0) {
-                    SaveLoad.RankingData.SetTopRanking(ranki);
+                    SaveLoad.RankingData.SetTopRanking(rankingList);
                 }
                 else if (accessNum == 1) {
-                    SaveLoad.RankingData.SetAroundRanking(ranki);
+                    SaveLoad.RankingData.SetAroundRanking(rankingList);
                 }
             }
             catch(System.Exception e) {
@@ -250,10 +250,10 @@ public class WebApi
 
     public IEnumerator getVarsion() {
         _loadSuccess = false;
-        string url1 = @"http://ranking.example/kaihatu/yudora/Yudora_VarSend.php";
+        string url = @"http://ranking.example/kaihatu/yudora/Yudora_VarSend.php";
         byte[] rawData = new byte[2] ;
 
-        WWW www = new WWW(url1, rawData, getPassHeader());
+        WWW www = new WWW(url, rawData, getPassHeader());
         SaveLoad.MySystemData.saveDataVal[(int)SaveLoad.SAVE_KIND.CONFIG_GUM_GETCHECK] = 0;
         yield return www;
 
