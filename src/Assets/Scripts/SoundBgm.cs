@@ -82,8 +82,7 @@ public class SoundBgm : MonoBehaviour {
                     audios[1].Stop();
                     _nowSoundIndex = 0;
                 }
-                float endss = loopStartTimer[(int)_nowBgm];
-                audios[_nowSoundIndex].time = endss;
+                audios[_nowSoundIndex].time = loopStartTimer[(int)_nowBgm];
                 audios[_nowSoundIndex].Play();
 
 
@@ -147,9 +146,7 @@ public class SoundBgm : MonoBehaviour {
 	private void stop()
     {
         end = false;
-        float tlen = 0;
-            tlen = audios[_nowSoundIndex].time;
-        oldTimer[(int)_nowBgm] = tlen;
+        oldTimer[(int)_nowBgm] = audios[_nowSoundIndex].time;
 		_nowBgm = GameEnum.SOUND_TYPE_BGM.none;
 
         audios[0].Stop();

@@ -185,7 +185,6 @@ public class WebApi
                 }
                 Library.LogNumber("RankingGetterService3", 20);
                 
-                string text = System.Text.Encoding.GetEncoding("utf-8").GetString(www.bytes);
                 Library.LogNumber("RankingGetterService4", 20);
                 IList ilist  = (IList)MiniJSON.Json.Deserialize(www.text);
 

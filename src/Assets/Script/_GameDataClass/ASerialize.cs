@@ -37,9 +37,7 @@ public class ASerialize
 		string dataString = PlayerPrefs.GetString(prefKey);
 		MemoryStream dataStream = new MemoryStream(System.Convert.FromBase64String(dataString));
 
-		T DeserializeObject = (T)binaryFormatter.Deserialize(dataStream);
-
-		return DeserializeObject;
+		return (T)binaryFormatter.Deserialize(dataStream);
 	}
 
 	public static bool Exist(string prefkey)
