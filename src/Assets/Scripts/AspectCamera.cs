@@ -31,7 +31,7 @@ public class AspectCamera : MonoBehaviour {
 	void UpdateScreenRate()
 	{
 		float rate = (aspect.y / aspect.x);
-		float screenRate = (float)Screen.height / (float)Screen.width;
+		float screenRate = (float)Screen.height / Screen.width;
 
 		if (rate > screenRate)
 		{

@@ -67,7 +67,7 @@ public class SoundManager : MonoBehaviour {
 		yield return new WaitForSeconds( 0.1f );
 		audioClips = new AudioClip[ (int)SOUND_TYPE.Num ];
         for (int i = 0; i < (int)SOUND_TYPE.Num; i++) {
-            SOUND_TYPE sound = (SOUND_TYPE)System.Enum.Parse(typeof(SOUND_TYPE), (i).ToString());
+            SOUND_TYPE sound = (SOUND_TYPE)i;
             string path = "Sound/" + sound.ToString();
             audioClips[i] = Resources.Load(path ) as AudioClip;
             
