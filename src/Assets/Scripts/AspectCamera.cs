@@ -51,7 +51,7 @@ public class AspectCamera : MonoBehaviour {
 	}
 	
 	// アスペクト比が変わっていないか
-	bool IsChangeAspect()
+	bool IsSameAspect()
 	{
 		_camera = GetComponent<Camera>();
 		
@@ -62,7 +62,7 @@ public class AspectCamera : MonoBehaviour {
 	void Update () {
 		
 		// アスペクト比が変わったのでキャッシュしている値を再計算
-		if (IsChangeAspect())
+		if (IsSameAspect())
 		{
 			return;
 		}
