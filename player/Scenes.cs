@@ -49,7 +49,7 @@ public static class Scenes
 				Prefabs.CreateRoot("GameManager", typeof(GameManager));
 				break;
 			default:
-				Debug.Log("scene " + scene + " has no roots yet");
+				Debug.Log("scene " + scene + " has no roots");
 				break;
 		}
 	}
