@@ -65,7 +65,7 @@ public class FrostBreath : EffectMain
                         1f
                     }));
                 fadeEffect = (EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash) as Flash);
-                fadeEffect.SetEffectPattern(2);
+                fadeEffect.SetEffectPattern(Flash.Color_Blue);
                 fadeEffect.FlashSetting(Flash.FLASH_TYPE.Fade);
                 break;
             case 1:

@@ -89,7 +89,7 @@ public class FrostFlare : EffectMain
                         if (hitNum >= 15)
                         {
                             Flash flash = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash) as Flash;
-                            flash.SetEffectPattern(2);
+                            flash.SetEffectPattern(Flash.Color_Blue);
                             end();
                         }
                     }

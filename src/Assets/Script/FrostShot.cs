@@ -40,7 +40,7 @@ public class FrostShot : EffectMain
                 scene++;
                 angle = CalculationEnemyAngle();
                 firstAngle = 0f;
-                if (GetEffectPattern() == 1)
+                if (GetEffectPattern() == ANGLE_SHOT)
                 {
                     if (Random.Range(0, 2) == 0)
                     {
@@ -56,7 +56,7 @@ public class FrostShot : EffectMain
                 FrostShotOriginal.Play(true);
                 FrostShotOriginal.transform.parent = base.transform;
                 FrostShotOriginal.transform.localPosition = new Vector3(0f, 0f, -200f);
-                if (GetEffectPattern() == 1)
+                if (GetEffectPattern() == ANGLE_SHOT)
                 {
                     timer = 0.45f;
                 }
@@ -75,7 +75,7 @@ public class FrostShot : EffectMain
                 }
                 break;
             case 2:
-                if (GetEffectPattern() == 1 && firstAngle != 0f)
+                if (GetEffectPattern() == ANGLE_SHOT && firstAngle != 0f)
                 {
                     if (firstAngle > 0f)
                     {

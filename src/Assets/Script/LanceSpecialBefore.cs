@@ -80,7 +80,7 @@ public class LanceSpecialBefore : EffectMain
         base.OnAwake();
         lanceObjectList = new List<GameObject>();
         lanceMoveList = new List<LanceSpecialBefore.LanceSpecialBeforeMove>();
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < MAX_LANCE; i++)
         {
             GameObject lance = Object.Instantiate(lanceObjectOriginal);
             lance.transform.parent = base.transform;

@@ -144,7 +144,7 @@ public class BossDarkKing : BossObj
         ShackManager.getInstance().shake(15);
 
         EffectMain m = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
-        m.SetEffectPattern(7);
+        m.SetEffectPattern(Flash.Color_Purple);
 
         SoundManager.main.Play(SoundManager.SOUND_TYPE.ground, false);
     }

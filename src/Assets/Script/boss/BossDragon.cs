@@ -122,7 +122,7 @@ public class BossDragon : BossObj
             ShackManager.getInstance().shake(30);
 
             EffectMain ef = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
-            ef.SetEffectPattern(7);
+            ef.SetEffectPattern(Flash.Color_Purple);
         }
 
 
@@ -176,7 +176,7 @@ public class BossDragon : BossObj
         ShackManager.getInstance().shake(15);
 
         EffectMain m = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
-        m.SetEffectPattern(7);
+        m.SetEffectPattern(Flash.Color_Purple);
 
         SoundManager.main.Play(SoundManager.SOUND_TYPE.ground, false);
     }

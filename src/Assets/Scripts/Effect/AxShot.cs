@@ -45,12 +45,12 @@ public class AxShot : EffectMain
         Vector3 scale = new Vector3(1, 1, 1);
 		switch (GetEffectPattern ())
 		{
-		case 0:
+		case L_AX:
 		case LAST_AX:
 			angleZ = -25;
 			_angleChangeSpeed = -50;
 			break;
-		case 1:
+		case R_AX:
 			angleZ = -110;
 			_angleChangeSpeed = 50;
 			break;

@@ -117,7 +117,7 @@ public class SpecialPichan : EffectMain {
 						FireBreathObject.Play();
 						iTween.ShakePosition( mainObject.gameObject, iTween.Hash( "x", 15, "y", 15, "time", 4f ) );
 						fadeEffect = EffectManager.main.EffectCreate( EffectConst.EFFECT_TYPE.Flash ) as Flash;
-						fadeEffect.SetEffectPattern( 1 );
+						fadeEffect.SetEffectPattern( Flash.Color_Red );
 						fadeEffect.FlashSetting( Flash.FLASH_TYPE.Fade );
 						EffectManager.main.EffectCreate( EffectConst.EFFECT_TYPE.SpecialStop );
 					} 

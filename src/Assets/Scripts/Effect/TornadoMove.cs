@@ -21,7 +21,7 @@ public class TornadoMove : EffectMain {
 		TornadoEffect.transform.localEulerAngles = new Vector3( -75, 0, 0 );
 		iTween.MoveAdd( gameObject, iTween.Hash( "x", 30, "time", 2.0f, "easeType", iTween.EaseType.linear ) );
 		fadeEffect = EffectManager.main.EffectCreate( EffectConst.EFFECT_TYPE.Flash ) as Flash;
-		fadeEffect.SetEffectPattern( 5 );
+		fadeEffect.SetEffectPattern( Flash.Color_Green );
 		fadeEffect.FlashSetting( Flash.FLASH_TYPE.Fade );
 	}
 
