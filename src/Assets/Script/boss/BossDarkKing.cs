@@ -94,9 +94,9 @@ public class BossDarkKing : BossObj
     {
         base.InitHitPoint(life, gold, level);
 
-        AttackPoints[0].SetMaxHP(life * 50 / 100);
-        AttackPoints[1].SetMaxHP(life * 30 / 100);
-        AttackPoints[2].SetMaxHP(life * 20 / 100);
+        AttackPoints[Body].SetMaxHP(life * 50 / 100);
+        AttackPoints[Right].SetMaxHP(life * 30 / 100);
+        AttackPoints[Left].SetMaxHP(life * 20 / 100);
 
     }
 

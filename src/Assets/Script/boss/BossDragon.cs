@@ -95,10 +95,10 @@ public class BossDragon : BossObj
     {
         base.InitHitPoint(life, gold, level);
 
-        AttackPoints[0].SetMaxHP(life * 50 / 100);
-        AttackPoints[1].SetMaxHP(life * 30 / 100);
-        AttackPoints[2].SetMaxHP(life * 10 / 100);
-        AttackPoints[3].SetMaxHP(life * 10 / 100);
+        AttackPoints[Orbu].SetMaxHP(life * 50 / 100);
+        AttackPoints[Head].SetMaxHP(life * 30 / 100);
+        AttackPoints[UpperBody].SetMaxHP(life * 10 / 100);
+        AttackPoints[UnderBody].SetMaxHP(life * 10 / 100);
 
     }
 

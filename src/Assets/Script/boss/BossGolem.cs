@@ -106,12 +106,12 @@ public class BossGolem : BossObj
         long baseLife = life / 2;
         long fingerLife = life / 2 / 5;
 
-        AttackPoints[0].SetMaxHP(baseLife);
-        AttackPoints[1].SetMaxHP(fingerLife);
-        AttackPoints[2].SetMaxHP(fingerLife);
-        AttackPoints[3].SetMaxHP(fingerLife);
-        AttackPoints[4].SetMaxHP(fingerLife);
-        AttackPoints[5].SetMaxHP(fingerLife);
+        AttackPoints[Coa].SetMaxHP(baseLife);
+        AttackPoints[Finger1].SetMaxHP(fingerLife);
+        AttackPoints[Finger2].SetMaxHP(fingerLife);
+        AttackPoints[Finger3].SetMaxHP(fingerLife);
+        AttackPoints[Finger4].SetMaxHP(fingerLife);
+        AttackPoints[Finger5].SetMaxHP(fingerLife);
 
     }
 

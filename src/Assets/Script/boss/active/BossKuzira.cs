@@ -24,21 +24,21 @@ public class BossKuzira : BossObj
         SerifuDataList.Add(new SerifuData(new string[] { "ぼえー！鯨を乱獲するとは\n不届きものめ！" }, StageDataBase.STAGE_RANK.RAID, 10, serifuPoint));
         SerifuDataList.Add(new SerifuData(new string[] { "わしは魔王に脅されただけじゃ！\nもうやめてくれぇ！" }, StageDataBase.STAGE_RANK.RAID, 30, serifuPoint));
         List<EnemyMove> enemyList = getBossAttackPointList();
-        enemyList[0].setName("クジラ頭");
-        enemyList[0].EnemyAttack.StartEnemyAttack(true, Random.Range(25f, 30f), new EnemyWeapon.EnemyWeaponStatus(35f, 0));
-        enemyList[0].setId(51);
-        enemyList[1].setName("噴気孔");
-        enemyList[1].setId(52);
-        enemyList[1].EnemyAttack.StartEnemyAttack(true, Random.Range(1f, 3), new EnemyWeapon.EnemyWeaponStatus(3f, 4));
+        enemyList[Coa].setName("クジラ頭");
+        enemyList[Coa].EnemyAttack.StartEnemyAttack(true, Random.Range(25f, 30f), new EnemyWeapon.EnemyWeaponStatus(35f, 0));
+        enemyList[Coa].setId(51);
+        enemyList[Shio].setName("噴気孔");
+        enemyList[Shio].setId(52);
+        enemyList[Shio].EnemyAttack.StartEnemyAttack(true, Random.Range(1f, 3), new EnemyWeapon.EnemyWeaponStatus(3f, 4));
 
-        enemyList[2].setName("ひれ");
-        enemyList[2].setId(53);
-        enemyList[2].EnemyAttack.StartEnemyAttack(true, Random.Range(1f, 3), new EnemyWeapon.EnemyWeaponStatus(3f, 4));
+        enemyList[Hire].setName("ひれ");
+        enemyList[Hire].setId(53);
+        enemyList[Hire].EnemyAttack.StartEnemyAttack(true, Random.Range(1f, 3), new EnemyWeapon.EnemyWeaponStatus(3f, 4));
 
         targetOrderList = new List<int>();
-        targetOrderList.Add(0);
-        targetOrderList.Add(1);
-        targetOrderList.Add(2);
+        targetOrderList.Add(Coa);
+        targetOrderList.Add(Shio);
+        targetOrderList.Add(Hire);
         StartCoroutine(FirstBossMove());
         transform.localPosition = new Vector3(650f, BaseY, 100f);
 
@@ -54,9 +54,9 @@ public class BossKuzira : BossObj
     public override void InitHitPoint(long life, long gold, int level)
     {
         base.InitHitPoint(life, gold, level);
-        AttackPoints[0].SetMaxHP(life * 98 / 100);
-        AttackPoints[1].SetMaxHP(life / 100);
-        AttackPoints[2].SetMaxHP(life / 100);
+        AttackPoints[Coa].SetMaxHP(life * 98 / 100);
+        AttackPoints[Shio].SetMaxHP(life / 100);
+        AttackPoints[Hire].SetMaxHP(life / 100);
     }
 
     public System.Collections.IEnumerator FirstBossMove()

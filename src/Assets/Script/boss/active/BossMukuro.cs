@@ -29,13 +29,13 @@ public class BossMukuro : BossObj
         SerifuDataList.Add(new SerifuData(new string[] { "そろそろ骨折が多くなってきたぜ\nいい加減殴るのはやめてくれ！" }, StageDataBase.STAGE_RANK.RAID, 30, serifuPoint));
 
         List<EnemyMove> enemyList = getBossAttackPointList();
-        enemyList[0].setName("しゃれこうべ");
-        enemyList[0].EnemyAttack.StartEnemyAttack(false, Random.Range(5f, 10f), new EnemyWeapon.EnemyWeaponStatus(0f, 0));
-        enemyList[0].setId(51);
+        enemyList[Head].setName("しゃれこうべ");
+        enemyList[Head].EnemyAttack.StartEnemyAttack(false, Random.Range(5f, 10f), new EnemyWeapon.EnemyWeaponStatus(0f, 0));
+        enemyList[Head].setId(51);
 
-        enemyList[1].setName("ほねそうこう");
-        enemyList[1].setId(52);
-        enemyList[1].EnemyAttack.StartEnemyAttack(false, Random.Range(1f, 6f), new EnemyWeapon.EnemyWeaponStatus(0f, 0));
+        enemyList[Body].setName("ほねそうこう");
+        enemyList[Body].setId(52);
+        enemyList[Body].EnemyAttack.StartEnemyAttack(false, Random.Range(1f, 6f), new EnemyWeapon.EnemyWeaponStatus(0f, 0));
 
         //武器関係
         float minTime = 8f;
@@ -43,24 +43,24 @@ public class BossMukuro : BossObj
         float road = 8f;
         int weaponIndex = 4;
 
-        enemyList[2].setName("名刀むくろ");
-        enemyList[2].setId(53);
-        enemyList[2].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
-        enemyList[3].setName("名刀ほね");
-        enemyList[3].setId(53);
-        enemyList[3].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
-        enemyList[4].setName("名刀どくろ");
-        enemyList[4].setId(53);
-        enemyList[4].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
-        enemyList[5].setName("名刀ぼーん");
-        enemyList[5].setId(53);
-        enemyList[5].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
-        enemyList[6].setName("名刀めいど");
-        enemyList[6].setId(53);
-        enemyList[6].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
-        enemyList[7].setName("名刀よみ");
-        enemyList[7].setId(53);
-        enemyList[7].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon1].setName("名刀むくろ");
+        enemyList[Weapon1].setId(53);
+        enemyList[Weapon1].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon2].setName("名刀ほね");
+        enemyList[Weapon2].setId(53);
+        enemyList[Weapon2].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon3].setName("名刀どくろ");
+        enemyList[Weapon3].setId(53);
+        enemyList[Weapon3].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon4].setName("名刀ぼーん");
+        enemyList[Weapon4].setId(53);
+        enemyList[Weapon4].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon5].setName("名刀めいど");
+        enemyList[Weapon5].setId(53);
+        enemyList[Weapon5].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon6].setName("名刀よみ");
+        enemyList[Weapon6].setId(53);
+        enemyList[Weapon6].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
 
         targetOrderList = new List<int>();
         targetOrderList.Add(Weapon1);
@@ -87,14 +87,14 @@ public class BossMukuro : BossObj
     {
         base.InitHitPoint(life, gold, level);
 
-        AttackPoints[0].SetMaxHP(life * 20 / 100);
-        AttackPoints[1].SetMaxHP(life * 30 / 100);
-        AttackPoints[2].SetMaxHP(life * 05 / 100);
-        AttackPoints[3].SetMaxHP(life * 05 / 100);
-        AttackPoints[4].SetMaxHP(life * 10 / 100);
-        AttackPoints[5].SetMaxHP(life * 10 / 100);
-        AttackPoints[6].SetMaxHP(life * 10 / 100);
-        AttackPoints[7].SetMaxHP(life * 10 / 100);
+        AttackPoints[Head].SetMaxHP(life * 20 / 100);
+        AttackPoints[Body].SetMaxHP(life * 30 / 100);
+        AttackPoints[Weapon1].SetMaxHP(life * 05 / 100);
+        AttackPoints[Weapon2].SetMaxHP(life * 05 / 100);
+        AttackPoints[Weapon3].SetMaxHP(life * 10 / 100);
+        AttackPoints[Weapon4].SetMaxHP(life * 10 / 100);
+        AttackPoints[Weapon5].SetMaxHP(life * 10 / 100);
+        AttackPoints[Weapon6].SetMaxHP(life * 10 / 100);
     }
 
 
