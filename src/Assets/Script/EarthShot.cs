@@ -68,7 +68,7 @@ public class EarthShot : EffectMain
     private IEnumerator FallEarth()
     {
         yield return new WaitForSeconds(Random.Range(0.1f, 1f));
-        base.transform.localPosition = new Vector3((float)Random.Range(-400, 400), (float)Random.Range(800, 1200), 0f);
+        base.transform.localPosition = new Vector3(Random.Range(-400, 400), Random.Range(800, 1200), 0f);
         iTween.Stop(gameObject);
         float time = Random.Range(0.2f, 1.5f);
         iTween.MoveTo(gameObject, iTween.Hash(new object[]

@@ -156,8 +156,7 @@ public class FrostBreath : EffectMain
             {
                 return;
             }
-            bool hitFlag = true;
-            hitCreate(new Vector3(950f, 250f, 50f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), 0.1f, hitFlag, EnemyStatus.DEAD_TYPE.COLD, 5, 0.02f);
+            hitCreate(new Vector3(950f, 250f, 50f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), 0.1f, true, EnemyStatus.DEAD_TYPE.COLD, 5, 0.02f);
             hitTime = 0.25f;
             getHitObj().transform.eulerAngles = new Vector3(0f, 0f, angle + 90f);
             SoundManager.main.Play(SoundManager.SOUND_TYPE.frostimpact, false, 1f, 0.8f);

@@ -39,8 +39,7 @@ public class BossSerifuManager
                 var pos = serifu.SerifuPoint;
                 pos.z = -200;
                 eff.transform.localPosition = pos;
-                int num = (serifu.SerifuList[serifuIndex].Length);
-                serifuTimer = (num * 0.1f) + 3 + 1;
+                serifuTimer = (serifu.SerifuList[serifuIndex].Length * BossSerihu.SERIFU_TIMER) + BossSerihu.SERIFU_DELETE_TIMER + 1;
                 serifuIndex++;
                 if (serifuIndex >= serifu.SerifuList.Length) { break; }
 

@@ -215,7 +215,6 @@ public class AxShot : EffectMain
 
 	private void LastAxReturn()
 	{
-		float lifeTimer = RETURN_AX_SPEED - _animeTimer;
-		_lifeTimer = lifeTimer;
+		_lifeTimer = RETURN_AX_SPEED - _animeTimer;
 	}
 }

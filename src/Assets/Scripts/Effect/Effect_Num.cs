@@ -52,7 +52,7 @@ public class Effect_Num : EffectMain
         settingColor = col;
 
         int count = 0;
-        int target = (int)num;
+        int target = num;
 
         for (int i = 0; i < numList.Count; i++)
         {
@@ -92,7 +92,7 @@ public class Effect_Num : EffectMain
         float baseX = 0;
         float y = 30;
 
-        for (int i = 0; i < (int)count; i++)
+        for (int i = 0; i < count; i++)
         {
             Vector3 pos = numList[i].transform.localPosition;
 

@@ -171,7 +171,7 @@ public class Hadou : EffectMain
         {
             num.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
 
-            Vector3 t = (Vector3)num.transform.localPosition;
+            Vector3 t = num.transform.localPosition;
             t.x += Random.Range(-100, 100);
             t.y += Random.Range(-100, 100);
             num.transform.localPosition = t;

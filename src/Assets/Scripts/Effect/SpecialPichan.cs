@@ -27,7 +27,6 @@ public class SpecialPichan : EffectMain {
 	void firstSetting() {
 		scene = 0;
 		timer = 0;
-		float screenBairitu = (float)Screen.height / (float)Screen.width;
 		float posY = -220;
 		transform.localPosition = new Vector3( -150, posY, 0 );
 		iTween.Stop( specialItem.gameObject );

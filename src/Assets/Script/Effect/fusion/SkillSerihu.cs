@@ -96,16 +96,14 @@ public class SkillSerihu : EffectMain
 
 		if (rightSprite) {
 
-			float sl = 50 + textSize * 40;
 			Vector3 point = rightSprite.transform.localPosition;
-			point.x = sl;
+			point.x = 50 + textSize * 40;
 			rightSprite.transform.localPosition = point;
 		}
 			
 		if (centerSprite) {
-			float sz = 50 + textSize * 50;
 			Vector3 point = centerSprite.transform.localScale;
-			point.x = sz;
+			point.x = 50 + textSize * 50;
 			centerSprite.transform.localScale = point;
 		}
 
