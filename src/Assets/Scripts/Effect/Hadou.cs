@@ -158,23 +158,23 @@ public class Hadou : EffectMain
     {
         base.HitEraseEvent(obj);
 
-        EffectMain num = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Impuct);
+        EffectMain impact = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Impuct);
 
-        if (num == null)
+        if (impact == null)
         {
             return;
         }
 
-        num.transform.localPosition = transform.localPosition;
+        impact.transform.localPosition = transform.localPosition;
 
         if (PowerShot == true)
         {
-            num.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+            impact.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
 
-            Vector3 t = num.transform.localPosition;
+            Vector3 t = impact.transform.localPosition;
             t.x += Random.Range(-100, 100);
             t.y += Random.Range(-100, 100);
-            num.transform.localPosition = t;
+            impact.transform.localPosition = t;
 
             if (HitNum % 3 == 0)
             {
@@ -191,7 +191,7 @@ public class Hadou : EffectMain
         else
         {
             SoundManager.main.Play(SoundManager.SOUND_TYPE.Impact, false);    
-            num.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+            impact.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 
           
             if (GetEffectPattern() == KANTUU)
