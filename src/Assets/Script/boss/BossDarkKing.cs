@@ -58,10 +58,10 @@ public class BossDarkKing : BossObj
 
         animeObj.Play("first");
  
-        foreach (EnemyMove m in AttackPoints)
+        foreach (EnemyMove attackPoint in AttackPoints)
         {
-            BossAnimationObj b = m as BossAnimationObj;
-            b.SetAnimation(animeObj);
+            BossAnimationObj animationObj = attackPoint as BossAnimationObj;
+            animationObj.SetAnimation(animeObj);
         }
         BossManager.getInstance().OnDead += DeadAnime;
      
@@ -143,8 +143,8 @@ public class BossDarkKing : BossObj
     {
         ShackManager.getInstance().shake(15);
 
-        EffectMain m = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
-        m.SetEffectPattern(Flash.Color_Purple);
+        EffectMain flash = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
+        flash.SetEffectPattern(Flash.Color_Purple);
 
         SoundManager.main.Play(SoundManager.SOUND_TYPE.ground, false);
     }
@@ -157,7 +157,7 @@ public class BossDarkKing : BossObj
 
         ShackManager.getInstance().shake(15.1f);
 
-        EffectMain main = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
+        EffectMain eff = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
 
         Vector3 pos = transform.localPosition;
 
@@ -165,7 +165,7 @@ public class BossDarkKing : BossObj
 
         pos.y += y;
 
-        main.transform.localPosition = pos;
+        eff.transform.localPosition = pos;
 
     }
 

@@ -73,10 +73,10 @@ public class BossDragon : BossObj
 
         transform.localPosition = new Vector3(380, 0, 100);
 
-        foreach (EnemyMove m in AttackPoints)
+        foreach (EnemyMove attackPoint in AttackPoints)
         {
-            BossAnimationObj b = m as BossAnimationObj;
-            b.SetAnimation(animeObj);
+            BossAnimationObj animationObj = attackPoint as BossAnimationObj;
+            animationObj.SetAnimation(animeObj);
         }
 
 
@@ -175,8 +175,8 @@ public class BossDragon : BossObj
     {
         ShackManager.getInstance().shake(15);
 
-        EffectMain m = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
-        m.SetEffectPattern(Flash.Color_Purple);
+        EffectMain flash = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Flash);
+        flash.SetEffectPattern(Flash.Color_Purple);
 
         SoundManager.main.Play(SoundManager.SOUND_TYPE.ground, false);
     }
@@ -189,7 +189,7 @@ public class BossDragon : BossObj
 
         ShackManager.getInstance().shake(15.1f);
 
-        EffectMain main = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
+        EffectMain eff = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
 
         Vector3 pos = transform.localPosition;
 
@@ -197,7 +197,7 @@ public class BossDragon : BossObj
 
         pos.y += y;
 
-        main.transform.localPosition = pos;
+        eff.transform.localPosition = pos;
 
     }
 

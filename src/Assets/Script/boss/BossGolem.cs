@@ -88,10 +88,10 @@ public class BossGolem : BossObj
         animeObj.Play("first");
     
 
-        foreach (EnemyMove m in AttackPoints)
+        foreach (EnemyMove attackPoint in AttackPoints)
         {
-            BossAnimationObj b = m as BossAnimationObj;
-            b.SetAnimation(animeObj);
+            BossAnimationObj animationObj = attackPoint as BossAnimationObj;
+            animationObj.SetAnimation(animeObj);
         }
 
 
@@ -169,7 +169,7 @@ public class BossGolem : BossObj
 
         ShackManager.getInstance().shake(15.1f);
 
-        EffectMain main = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
+        EffectMain eff = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Ground);
 
         Vector3 pos = transform.localPosition;
 
@@ -177,7 +177,7 @@ public class BossGolem : BossObj
 
         pos.y += y;
 
-        main.transform.localPosition = pos;
+        eff.transform.localPosition = pos;
 
     }
 }

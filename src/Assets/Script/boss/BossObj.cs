@@ -93,8 +93,8 @@ public class BossObj : MonoBehaviour
 
     private void BossSerifu()
     {
-        var boss = new BossSerifuManager(SerifuDataList);
-        StartCoroutine(boss.BossSerifuUpdater());
+        var serifuManager = new BossSerifuManager(SerifuDataList);
+        StartCoroutine(serifuManager.BossSerifuUpdater());
     }
 
     protected virtual void BossBgmPlay()
@@ -111,9 +111,9 @@ public class BossObj : MonoBehaviour
     {
         BossManager.getInstance().OnDead += DeadAnime;
         var attackList = getBossAttackPointList();
-        foreach (var boss in attackList)
+        foreach (var attackPoint in attackList)
         {
-            boss.EnemyAttack.PowerAddToLevel(this._bossLevel);
+            attackPoint.EnemyAttack.PowerAddToLevel(this._bossLevel);
         }
 
     }

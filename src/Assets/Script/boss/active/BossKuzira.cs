@@ -43,10 +43,10 @@ public class BossKuzira : BossObj
         transform.localPosition = new Vector3(650f, BaseY, 100f);
 
         animeObj.Play("first");
-        foreach (var boss in AttackPoints)
+        foreach (var attackPoint in AttackPoints)
         {
-            BossAnimationObj bossObj = boss as BossAnimationObj;
-            bossObj.SetAnimation(animeObj);
+            BossAnimationObj animationObj = attackPoint as BossAnimationObj;
+            animationObj.SetAnimation(animeObj);
         }
         base.firstMove();
     }

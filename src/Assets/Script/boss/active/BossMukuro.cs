@@ -40,27 +40,27 @@ public class BossMukuro : BossObj
         //武器関係
         float minTime = 8f;
         float maxTime = 12f;
-        float road = 8f;
+        float power = 8f;
         int weaponIndex = 4;
 
         enemyList[Weapon1].setName("名刀むくろ");
         enemyList[Weapon1].setId(53);
-        enemyList[Weapon1].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon1].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(power, weaponIndex));
         enemyList[Weapon2].setName("名刀ほね");
         enemyList[Weapon2].setId(53);
-        enemyList[Weapon2].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon2].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(power, weaponIndex));
         enemyList[Weapon3].setName("名刀どくろ");
         enemyList[Weapon3].setId(53);
-        enemyList[Weapon3].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon3].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(power, weaponIndex));
         enemyList[Weapon4].setName("名刀ぼーん");
         enemyList[Weapon4].setId(53);
-        enemyList[Weapon4].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon4].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(power, weaponIndex));
         enemyList[Weapon5].setName("名刀めいど");
         enemyList[Weapon5].setId(53);
-        enemyList[Weapon5].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon5].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(power, weaponIndex));
         enemyList[Weapon6].setName("名刀よみ");
         enemyList[Weapon6].setId(53);
-        enemyList[Weapon6].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(road, weaponIndex));
+        enemyList[Weapon6].EnemyAttack.StartEnemyAttack(true, Random.Range(minTime, maxTime), new EnemyWeapon.EnemyWeaponStatus(power, weaponIndex));
 
         targetOrderList = new List<int>();
         targetOrderList.Add(Weapon1);
@@ -75,10 +75,10 @@ public class BossMukuro : BossObj
         transform.localPosition = new Vector3(1000, BaseY, 100f);
 
         animeObj.Play("first");
-        foreach (var boss in AttackPoints)
+        foreach (var attackPoint in AttackPoints)
         {
-            BossAnimationObj bossObj = boss as BossAnimationObj;
-            bossObj.SetAnimation(animeObj);
+            BossAnimationObj animationObj = attackPoint as BossAnimationObj;
+            animationObj.SetAnimation(animeObj);
         }
         base.firstMove();
     }
