@@ -59,8 +59,7 @@ public class FreezeBarrier : EffectMain {
 		angleList = new float[BarrierObj.Length];
 		barrierDistance = 0;
 		for (int i = 0; i < BarrierObj.Length; ++i) {
-			float point = 360 * i / BarrierObj.Length;
-			angleList [i] = point;
+			angleList [i] = 360 * i / BarrierObj.Length;
 			BarrierObj[i].transform.localPosition = TargetObj.transform.localPosition;
 			BarrierObj [i].Play ();
 		}

@@ -93,7 +93,7 @@ public class OilShock : EffectMain {
 					timer = 0;
 				}
 				break;
-			case 3:
+			case FRAME_SCENE:
 				fireTimer += Time.deltaTime;
 				if ( fireTimer >= 0.5f ) {
 					hitCreate( new Vector3( 300, 300, 250 ), new Vector3( 0, 0, 0 ), new Vector3( 220, 0, 0 ), 0.1f, true,
@@ -112,7 +112,7 @@ public class OilShock : EffectMain {
 					oil.gameObject.SetActive( false );
 				}
 				break;
-			case 4:
+			case END_SCENE:
 				if ( timer >= 0.1f ) {
 					InitEffect();
 				}
