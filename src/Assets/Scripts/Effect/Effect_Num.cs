@@ -23,19 +23,19 @@ public class Effect_Num : EffectMain
 
         numOriginal.gameObject.SetActive(false);
 
-        int c = 1;
+        int place = 1;
 
         for (int i = 0; i < MAX_NUMS; i++)
         {
-            tk2dSprite t = Object.Instantiate(numOriginal) as tk2dSprite;
-            t.gameObject.SetActive(false);
-            t.transform.parent = transform;
+            tk2dSprite digit = Object.Instantiate(numOriginal) as tk2dSprite;
+            digit.gameObject.SetActive(false);
+            digit.transform.parent = transform;
 
-            numList.Add(t);
+            numList.Add(digit);
 
-            t.name = "" + c;
+            digit.name = "" + place;
 
-            c *= MAX_NUMS;
+            place *= MAX_NUMS;
         }
         
     }

@@ -36,9 +36,9 @@ public class Hadou : EffectMain
         if (GetEffectPattern() == KANTUU)
         {
             angle = transform.localEulerAngles.z - 90;
-            Vector3 t = transform.localEulerAngles;
-            t.z = angle;
-            transform.localEulerAngles = t;
+            Vector3 euler = transform.localEulerAngles;
+            euler.z = angle;
+            transform.localEulerAngles = euler;
         }
         else if (GetEffectPattern() == 1)
         {
@@ -171,10 +171,10 @@ public class Hadou : EffectMain
         {
             impact.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
 
-            Vector3 t = impact.transform.localPosition;
-            t.x += Random.Range(-100, 100);
-            t.y += Random.Range(-100, 100);
-            impact.transform.localPosition = t;
+            Vector3 pos = impact.transform.localPosition;
+            pos.x += Random.Range(-100, 100);
+            pos.y += Random.Range(-100, 100);
+            impact.transform.localPosition = pos;
 
             if (HitNum % 3 == 0)
             {
