@@ -23,19 +23,19 @@ public class Effect_Num : EffectMain
 
         numOriginal.gameObject.SetActive(false);
 
-        int c = 1;
+        int place = 1;
 
         for (int i = 0; i < MAX_NUMS; i++)
         {
-            tk2dSprite t = Object.Instantiate(numOriginal) as tk2dSprite;
-            t.gameObject.SetActive(false);
-            t.transform.parent = transform;
+            tk2dSprite digit = Object.Instantiate(numOriginal) as tk2dSprite;
+            digit.gameObject.SetActive(false);
+            digit.transform.parent = transform;
 
-            numList.Add(t);
+            numList.Add(digit);
 
-            t.name = "" + c;
+            digit.name = "" + place;
 
-            c *= MAX_NUMS;
+            place *= MAX_NUMS;
         }
         
     }
@@ -52,7 +52,7 @@ public class Effect_Num : EffectMain
         settingColor = col;
 
         int count = 0;
-        int target = (int)num;
+        int target = num;
 
         for (int i = 0; i < numList.Count; i++)
         {
@@ -92,7 +92,7 @@ public class Effect_Num : EffectMain
         float baseX = 0;
         float y = 30;
 
-        for (int i = 0; i < (int)count; i++)
+        for (int i = 0; i < count; i++)
         {
             Vector3 pos = numList[i].transform.localPosition;
 

@@ -36,9 +36,9 @@ public class Hadou : EffectMain
         if (GetEffectPattern() == KANTUU)
         {
             angle = transform.localEulerAngles.z - 90;
-            Vector3 t = transform.localEulerAngles;
-            t.z = angle;
-            transform.localEulerAngles = t;
+            Vector3 euler = transform.localEulerAngles;
+            euler.z = angle;
+            transform.localEulerAngles = euler;
         }
         else if (GetEffectPattern() == 1)
         {
@@ -158,23 +158,23 @@ public class Hadou : EffectMain
     {
         base.HitEraseEvent(obj);
 
-        EffectMain num = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Impuct);
+        EffectMain impact = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Impuct);
 
-        if (num == null)
+        if (impact == null)
         {
             return;
         }
 
-        num.transform.localPosition = transform.localPosition;
+        impact.transform.localPosition = transform.localPosition;
 
         if (PowerShot == true)
         {
-            num.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+            impact.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
 
-            Vector3 t = (Vector3)num.transform.localPosition;
-            t.x += Random.Range(-100, 100);
-            t.y += Random.Range(-100, 100);
-            num.transform.localPosition = t;
+            Vector3 pos = impact.transform.localPosition;
+            pos.x += Random.Range(-100, 100);
+            pos.y += Random.Range(-100, 100);
+            impact.transform.localPosition = pos;
 
             if (HitNum % 3 == 0)
             {
@@ -191,7 +191,7 @@ public class Hadou : EffectMain
         else
         {
             SoundManager.main.Play(SoundManager.SOUND_TYPE.Impact, false);    
-            num.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+            impact.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 
           
             if (GetEffectPattern() == KANTUU)

@@ -27,7 +27,6 @@ public class SpecialPichan : EffectMain {
 	void firstSetting() {
 		scene = 0;
 		timer = 0;
-		float screenBairitu = (float)Screen.height / (float)Screen.width;
 		float posY = -220;
 		transform.localPosition = new Vector3( -150, posY, 0 );
 		iTween.Stop( specialItem.gameObject );
@@ -117,7 +116,7 @@ public class SpecialPichan : EffectMain {
 						FireBreathObject.Play();
 						iTween.ShakePosition( mainObject.gameObject, iTween.Hash( "x", 15, "y", 15, "time", 4f ) );
 						fadeEffect = EffectManager.main.EffectCreate( EffectConst.EFFECT_TYPE.Flash ) as Flash;
-						fadeEffect.SetEffectPattern( 1 );
+						fadeEffect.SetEffectPattern( Flash.Color_Red );
 						fadeEffect.FlashSetting( Flash.FLASH_TYPE.Fade );
 						EffectManager.main.EffectCreate( EffectConst.EFFECT_TYPE.SpecialStop );
 					} 
