@@ -19,7 +19,7 @@ public class BraverMove : CharaBase
 
     public override string getSkillAnime(int index)
     {
-        return ((AnimeBreaverType)Enum.Parse(typeof(AnimeBreaverType), ((int)index).ToString())).ToString();
+        return ((AnimeBreaverType)Enum.Parse(typeof(AnimeBreaverType), index.ToString())).ToString();
     }
 
     private const int NORMAL_SLASH = 1 << 0;
@@ -78,22 +78,22 @@ public class BraverMove : CharaBase
         switch (bit)
         {
             case NORMAL_SLASH:
-                setAnime((object)AnimeBreaverType.slash, string.Empty, true);
+                setAnime(AnimeBreaverType.slash, string.Empty, true);
                 break;
             case V_SLASH:
-                setAnime((object)AnimeBreaverType.w_slash, string.Empty, true);
+                setAnime(AnimeBreaverType.w_slash, string.Empty, true);
                 break;
             case CHARGE:
-                setAnime((object)AnimeBreaverType.charge, string.Empty, true);
+                setAnime(AnimeBreaverType.charge, string.Empty, true);
                 break;
             case SHIELD_BASCH:
-                setAnime((object)AnimeBreaverType.rash, string.Empty, true);
+                setAnime(AnimeBreaverType.rash, string.Empty, true);
                 break;
             case LIGHTNING_MAGIC:
-                setAnime((object)AnimeBreaverType.t_slash2, string.Empty, true);
+                setAnime(AnimeBreaverType.t_slash2, string.Empty, true);
                 break;
             case LIGHTNING_SLASH:
-                setAnime((object)AnimeBreaverType.Raiden, string.Empty, true);
+                setAnime(AnimeBreaverType.Raiden, string.Empty, true);
                 break;
         }
         base.goAction();

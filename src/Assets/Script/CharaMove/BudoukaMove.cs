@@ -19,7 +19,7 @@ public class BudoukaMove : CharaBase
     };
     public override string getSkillAnime(int index)
     {
-        return ((AnimeBudouType)Enum.Parse(typeof(AnimeBudouType), ((int)index).ToString())).ToString();
+        return ((AnimeBudouType)Enum.Parse(typeof(AnimeBudouType), index.ToString())).ToString();
     }
 
     private const int NORMAL_JUB = 1 << 0;
@@ -79,22 +79,22 @@ public class BudoukaMove : CharaBase
         switch (bit)
         {
             case NORMAL_JUB:
-                setAnime((object)AnimeBudouType.Jub, string.Empty, true);
+                setAnime(AnimeBudouType.Jub, string.Empty, true);
                 break;
             case KICK:
-                setAnime((object)AnimeBudouType.Kick, string.Empty, true);
+                setAnime(AnimeBudouType.Kick, string.Empty, true);
                 break;
             case THROWN:
-                setAnime((object)AnimeBudouType.Thrown, string.Empty, true);
+                setAnime(AnimeBudouType.Thrown, string.Empty, true);
                 break;
             case HADOU:
-                setAnime((object)AnimeBudouType.Hadou, string.Empty, true);
+                setAnime(AnimeBudouType.Hadou, string.Empty, true);
                 break;
             case UPPER:
-                setAnime((object)AnimeBudouType.Skill4, string.Empty, true);
+                setAnime(AnimeBudouType.Skill4, string.Empty, true);
                 break;
             case TORNADO:
-                setAnime((object)AnimeBudouType.Tatumaki, string.Empty, true);
+                setAnime(AnimeBudouType.Tatumaki, string.Empty, true);
                 break;
         }
         base.goAction();

@@ -21,7 +21,7 @@ public class HimeMove : CharaBase
 
     public override string getSkillAnime(int index)
     {
-        return ((AnimeHimeType)Enum.Parse(typeof(AnimeHimeType), ((int)index).ToString())).ToString();
+        return ((AnimeHimeType)Enum.Parse(typeof(AnimeHimeType), index.ToString())).ToString();
     }
 
     private const int LANCE = 1 << 0;
@@ -78,22 +78,22 @@ public class HimeMove : CharaBase
         switch (bit)
         {
             case LANCE:
-                setAnime((object)AnimeHimeType.lance, string.Empty, true);
+                setAnime(AnimeHimeType.lance, string.Empty, true);
                 break;
             case SWING:
-                setAnime((object)AnimeHimeType.swing, string.Empty, true);
+                setAnime(AnimeHimeType.swing, string.Empty, true);
                 break;
             case GATLING:
-                setAnime((object)AnimeHimeType.gatling2, string.Empty, true);
+                setAnime(AnimeHimeType.gatling2, string.Empty, true);
                 break;
             case BIG_ROLLING:
-                setAnime((object)AnimeHimeType.rolling3, string.Empty, true);
+                setAnime(AnimeHimeType.rolling3, string.Empty, true);
                 break;
             case TORUNADO_DRILL:
-                setAnime((object)AnimeHimeType.tornado, string.Empty, true);
+                setAnime(AnimeHimeType.tornado, string.Empty, true);
                 break;
             case GUNGNIR:
-                setAnime((object)AnimeHimeType.special, string.Empty, true);
+                setAnime(AnimeHimeType.special, string.Empty, true);
                 break;
         }
         base.goAction();

@@ -21,7 +21,7 @@ public class MahouMove : CharaBase
 
     public override string getSkillAnime(int index)
     {
-        return ((AnimeMahouType)Enum.Parse(typeof(AnimeMahouType), ((int)index).ToString())).ToString();
+        return ((AnimeMahouType)Enum.Parse(typeof(AnimeMahouType), index.ToString())).ToString();
     }
 
     private const int NORMAL_FROST = 1 << 0;
@@ -79,27 +79,27 @@ public class MahouMove : CharaBase
         switch (bit)
         {
             case NORMAL_FROST:
-                setAnime((object)AnimeMahouType.magicFew, string.Empty, true);
+                setAnime(AnimeMahouType.magicFew, string.Empty, true);
                 break;
             case MULTI_FROST:
                 ChargeMagicEffect(1.0f);
-                setAnime((object)AnimeMahouType.magic, string.Empty, true);
+                setAnime(AnimeMahouType.magic, string.Empty, true);
                 break;
             case ICICLE:
                 ChargeMagicEffect(1.4f);
-                setAnime((object)AnimeMahouType.magic_Cofin, string.Empty, true);
+                setAnime(AnimeMahouType.magic_Cofin, string.Empty, true);
                 break;
             case BARN:
                 ChargeMagicEffect(2.2f);
-                setAnime((object)AnimeMahouType.magic_Barn, string.Empty, true);
+                setAnime(AnimeMahouType.magic_Barn, string.Empty, true);
                 break;;
             case SKILL4:
                 ChargeMagicEffect(3.0f);
-                setAnime((object)AnimeMahouType.Skill4, string.Empty, true);
+                setAnime(AnimeMahouType.Skill4, string.Empty, true);
                 break;
             case BREATH_FROST:
                 ChargeMagicEffect(3.5f);
-                setAnime((object)AnimeMahouType.frostBreath, string.Empty, true);
+                setAnime(AnimeMahouType.frostBreath, string.Empty, true);
                 break;
         }
         base.goAction();
