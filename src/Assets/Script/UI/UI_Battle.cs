@@ -179,7 +179,7 @@ public class UI_Battle : UIBase
 	//リーダーのHP
 	public void SettingMaxLife(long life, string name, string icon)
 	{
-		SettingMaxLife((float)life, name, icon, false);
+		SettingMaxLife(life, name, icon, false);
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ public class UI_Battle : UIBase
 	//リーダーのHP
 	public void UpdateLifePoint(long life, bool player)
 	{
-		UpdateLifePoint((float)life, player, false);
+		UpdateLifePoint(life, player, false);
 	}
 
 	/// <summary>

@@ -61,7 +61,7 @@ public class UI_Battle_CharaStatus {
 		scores = new long[3];
 		for(int i = 0;i < 3;i++)
 		{
-			playerStatusList[i] = (ViewLabels)UnityEngine.Object.Instantiate (originalPlayerSpecialSkill);
+			playerStatusList[i] = UnityEngine.Object.Instantiate (originalPlayerSpecialSkill);
 			playerStatusList[i].transform.parent = playerBase;
 			if(i == 0){
 				playerStatusList[i].transform.localPosition = new UnityEngine.Vector3(-253f,SKILL_FIRST_POINT_Y,0);

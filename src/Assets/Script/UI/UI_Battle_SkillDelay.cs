@@ -20,7 +20,7 @@ public class UI_Battle_SkillDelayViewer{
 		_charaBase = PlayerManager.GetInstance().GetPlayer(charaIndex);
 		skillIcons = new List<ViewLabels>();
 		for(int i = 0;i < MAX_SKILL;i++){
-			skillIcons.Add((ViewLabels)UnityEngine.Object.Instantiate(skillIcon));
+			skillIcons.Add(UnityEngine.Object.Instantiate(skillIcon));
 			skillIcons[i].transform.parent = skillDelayBase.transform;
 			skillIcons[i].transform.localScale = new Vector3(1f,1f,1f);
 			Vector3 pos = Vector3.zero;

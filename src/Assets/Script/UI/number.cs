@@ -19,7 +19,7 @@ public class number : MonoBehaviour {
 		numOriginal.gameObject.SetActive(false);
 		int col = 1;
 		for(int i = 0;i < MAX_NUMS;i++){
-			UISprite num = (UISprite)Instantiate(numOriginal);
+			UISprite num = Instantiate(numOriginal);
 			num.gameObject.SetActive(false);
 			num.transform.parent = this.transform;
 			num.transform.localPosition = new Vector3(0f,0f,0f);

@@ -25,7 +25,7 @@ public class HitManager : BattleObj {
 		HitData = new List<HitMain>();
 		createIndex = 0;
 		for(int i = 0 ;i<40;i++){
-			HitMain newData =  Instantiate(originalHit) as HitMain;
+			HitMain newData =  Instantiate(originalHit);
 			HitData.Add(newData);
 		}
 	}

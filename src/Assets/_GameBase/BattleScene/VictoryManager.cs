@@ -183,7 +183,7 @@ public class VictoryManager  {
 		if (_fastClearBonus) {
 			for (int i = 0; i < expResultData.addExps.Length; i++) {
 				long plainExp = expResultData.addExps[i];
-				expResultData.addExps[i] = (int)((float)expResultData.addExps[i] * 1.5f);
+				expResultData.addExps[i] = (int)(expResultData.addExps[i] * 1.5f);
 				//増えた分も保存
 				if (plainExp > 0) _gameManager.charaStatusSaveData.Add_player_Exps(_gameManager.charaStatusSaveData.GetPartyCharaId(i), expResultData.addExps[i] - plainExp);
 			}
