@@ -54,12 +54,12 @@ public class UI_Battle_CharaStatus {
 	// プレイヤーデータ生成
 	public void CreatePlayerData()
 	{
-		playerStatusList = new ViewLabels[3];
-		SkillSpOk = new bool[3];
-		skillSpIndex = new int[3];
-		_special_SkillUseOk = new bool[3];
-		scores = new long[3];
-		for(int i = 0;i < 3;i++)
+		playerStatusList = new ViewLabels[SaveLoad.MAX_PARTY_NUM];
+		SkillSpOk = new bool[SaveLoad.MAX_PARTY_NUM];
+		skillSpIndex = new int[SaveLoad.MAX_PARTY_NUM];
+		_special_SkillUseOk = new bool[SaveLoad.MAX_PARTY_NUM];
+		scores = new long[SaveLoad.MAX_PARTY_NUM];
+		for(int i = 0;i < SaveLoad.MAX_PARTY_NUM;i++)
 		{
 			playerStatusList[i] = UnityEngine.Object.Instantiate (originalPlayerSpecialSkill);
 			playerStatusList[i].transform.parent = playerBase;
@@ -87,7 +87,7 @@ public class UI_Battle_CharaStatus {
 					SoundManager.main.Play(SoundManager.SOUND_TYPE.Buzzer,false,1f,0.8f);
 				}
 			}));
-			playerStatusList[i].labels[1].text = "0";
+			playerStatusList[i].labels[SCORE_LABEL].text = "0";
 			skillViewerList.Add(new UI_Battle_SkillDelayViewer(i,playerStatusList[i].objs[SKILL_DELAY_OBJ],playerStatusList[i].objs[SKILL_ICON_ORIGINAL_OBJ].GetComponent<ViewLabels>()));
 			playerStatusList[i].objs[SKILL_FLASH].gameObject.SetActive(false);
 

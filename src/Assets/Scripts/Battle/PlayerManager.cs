@@ -329,7 +329,7 @@ public class PlayerManager : PlayerManagerBase
 	{
 		for ( int pageRoop = 0; pageRoop < SaveLoad.MAX_PARTY_NUM; pageRoop++ ) {
 			//キャラクター存在チェック 未設定のときはスキップ
-			if ( SaveLoad.Get_Party_List( pageRoop ) == 100 ) {
+			if ( SaveLoad.Get_Party_List( pageRoop ) == SaveLoad.PARTY_EMPTY ) {
 				continue;
 			}
 

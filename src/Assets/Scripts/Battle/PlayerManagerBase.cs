@@ -46,7 +46,7 @@ public class PlayerManagerBase : MonoBehaviour
         //プレイヤー
         PlayerOriginals = new List<CharaBase>();
 
-        for (int pageRoop = 0; pageRoop < 7; pageRoop++)
+        for (int pageRoop = 0; pageRoop < (int)SkillStatusFixingManager.CHARA_KIND.CHARA_MAX; pageRoop++)
         {
 
             SkillStatusFixingManager.CHARA_KIND chara_kind = (SkillStatusFixingManager.CHARA_KIND)pageRoop;
