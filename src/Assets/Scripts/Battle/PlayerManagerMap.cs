@@ -159,7 +159,7 @@ public class PlayerManagerMap : MonoBehaviour
         if (targetWayObj != null && wayObj.name == targetWayObj.name)
         {
             //ルートの場合はスルーする
-            if (targetWayObj.displayType == RouteObj.displayMode.None)
+            if (targetWayObj.displayType == UI_HOME.ACTION_KIND_MAPROUTE.None)
                 return;
             //建物に触れていたら入る
             if (RouteManager.GetInstance().getNearWayObj(charas[0].transform.localPosition).name == targetWayObj.name)

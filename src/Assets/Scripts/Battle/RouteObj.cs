@@ -7,11 +7,6 @@ using UnityEngine;
 //===============================================================
 public class RouteObj : MonoBehaviour
 {
-	public class displayMode
-	{
-		public const UI_HOME.ACTION_KIND_MAPROUTE None = UI_HOME.ACTION_KIND_MAPROUTE.None;
-	}
-
 	//着いたときの行動
 	public UI_HOME.ACTION_KIND_MAPROUTE displayType;
 
