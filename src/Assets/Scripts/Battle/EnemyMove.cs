@@ -131,7 +131,7 @@ public class EnemyMove : MonoBehaviour {
 		_stanStar.gameObject.SetActive(false);
 
 		int gold = 0;
-		int grasp_par = 0;
+		int attack_par = 0;
 		float wait_time = Random.Range(8f,12f);
 		EnemyWeapon.EnemyWeaponStatus weaponStatus =null;
 		int cristal = 0;
@@ -146,7 +146,7 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,10)==0){
 				gold = Random.Range(5,20);
 			}
-			grasp_par  = 5;
+			attack_par  = 5;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus(1f,10);
 
 			break;
@@ -156,7 +156,7 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,8)==0){
 				gold = Random.Range(15,35);
 			}
-			grasp_par = 10;
+			attack_par = 10;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (1.5f,8);
 			break;
 		case EnemyStatus.ENEMY_TYPE.Slime3:
@@ -165,7 +165,7 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,8)==0){
 				gold = Random.Range(15,35);
 			}
-			grasp_par = 10;
+			attack_par = 10;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (1.5f,8);
 			break;
 		case EnemyStatus.ENEMY_TYPE.GoldSlime:
@@ -173,7 +173,7 @@ public class EnemyMove : MonoBehaviour {
 			Status.damgeAddPar = -0.5f;
 			gold = Random.Range(100,500);
 			kirakira.SetActive (true);
-			grasp_par = 10;
+			attack_par = 10;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (1.5f,8);
 			break;
 
@@ -184,7 +184,7 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,8)==0){
 				gold = Random.Range(25,45);
 			}
-			grasp_par = 15;
+			attack_par = 15;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (1.6f,5);
 			break;
 		case EnemyStatus.ENEMY_TYPE.Ghost2:
@@ -193,7 +193,7 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,8)==0){
 				gold = Random.Range(25,55);
 			}
-			grasp_par = 15;
+			attack_par = 15;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (1.8f,4);
 			break;
 		case EnemyStatus.ENEMY_TYPE.Ghost3:
@@ -202,7 +202,7 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,8)==0){
 				gold = Random.Range(35,55);
 			}
-			grasp_par = 15;
+			attack_par = 15;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (2f,3);
 			break;
 		//スカル
@@ -212,14 +212,14 @@ public class EnemyMove : MonoBehaviour {
 			if(Random.Range(0,8)==0){
 				gold = Random.Range(35,66);
 			}
-			grasp_par = 15;
+			attack_par = 15;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (2.4f,3);
 			break;
 
 		//宝箱
 		case EnemyStatus.ENEMY_TYPE.BattleTreasure1:
 			gold = Random.Range(150,280);
-			grasp_par = 0;
+			attack_par = 0;
 			Status.damgeAddPar = -1f;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (0f,0);
 			size = 2f;
@@ -228,7 +228,7 @@ public class EnemyMove : MonoBehaviour {
 			break;
 		case EnemyStatus.ENEMY_TYPE.BattleTreasure2:
 			gold = Random.Range(300,550);
-			grasp_par = 0;
+			attack_par = 0;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (0f,0);
 			Status.damgeAddPar = -1f;
 			size = 2f;
@@ -239,7 +239,7 @@ public class EnemyMove : MonoBehaviour {
 			gold = Random.Range(600,1000);
 			cristal = Random.Range(1,3);
 
-			grasp_par = 0;
+			attack_par = 0;
 			weaponStatus = new EnemyWeapon.EnemyWeaponStatus (0f,0);
 			Status.damgeAddPar = -1f;
 			size = 2f;
@@ -378,22 +378,22 @@ public class EnemyMove : MonoBehaviour {
 		enemyInit();
 
 		//ステンの確率計算
-		bool stunFlag = false;
+		bool attackFlag = false;
 		if(condition == EnemyStatus.ENEMY_CONDITION.NORMAL_BOSS){
-			stunFlag	= true;
+			attackFlag	= true;
 			wait_time	= Random.Range (4f,6f);
 		}else{
-			if(Random.Range(0,100) < grasp_par){
-				stunFlag	= true;
+			if(Random.Range(0,100) < attack_par){
+				attackFlag	= true;
 			}
 		}
 		if(treasure_flag){
 			//宝箱なら攻撃しないようにする
-			stunFlag	= false;
+			attackFlag	= false;
 		}
 
 		//攻撃モード開始 & アップグレード
-		EnemyAttack.StartEnemyAttack(stunFlag ,wait_time,weaponStatus );
+		EnemyAttack.StartEnemyAttack(attackFlag ,wait_time,weaponStatus );
 		//ステージレベル影響
 		EnemyAttack.PowerAddToLevel (stage_level);
 	}
