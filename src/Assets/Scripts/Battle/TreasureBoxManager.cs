@@ -60,12 +60,12 @@ public class TreasureBoxManager : TreasureBoxDataBase
 
 		Library.LogNumber("====randomVal " + randVal, 11);
 		float nowPar = 0;
-		foreach (var TreasureData in tresureList)
+		foreach (var treasure in tresureList)
 		{
-			nowPar += TreasureData.itemPar;
+			nowPar += treasure.itemPar;
 			if (randVal <= nowPar)
 			{
-				giveItemList.Add(TreasureData);
+				giveItemList.Add(treasure);
 				break;
 			}
 		}
@@ -207,7 +207,7 @@ public class TreasureBoxManager : TreasureBoxDataBase
 
 				int goalPower = SaveLoad.AddSkillAwakeningPar(charaKind, skillId, addAwakePoint);
 
-				string skin = skill.getSkillName(skillId);
+				string skillName = skill.getSkillName(skillId);
 				string chara = skill.player_name;
 				string detail = skill.getSkillDetail(skillId);
 
@@ -235,7 +235,7 @@ public class TreasureBoxManager : TreasureBoxDataBase
 
 
 				itemkind = TreasureBoxDataBase.ITEM_KIND.ITEM_SKILL;
-				itemname = "[" + chara + "]" + skin + " " + addAwakePoint + "%";
+				itemname = "[" + chara + "]" + skillName + " " + addAwakePoint + "%";
 				itemdetails = detail + appenddetails;
 				start = startPower;
 				goal = startPower + addAwakePoint;
