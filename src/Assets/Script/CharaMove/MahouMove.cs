@@ -92,7 +92,7 @@ public class MahouMove : CharaBase
             case BARN:
                 ChargeMagicEffect(2.2f);
                 setAnime(AnimeMahouType.magic_Barn, string.Empty, true);
-                break;;
+                break;
             case SKILL4:
                 ChargeMagicEffect(3.0f);
                 setAnime(AnimeMahouType.Skill4, string.Empty, true);

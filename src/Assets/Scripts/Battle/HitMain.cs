@@ -77,7 +77,7 @@ public class HitMain : MonoBehaviour {
 		charaData = chara;
 		
 		hitNum = hit;
-		firstHit = false;;
+		firstHit = false;
 		
 	}
 	
