@@ -138,7 +138,6 @@ public class CharaBase_ActionTownRoute
 					continue;
 				}
 			}
-			Vector2 targetWayPoint = wayPoints [nowWayPoint].transform.localPosition;	// 目的地
 
 			if (MoveTargetRoute ( wayPoints [nowWayPoint].transform ) ){
                 continue;

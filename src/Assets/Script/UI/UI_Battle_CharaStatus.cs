@@ -141,7 +141,6 @@ public class UI_Battle_CharaStatus {
 	public void SetPlayerSkill(int index,int skillIndex,int CharaIndex){
 		SkillSpOk[index] = true;
 		skillSpIndex[index] = skillIndex;
-		SkillFixingBase skillFix = PlayerManager.GetInstance().GetPlayer(index).skillFixingStatus;
 	}
 	// プレイヤースキル使用しない
 	public void SettingNotUseSpecialSkill(int index){

@@ -108,8 +108,7 @@ public class EnemyLeader : EnemyMove {
 			/////ボス 死に方処理 今はエフェクトバク発生のみ
 			EffectManager.main.EffectOff();
 			EffectMain effect = EffectManager.main.EffectCreate(EffectConst.EFFECT_TYPE.Bom);
-			Vector3 point = transform.position; 
-			effect.transform.position = point;
+			effect.transform.position = transform.position;
 			if( GameManager.getInstance().getScene() == GameManager.GAME_SCENE.BATTLE_SCENE){
 				EnemyManager.getInstance().EnemyAllDelete();
 				

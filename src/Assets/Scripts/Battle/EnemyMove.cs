@@ -811,8 +811,7 @@ public class EnemyMove : MonoBehaviour {
 			BossManager.getInstance().checkBossdead();
 			
 			EffectMain ef = EffectManager.main.EffectCreate( EffectConst.EFFECT_TYPE.Bom );
-			Vector3 tmpPoint	= this.transform.position;
-			ef.transform.position = tmpPoint;
+			ef.transform.position = this.transform.position;
 		}else{
 			if(ShadowObj != null){
 				ShadowObj.gameObject.SetActive(false);

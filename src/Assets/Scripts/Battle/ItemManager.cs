@@ -87,8 +87,7 @@ public class ItemManager : MonoBehaviour
 
 							if (val >= 10)
 							{
-								int randomval = val / 2 + Library.getRandomInt(-val / 3, val / 3);
-								pv = randomval;
+								pv = val / 2 + Library.getRandomInt(-val / 3, val / 3);
 							}
 						}
 						break;
@@ -149,9 +148,7 @@ public class ItemManager : MonoBehaviour
 	//宝石入手地点
 	public Vector3 GetCristalMovePoint()
 	{
-		Vector3 point = ItemMovePoint.transform.localPosition;
-
-		return point;
+		return ItemMovePoint.transform.localPosition;
 	}
 
 	public bool isItemAllDelete()
@@ -160,7 +157,6 @@ public class ItemManager : MonoBehaviour
 		{
 			if (items[i].gameObject.activeSelf)
 			{
-				ItemMove.ITEM_TYPE type = items[i].getType();
 				return false;
 			}
 		}

@@ -255,8 +255,7 @@ public class PlayerManagerMap : MonoBehaviour
             Vector3 position = charaBase.getMapMove().GetNowTargetWay().transform.localPosition; //今向いているルートを取得する
             //現在の場所を子に当たるルートに設定して
             //再度対象のターゲットを検索し直す
-            RouteObj temp = RouteManager.GetInstance().getNearWayObj(position);
-            startWayObj = temp; //起点として設定する
+            startWayObj = RouteManager.GetInstance().getNearWayObj(position); //起点として設定する
         }
     }
 

@@ -739,7 +739,7 @@ public class VictoryManager  {
 
 		DialogClose ();
 
-		UIBase ui = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_GAMEOVER);
+		UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_GAMEOVER);
 	}
 
 #endregion
