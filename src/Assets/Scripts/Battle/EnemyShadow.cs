@@ -31,10 +31,10 @@ public class EnemyShadow : MonoBehaviour {
 		
 		transform.localScale = new Vector3(1,1,1);
 		firstY = y + oyaObj.transform.localPosition.y;
-		Vector3 omega = Vector3.zero;
-		omega.y = y;
-		omega.z = +4;
-		transform.localPosition = omega;
+		Vector3 pos = Vector3.zero;
+		pos.y = y;
+		pos.z = +4;
+		transform.localPosition = pos;
 	}
 	
 	public void deadShadow(){
