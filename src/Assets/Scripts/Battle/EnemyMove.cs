@@ -436,28 +436,28 @@ public class EnemyMove : MonoBehaviour {
 		}
 		_animeBase.UpdateMove();
 
-		Color tmpNowColor;
+		Color nowColor;
 		if(FlashFlag){
 			flashMove();
 		}else{
-			tmpNowColor = _animeBase.getColor();
-			if(tmpNowColor.r != 1f && tmpNowColor.g != 1f && tmpNowColor.b != 1f ){
-				if(tmpNowColor.r < 1f){
-					tmpNowColor.r += (Time.deltaTime * 2f);
-					if(tmpNowColor.r >= 1f){
-						tmpNowColor.r  = 1f;
+			nowColor = _animeBase.getColor();
+			if(nowColor.r != 1f && nowColor.g != 1f && nowColor.b != 1f ){
+				if(nowColor.r < 1f){
+					nowColor.r += (Time.deltaTime * 2f);
+					if(nowColor.r >= 1f){
+						nowColor.r  = 1f;
 					}
 				}
-				if(tmpNowColor.g < 1f){
-					tmpNowColor.g += (Time.deltaTime * 2f);
-					if(tmpNowColor.g >= 1f){
-						tmpNowColor.g  = 1f;
+				if(nowColor.g < 1f){
+					nowColor.g += (Time.deltaTime * 2f);
+					if(nowColor.g >= 1f){
+						nowColor.g  = 1f;
 					}
 				}
-				if(tmpNowColor.b < 1f){
-					tmpNowColor.b += (Time.deltaTime * 2f);
-					if(tmpNowColor.b >= 1f){
-						tmpNowColor.b  = 1f;
+				if(nowColor.b < 1f){
+					nowColor.b += (Time.deltaTime * 2f);
+					if(nowColor.b >= 1f){
+						nowColor.b  = 1f;
 					}
 				}
 			}else{
@@ -465,10 +465,10 @@ public class EnemyMove : MonoBehaviour {
 				if(colorUpdateCheckTimer >=1f){
 					colorUpdateCheckTimer =0f;
 					//今の状態をチェック
-					tmpNowColor	= BadStatusColor();
+					nowColor	= BadStatusColor();
 				}
 			}
-			_animeBase.setColor(tmpNowColor);
+			_animeBase.setColor(nowColor);
 		}
 	}
 
@@ -628,10 +628,10 @@ public class EnemyMove : MonoBehaviour {
 		if (Status.nowStatus == EnemyStatus.NOW_STATUS.DEAD)
 			return;
 		//最初の値を保管しておく
-		Transform tmpEnemyTarget = transform.Find("EnemyTarget");
-		if(tmpEnemyTarget != null){
-			tmpEnemyTarget.parent	= EnemyManager.getInstance().transform;
-			tmpEnemyTarget.gameObject.SetActive(false);
+		Transform enemyTarget = transform.Find("EnemyTarget");
+		if(enemyTarget != null){
+			enemyTarget.parent	= EnemyManager.getInstance().transform;
+			enemyTarget.gameObject.SetActive(false);
 		}
 
 		Status.nowStatus = EnemyStatus.NOW_STATUS.DEAD;
@@ -702,8 +702,8 @@ public class EnemyMove : MonoBehaviour {
 		EnemyManager.getInstance().DelCrateTimer();
 
 		//現在のポジションを保存
-		float tmpendY = 0f;
-		float tmpendX = 0f;
+		float endY = 0f;
+		float endX = 0f;
 		Status.deadScaleVal	= 1f;
 		
 		
@@ -719,23 +719,23 @@ public class EnemyMove : MonoBehaviour {
 		case EnemyStatus.DEAD_TYPE.STRAIGHT_L:
 		case EnemyStatus.DEAD_TYPE.RANDOM:
 			if(nowDeadType == EnemyStatus.DEAD_TYPE.UPPER){
-				tmpendY = UnityEngine.Random.Range(1315f,2715f);
-				tmpendX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(600,1300);
+				endY = UnityEngine.Random.Range(1315f,2715f);
+				endX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(600,1300);
 				Status.deadScaleVal	= UnityEngine.Random.Range(0.5f,1.5f);
 			}else if(nowDeadType == EnemyStatus.DEAD_TYPE.UNDER){
-				tmpendY = UnityEngine.Random.Range(-385f,-2735f);
-				tmpendX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(-200,300);
+				endY = UnityEngine.Random.Range(-385f,-2735f);
+				endX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(-200,300);
 			}else if(nowDeadType == EnemyStatus.DEAD_TYPE.STRAIGHT){
-				tmpendY = UnityEngine.Random.Range(465f,565f);
-				tmpendX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(1500,2800);
+				endY = UnityEngine.Random.Range(465f,565f);
+				endX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(1500,2800);
 				Status.deadScaleVal	= UnityEngine.Random.Range(0.5f,1.5f);
 			}else if(nowDeadType == EnemyStatus.DEAD_TYPE.STRAIGHT_L){
-				tmpendY = UnityEngine.Random.Range(465f,565f);
-				tmpendX = gameObject.transform.localPosition.x - UnityEngine.Random.Range(1500,2800);
+				endY = UnityEngine.Random.Range(465f,565f);
+				endX = gameObject.transform.localPosition.x - UnityEngine.Random.Range(1500,2800);
 				Status.deadScaleVal	= UnityEngine.Random.Range(0.5f,1.5f);
 			}else if(nowDeadType == EnemyStatus.DEAD_TYPE.RANDOM){
-				tmpendY = UnityEngine.Random.Range(-1985f,3015f);
-				tmpendX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(-2500,2500);
+				endY = UnityEngine.Random.Range(-1985f,3015f);
+				endX = gameObject.transform.localPosition.x + UnityEngine.Random.Range(-2500,2500);
 				if(Random.Range(0,2)== 0){
 					Status.deadScaleVal	= UnityEngine.Random.Range(0.2f,1f);
 				}else{
@@ -744,7 +744,7 @@ public class EnemyMove : MonoBehaviour {
 			}
 			
 			iTween.Stop(gameObject);
-			iTween.MoveTo(gameObject,iTween.Hash("x",tmpendX,"y",tmpendY,"time",2.5f,"easetype",iTween.EaseType.linear,"islocal",true));
+			iTween.MoveTo(gameObject,iTween.Hash("x",endX,"y",endY,"time",2.5f,"easetype",iTween.EaseType.linear,"islocal",true));
 			iTween.RotateTo(gameObject,iTween.Hash("z",1440,"time",2.2f,"easetype",iTween.EaseType.linear));
 			
 			Invoke("gotoEraseMove" ,UnityEngine.Random.Range(1f,2f));
@@ -824,37 +824,37 @@ public class EnemyMove : MonoBehaviour {
 	/// </summary>
 	void deadScale()
 	{
-		Vector3 tmpScale = transform.localScale;
-		Vector3 tmpPosition =transform.localPosition;
+		Vector3 scale = transform.localScale;
+		Vector3 pos =transform.localPosition;
 		
 		if(!Status.nowDead)
 			return;
 		if(Status.deadScaleVal == 1f)
 			return;
 		//倍率をプラスにする
-		if(tmpScale.x < 0)
-			tmpScale.x *= -1;
+		if(scale.x < 0)
+			scale.x *= -1;
 		
-		if(Status.deadScaleVal > tmpScale.x){
-			float tmpval = Time.deltaTime * Status.deadScaleVal;
+		if(Status.deadScaleVal > scale.x){
+			float step = Time.deltaTime * Status.deadScaleVal;
 			
-			tmpScale.x += tmpval;
-			if(Status.deadScaleVal <= tmpScale.x){
-				tmpScale.x = Status.deadScaleVal;
+			scale.x += step;
+			if(Status.deadScaleVal <= scale.x){
+				scale.x = Status.deadScaleVal;
 			}
-			tmpPosition.z = -5;
-		}else if(Status.deadScaleVal < tmpScale.x){
-			float tmpval = Time.deltaTime / 2 ;
+			pos.z = -5;
+		}else if(Status.deadScaleVal < scale.x){
+			float step = Time.deltaTime / 2 ;
 			
-			tmpScale.x -= tmpval;
-			if(Status.deadScaleVal >= tmpScale.x){
-				tmpScale.x = Status.deadScaleVal;
+			scale.x -= step;
+			if(Status.deadScaleVal >= scale.x){
+				scale.x = Status.deadScaleVal;
 			}
 			
-			tmpPosition.z	= 5f;
+			pos.z	= 5f;
 		}
-		transform.localScale	= new Vector3(tmpScale.x,tmpScale.x,1f);
-		transform.localPosition = tmpPosition;
+		transform.localScale	= new Vector3(scale.x,scale.x,1f);
+		transform.localPosition = pos;
 	}
 	//---------------------------------------
 	//---------------------------------------
@@ -1166,13 +1166,13 @@ public class EnemyMove : MonoBehaviour {
 				}
 			}
 		}
-		Color tmpFlashColor	= _animeBase.getColor();
+		Color flashColor	= _animeBase.getColor();
 
-		tmpFlashColor.b	= 1f-flashTimer;
-		tmpFlashColor.r	= 1f-flashTimer;
-		tmpFlashColor.g	= 1f-flashTimer;
+		flashColor.b	= 1f-flashTimer;
+		flashColor.r	= 1f-flashTimer;
+		flashColor.g	= 1f-flashTimer;
 
-		_animeBase.setColor(tmpFlashColor);
+		_animeBase.setColor(flashColor);
 	}
 	//-----------------
 
@@ -1219,19 +1219,19 @@ public class EnemyMove : MonoBehaviour {
 		}
 
 		Vector3 movepoin = transform.localPosition;
-		int tmpPointSize = 20;
+		int pointSize = 20;
 
 		//座標判定
 
-		if(transform.localPosition.x >= move_pointX + tmpPointSize){
+		if(transform.localPosition.x >= move_pointX + pointSize){
 			movepoin.x -= Time.deltaTime * speed;
-		}else if(transform.localPosition.x <= move_pointX - tmpPointSize){
+		}else if(transform.localPosition.x <= move_pointX - pointSize){
 			movepoin.x += Time.deltaTime * speed;
 		}
 
-		if(transform.localPosition.y >= move_pointY + tmpPointSize){
+		if(transform.localPosition.y >= move_pointY + pointSize){
 			movepoin.y -= Time.deltaTime * speed;
-		}else if(transform.localPosition.y <= move_pointY - tmpPointSize){
+		}else if(transform.localPosition.y <= move_pointY - pointSize){
 			movepoin.y += Time.deltaTime * speed;
 		}
 
@@ -1271,10 +1271,10 @@ public class EnemyMove : MonoBehaviour {
 			
 			
 			Vector3 movepoin = transform.localPosition;
-			int tmpPointSize = 20;
+			int pointSize = 20;
 			
 			//座標判定
-			if(transform.localPosition.y > move_pointY + tmpPointSize){
+			if(transform.localPosition.y > move_pointY + pointSize){
 				movepoin.y -= Time.deltaTime * speed;
 			}
 			
