@@ -72,7 +72,7 @@ public class ItemManager : MonoBehaviour
             count += 4;
         }
 
-		int tmpcount = 0;
+		int splitCount = 0;
 		for (int i = 0; i < MAX_ITEM; i++)
 		{
 			if (items[i].gameObject.activeSelf == false)
@@ -81,9 +81,9 @@ public class ItemManager : MonoBehaviour
 				switch (type)
 				{
 					case ItemMove.ITEM_TYPE.GOLD:
-						if (i < 99 && tmpcount < count)
+						if (i < 99 && splitCount < count)
 						{
-							tmpcount++;
+							splitCount++;
 
 							if (val >= 10)
 							{

@@ -51,8 +51,8 @@ public class PlayerManagerBase : MonoBehaviour
 
             SkillStatusFixingManager.CHARA_KIND chara_kind = (SkillStatusFixingManager.CHARA_KIND)pageRoop;
 
-            GameObject temp = Resources.Load("Character/" + chara_kind.ToString()) as GameObject;
-            PlayerOriginals.Add(temp.GetComponent<CharaBase>());
+            GameObject prefab = Resources.Load("Character/" + chara_kind.ToString()) as GameObject;
+            PlayerOriginals.Add(prefab.GetComponent<CharaBase>());
             
         }
     }
