@@ -72,7 +72,7 @@ public class ItemManager : MonoBehaviour
             count += 4;
         }
 
-		int tmpcount = 0;
+		int splitCount = 0;
 		for (int i = 0; i < MAX_ITEM; i++)
 		{
 			if (items[i].gameObject.activeSelf == false)
@@ -81,14 +81,13 @@ public class ItemManager : MonoBehaviour
 				switch (type)
 				{
 					case ItemMove.ITEM_TYPE.GOLD:
-						if (i < 99 && tmpcount < count)
+						if (i < 99 && splitCount < count)
 						{
-							tmpcount++;
+							splitCount++;
 
 							if (val >= 10)
 							{
-								int randomval = val / 2 + Library.getRandomInt(-val / 3, val / 3);
-								pv = randomval;
+								pv = val / 2 + Library.getRandomInt(-val / 3, val / 3);
 							}
 						}
 						break;
@@ -149,9 +148,7 @@ public class ItemManager : MonoBehaviour
 	//宝石入手地点
 	public Vector3 GetCristalMovePoint()
 	{
-		Vector3 point = ItemMovePoint.transform.localPosition;
-
-		return point;
+		return ItemMovePoint.transform.localPosition;
 	}
 
 	public bool isItemAllDelete()
@@ -160,7 +157,6 @@ public class ItemManager : MonoBehaviour
 		{
 			if (items[i].gameObject.activeSelf)
 			{
-				ItemMove.ITEM_TYPE type = items[i].getType();
 				return false;
 			}
 		}
