@@ -23,7 +23,7 @@ public class AdsToGiveItemManager : MonoBehaviour {
 		HukidashiObject.gameObject.SetActive(true);
 		if(Library.IsTouchDown()){
 			Vector3 pos = PlayerManager.GetInstance().getCharaCamera().ScreenToWorldPoint(Library.GetTouchPoint());
-			Vector2 objPos = (Vector2)this.transform.localPosition;
+			Vector2 objPos = this.transform.localPosition;
 			objPos.y += 40;
 			
 			float distance = Vector2.Distance(objPos,pos);

@@ -129,7 +129,7 @@ public class CustomSkill
                     int nowDamage = SaveLoad.GetSkillUIDamage(nowSelectSkill, charaKind);
                     int SkillLevelPower = SaveLoad.GetSkillLevelPower(data.skillPower, charaKind);
                     int AwakeningPower = SaveLoad.GetAwakeningPower(SkillLevelPower, charaKind, nowSelectSkill);
-                    int AttakPlayerPower = (int)((float)data.skillPower * SaveLoad.GetPlayerAttakPar(charaKind));
+                    int AttakPlayerPower = (int)(data.skillPower * SaveLoad.GetPlayerAttakPar(charaKind));
                     int otherPower = nowDamage - data.skillPower - SkillLevelPower - AwakeningPower - AttakPlayerPower;
                     //:親クラスからデータを持ってくる。
                     Obj.labels[(int)SKILL_DETAIL.ATTACK].text

@@ -34,7 +34,7 @@ public class PlayerSelectUIBase
 
 		for (int i = 0; i < CHARA_NUM; i++)
 		{
-			ViewLabels icon = Object.Instantiate(original) as ViewLabels;
+			ViewLabels icon = Object.Instantiate(original);
 			icon.transform.parent = original.transform.parent;
 			icon.transform.localScale = new Vector3(1, 1, 1);
 

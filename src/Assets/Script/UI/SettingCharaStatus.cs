@@ -114,7 +114,7 @@ public class SettingCharaStatus
         //ボーナス値取得
         float BonusPower = GameManager.getInstance().specialItemDataBase.GetAddPower(nowSelectCharaId);
         //パワー表示
-        charaStatusBase.labels[(int)Label_PowerVal].text = "[" + color + "]" + power + "[-][ff0000]+" + BonusPower.ToString("F1") + "%[-]";
+        charaStatusBase.labels[Label_PowerVal].text = "[" + color + "]" + power + "[-][ff0000]+" + BonusPower.ToString("F1") + "%[-]";
 
 
         //HP表示
@@ -123,7 +123,7 @@ public class SettingCharaStatus
         float BonusHp = GameManager.getInstance().specialItemDataBase.GetAddHp(nowSelectCharaId);
         Hp -= BonusHp;
         //黒＋赤
-        charaStatusBase.labels[(int)Label_LifeVal].text = "[" + "000000" + "]" + Hp.ToString("F1") + "[-][ff0000]+" + BonusHp.ToString("F1") + "[-]";
+        charaStatusBase.labels[Label_LifeVal].text = "[" + "000000" + "]" + Hp.ToString("F1") + "[-][ff0000]+" + BonusHp.ToString("F1") + "[-]";
 
 
 
@@ -140,11 +140,11 @@ public class SettingCharaStatus
         long nowPat = nowExp - beforeExp;
         long nextPat = GameManager.getInstance().charaStatusSaveData.GetPlayerNextExp(nowSelectCharaId) - beforeExp;
         int nowParcentPat = (int)(((float)(nowExp - beforeExp) / nextPat) * 100);
-        charaStatusBase.labels[(int)Label_ExpVal].text = "" + nowPat;
-        charaStatusBase.labels[(int)Label_ExpValPar].text = "" + nowParcentPat + "%";
-        charaStatusBase.labels[(int)Label_ExpNextVal].text = "" + nextPat;
+        charaStatusBase.labels[Label_ExpVal].text = "" + nowPat;
+        charaStatusBase.labels[Label_ExpValPar].text = "" + nowParcentPat + "%";
+        charaStatusBase.labels[Label_ExpNextVal].text = "" + nextPat;
         //次のレベルまでの経験値ゲージ
-        charaStatusBase.sprites[(int)Sprite_ExpParGage].transform.localScale = new Vector3((float)nowParcentPat / 100, 1, 1);
+        charaStatusBase.sprites[Sprite_ExpParGage].transform.localScale = new Vector3((float)nowParcentPat / 100, 1, 1);
 
 
         //スキルレベル＆強化必要ゴールド
@@ -153,22 +153,22 @@ public class SettingCharaStatus
         int nextMoney = SaveLoad.getSkillLevelUpMoney(nowSelectCharaId, 0);
         int MaxLevel = SaveLoad.GetSkillMaxLevel(nowSelectCharaId, 0);
         //表示
-        charaStatusBase.labels[(int)Label_SkillLevel].text = "" + nowLevel + "/" + MaxLevel;
+        charaStatusBase.labels[Label_SkillLevel].text = "" + nowLevel + "/" + MaxLevel;
         //表示用に色を選択
         string color2 = "ffffff";
         if (false == SaveLoad.IsOkSkillLevelUp(nowSelectCharaId))
         {
             _skillLevelUpButton.enabled = false;
             charaStatusBase.objs[0].gameObject.SetActive(false);
-            charaStatusBase.sprites[(int)Sprite_OffButton].color = new Color(0.2f, 0.2f, 0.2f, 0.6f);
+            charaStatusBase.sprites[Sprite_OffButton].color = new Color(0.2f, 0.2f, 0.2f, 0.6f);
             color2 = "ff0000";
         }
         else
         {
             _skillLevelUpButton.enabled = true;
             charaStatusBase.objs[0].gameObject.SetActive(true);
-            charaStatusBase.sprites[(int)Sprite_OffButton].color = new Color(1, 1, 1, 0);
+            charaStatusBase.sprites[Sprite_OffButton].color = new Color(1, 1, 1, 0);
         }
-        charaStatusBase.labels[(int)Label_SkillLevelCost].text = "[" + color2 + "]" + nextMoney + "G";
+        charaStatusBase.labels[Label_SkillLevelCost].text = "[" + color2 + "]" + nextMoney + "G";
     }
 }

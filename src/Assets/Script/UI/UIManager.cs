@@ -83,7 +83,7 @@ public class UIManager : MonoBehaviour
         {
             if (UIBaseData[i].name == type.ToString())
             {
-                UIBase nUI = Instantiate(UIBaseData[i]) as UIBase;
+                UIBase nUI = Instantiate(UIBaseData[i]);
                 nUI.OnStart(this);
                 nUI.transform.parent = this.transform;
                 nUI.transform.localPosition = new Vector3(0,0,0);

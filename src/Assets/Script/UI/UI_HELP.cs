@@ -83,9 +83,9 @@ public class UI_HELP : UIBase {
 		{
 			ViewLabels buttonObj = null;
 			if(_helpDataList[i].titleFlag){
-				buttonObj = (ViewLabels)UnityEngine.Object.Instantiate(titleOriginal);
+				buttonObj = UnityEngine.Object.Instantiate(titleOriginal);
 			}else{
-				buttonObj = (ViewLabels)UnityEngine.Object.Instantiate(helpButtonOriginal);
+				buttonObj = UnityEngine.Object.Instantiate(helpButtonOriginal);
 			}
 			buttonObj.transform.parent = helpScrollView.transform;
 			buttonObj.transform.localPosition = new Vector3(0f,-45f + i * (-165f),0);

@@ -26,7 +26,7 @@ public class UI_HOME_UnderUI : MonoBehaviour
         _underButtons = new ViewLabels[MAX_BUTTON];
         for (int i = 0; i < MAX_BUTTON; ++i)
         {
-            ViewLabels button = Instantiate(OriginalButton) as ViewLabels;
+            ViewLabels button = Instantiate(OriginalButton);
             button.transform.parent = this.transform;
             button.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             button.transform.localPosition = new Vector3((-300 + 150 * i), 0, 0);

@@ -140,7 +140,7 @@ public class UI_RANK : UIBase
         int objCount = 30;
         for (int i = 0; i < objCount; i++)
         {
-            UIRankMyData uiData_Rraker = Instantiate(UIRankersObjectOriginal).GetComponent<UIRankMyData>();
+            UIRankMyData uiData_Rraker = Instantiate(UIRankersObjectOriginal);
             uiData_Rraker.transform.parent = RankerScrollObject.transform;
             uiData_Rraker.transform.localPosition = new Vector3(UIRankersObjectOriginal.transform.localPosition.x, -200 * i, 0);
             uiData_Rraker.transform.localScale = new Vector3(1, 1, 1);

@@ -129,7 +129,7 @@ public class UI_SPECIAL_ITEM : UIBase
         itemKindObjList = new List<ViewLabels>();
         for (int i = 0; i < 18; ++i)
         {
-            ViewLabels itemKindObj = Instantiate(itemKindOriginal) as ViewLabels;
+            ViewLabels itemKindObj = Instantiate(itemKindOriginal);
             itemKindObj.transform.parent = itemKindScroll.transform;
             itemKindObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             itemKindObj.transform.localPosition = new Vector3(180 * i, 15.0f, 0.0f);
@@ -161,7 +161,7 @@ public class UI_SPECIAL_ITEM : UIBase
         itemIconObjList = new List<ViewLabels>();
         for (int i = 0; i < MAX_VIEW_ITEM; ++i)
         {
-            ViewLabels itemKindObj = Instantiate(itemIconOriginal) as ViewLabels;
+            ViewLabels itemKindObj = Instantiate(itemIconOriginal);
             itemKindObj.transform.parent = itemIconScroll.transform;
             itemKindObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             itemKindObj.transform.localPosition = new Vector3((-180 + 180 * (i % 3)), (250 - 180 * (i / 3)), 0.0f);
@@ -180,7 +180,7 @@ public class UI_SPECIAL_ITEM : UIBase
         for (int i = 0; i < 18; ++i)
         {
             this.itemKindObjList[i].labels[0].text =
-                SpecialItemBase.ItemPlaceNameText[i].ToString() + "\n" + 
+                SpecialItemBase.ItemPlaceNameText[i] + "\n" + 
                 (int)specialItemDataBase.GetItemPlacePercent((SpecialItemBase.SPECIAL_ITEM_PLACE)i) + "%";
         }
     }

@@ -43,7 +43,7 @@ public class UI_SkillLearning : UIBase
     {
         base.OnStart(manager);
 
-        charaWindow = Instantiate(charaWindowOriginal) as GameObject;
+        charaWindow = Instantiate(charaWindowOriginal);
         charaWindow.transform.parent = this.transform;
         charaWindow.transform.localScale = new Vector3(1, 1, 1);
         charaWindow.transform.localPosition = new Vector3(0, -15, 0);

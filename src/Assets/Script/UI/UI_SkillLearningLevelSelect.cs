@@ -21,7 +21,7 @@ public class UI_SkillLearningLevelSelect
 
         for (int i = 0; i < 5; i++)
         {
-            ViewLabels keyButton = Object.Instantiate(keyButtonOriginal) as ViewLabels;
+            ViewLabels keyButton = Object.Instantiate(keyButtonOriginal);
             keyButton.transform.parent = _keyWindow.transform;
             keyButton.transform.localPosition = new Vector3(-240 + 240 * (i % 3),
                 140 - i / 3 * 240, 0);

@@ -211,7 +211,7 @@ public class UI_STAGESEL : UIBase {
 	{
 		if (_stageViewList.Count == 0) {
 			for (int i = 0; i < 10; i++) {
-				ViewLabels obj = ((ViewLabels)GameObject.Instantiate (StageOriginal)).GetComponent<ViewLabels>(); 
+				ViewLabels obj = GameObject.Instantiate (StageOriginal); 
 				obj.transform.parent = StageScroll.transform; 
 				obj.transform.localPosition = new Vector3 (-325, i * -160, 0); 
 				obj.transform.localScale = new Vector3 (1, 1, 1); 
