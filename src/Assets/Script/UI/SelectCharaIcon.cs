@@ -51,7 +51,7 @@ public class SelectCharaIcon
         charaIconList = new List<ViewLabels>();
 
         //３回繰り返し
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < SaveLoad.MAX_PARTY_NUM; i++)
         {
             //複製物を作りつつ情報を記憶
             ViewLabels obj = GameObject.Instantiate(CharaIconOriginal);
@@ -112,7 +112,7 @@ public class SelectCharaIcon
             int index = SaveLoad.Get_Party_List(i);
 
             //もしもキャラ番号がおかしかったら
-            if (index == 100)
+            if (index == SaveLoad.PARTY_EMPTY)
             {
                 break;
             }

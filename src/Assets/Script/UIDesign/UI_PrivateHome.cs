@@ -161,7 +161,7 @@ public class UI_PrivateHome : UIBase
         else
         {
 
-            TimeSpan timeSpan = SaveLoad.getRestTimeSpan(12);
+            TimeSpan timeSpan = SaveLoad.getRestTimeSpan((int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_FREE_GACHA);
 
             int hour = 1 - timeSpan.Hours - 1;
             int sec = 59 - timeSpan.Seconds;

@@ -665,7 +665,7 @@ public class UI_STAGESEL : UIBase {
             ShuffleOk = true;
         }else
         {
-            var timeSpan = SaveLoad.getRestTimeSpan(14);
+            var timeSpan = SaveLoad.getRestTimeSpan((int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_RANDOM_STAGE_RESET);
 
             int min = 30 - timeSpan.Minutes - 1;
             int s = (60 - timeSpan.Seconds - 1);

@@ -40,7 +40,7 @@ public class PartyMemberList : MonoBehaviour {
 
         memberIconList=new System.Collections.Generic.List<ViewLabels>();
 
-        for (int a = 0; a < 3; a++)
+        for (int a = 0; a < SaveLoad.MAX_PARTY_NUM; a++)
         {
             ViewLabels memberObj = Instantiate(OriginalPartyIcon);
 
@@ -56,24 +56,24 @@ public class PartyMemberList : MonoBehaviour {
             memberObj.transform.localPosition = movePos;
             memberObj.transform.localScale = new Vector3(1, 1, 1);
 
-            memberObj.buttons[0].name = string.Empty + a;
-            memberObj.buttons[0].onClick.Clear();
-            memberObj.buttons[0].onClick.Add(new EventDelegate(() =>
+            memberObj.buttons[Button_Member].name = string.Empty + a;
+            memberObj.buttons[Button_Member].onClick.Clear();
+            memberObj.buttons[Button_Member].onClick.Add(new EventDelegate(() =>
             {
                 int charaIndex = int.Parse(memberObj.buttons[Button_Member].name);
 
                 int charaKind = ui_PartySelect.GetNowPartyList()[charaIndex];
 
                 //100以外の時だけ反応する
-                if (charaKind != 100)
+                if (charaKind != SaveLoad.PARTY_EMPTY)
                 {
                     SoundManager.main.Play(SoundManager.SOUND_TYPE.select, false, 1.0f, 0.8f);
 
                     //ボタン非表示状態に戻ってもらって
                     partySelectButtonsManager.ReturnCharacter(charaKind);
                     //そのキャラの登録解除
-                    ui_PartySelect.SetNowPartyList(charaIndex, 100);
-                    UpdateMemberDisp(charaIndex, 100);
+                    ui_PartySelect.SetNowPartyList(charaIndex, SaveLoad.PARTY_EMPTY);
+                    UpdateMemberDisp(charaIndex, SaveLoad.PARTY_EMPTY);
                 }
             }));
 
@@ -90,7 +90,7 @@ public class PartyMemberList : MonoBehaviour {
         ViewLabels viewObj = memberIconList[index];
         
         //選出されてなかったらNoneにしてやる
-        if (kind == 100)
+        if (kind == SaveLoad.PARTY_EMPTY)
         {
             viewObj.objs[Object_Button].gameObject.SetActive(false);
             viewObj.objs[Object_None].gameObject.SetActive(true);

@@ -73,7 +73,7 @@ public class PartySelectButtonsManager : MonoBehaviour
                 if (nowPartyIndex == -1)
                 {
                     //100があるかチェック
-                    int blankIndex=list.FindIndex(u => u == 100);
+                    int blankIndex=list.FindIndex(u => u == SaveLoad.PARTY_EMPTY);
 
                     //なかったら何もしない
                     if (blankIndex != -1)

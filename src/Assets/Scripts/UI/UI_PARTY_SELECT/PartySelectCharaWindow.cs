@@ -34,7 +34,7 @@ public class PartySelectCharaWindow : PlayerSelectUIBase
         if (nowPartyIndex == -1)
         {
             //100があるかチェック
-            int blankIndex = nowPartyList.FindIndex(x => x == 100);
+            int blankIndex = nowPartyList.FindIndex(x => x == SaveLoad.PARTY_EMPTY);
 
             //なかったら何もしない
             if (blankIndex != -1)
@@ -46,8 +46,8 @@ public class PartySelectCharaWindow : PlayerSelectUIBase
         else
         {//いたら
             ErasePartyNumber(charaIndex);
-            ui_PartySelect.SetNowPartyList(nowPartyIndex, 100);
-            partyMemberListManager.UpdateMemberDisp(nowPartyIndex, 100);
+            ui_PartySelect.SetNowPartyList(nowPartyIndex, SaveLoad.PARTY_EMPTY);
+            partyMemberListManager.UpdateMemberDisp(nowPartyIndex, SaveLoad.PARTY_EMPTY);
         }
 
         OnCharaSelect.Invoke(charaIndex);

@@ -25,7 +25,7 @@ public class UICharacterAnimationMaker : MonoBehaviour
         string[] CharaNames = { "CHARA_BRAVER", "CHARA_MAHOU", "CHARA_SENSHI",
                                   "CHARA_BUDOUKA", "CHARA_SAMURAI", "CHARA_HIME","CHARA_PICHAN" };
 
-        for (int a = 0; a < 7; a++)
+        for (int a = 0; a < CharaNames.Length; a++)
         {
             Object charaFile = Resources.Load("Character/" + CharaNames[a]);
 

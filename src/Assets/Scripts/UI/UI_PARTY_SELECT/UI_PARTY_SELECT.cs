@@ -86,7 +86,7 @@ public class UI_PARTY_SELECT : UIBase
         okButton.onClick.Add(new EventDelegate(() =>
         {
             //もしキャラが揃ってない場合はブー
-            if (nowPartyList.Exists(x => x == 100))
+            if (nowPartyList.Exists(x => x == SaveLoad.PARTY_EMPTY))
             {
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.Buzzer, false, 1.0f, 0.8f);
             }
@@ -183,9 +183,9 @@ public class UI_PARTY_SELECT : UIBase
 
         nowPartyList = new List<int>();
 
-        for (int a = 0; a < 3; a++)
+        for (int a = 0; a < SaveLoad.MAX_PARTY_NUM; a++)
         {
-            nowPartyList.Add(100);
+            nowPartyList.Add(SaveLoad.PARTY_EMPTY);
         }
 
         UpdatDispNowMember();
@@ -237,7 +237,7 @@ public class UI_PARTY_SELECT : UIBase
         nowPartyList[index] = id;
 
         //、メンバーに无が含まれていたらOKボタン隠しまして
-        if (nowPartyList.Exists(x => x == 100))
+        if (nowPartyList.Exists(x => x == SaveLoad.PARTY_EMPTY))
         {
             okButton.gameObject.SetActive(false);
         }

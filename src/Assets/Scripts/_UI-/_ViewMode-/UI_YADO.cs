@@ -165,7 +165,7 @@ public class UI_YADO : UIBase
 			_uiCharacterAnimationMaker.CharaAnimeList[i].gameObject.SetActive(false);
 		}
 
-		for (int i =0; i<3; i++){
+		for (int i =0; i<SaveLoad.MAX_PARTY_NUM; i++){
 			var obj = _uiCharacterAnimationMaker.CharaAnimeList[SaveLoad.Get_Party_List(i)].gameObject;
 			obj.SetActive (true);
 			obj.transform.localPosition =  new Vector3 ((-800) + i*800 + Random.Range(-30,30), 300 + Random.Range(-30,30), 0);
