@@ -119,7 +119,6 @@ public class CustomSkill
 
                     //詳細画面開きます
                     ViewLabels Obj = GameObject.Instantiate(_skillDetailObject);
-                    Obj = Obj.GetComponent<ViewLabels>();
                     Obj.gameObject.SetActive(true);
 
                     SkillFixingBase.SkillData data = _skillDataBase.GetSkillData(nowSelectSkill);

@@ -49,10 +49,9 @@ public class MakeSpecialItemParameterWindow
         place += MakeSpecialItemParameterWindow.CreateAllMemberParameterMsg(MakeSpecialItemParameterWindow.Parameter.Life, AddHPs, allLife);
         if (0 < allAddDamage)
         {
-            string text = place;
             place = string.Concat(new object[]
             {
-                text,
+                place,
                 "全員の追加ダメージアップ 0〜",
                 allAddDamage,
                 "\n"

@@ -59,9 +59,7 @@ public class SettingCharaStatus
             }
 
             //０スキルLv上げる
-            int nowLevel = SaveLoad.get_skill_Level(nowSelectCharaId, 0);
             int nextMoney = SaveLoad.getSkillLevelUpMoney(nowSelectCharaId, 0);
-            int MaxLevel = SaveLoad.GetSkillMaxLevel(nowSelectCharaId, 0);
 
             //決定音
             SoundManager.main.Play(SoundManager.SOUND_TYPE.coin05);

@@ -21,8 +21,6 @@ public class UI_HOME_UnderUI : MonoBehaviour
 
     void Start()
     {
-        string name = this.gameObject.name;
-
         _underButtons = new ViewLabels[MAX_BUTTON];
         for (int i = 0; i < MAX_BUTTON; ++i)
         {

@@ -37,7 +37,6 @@ public class UI_SkillLearningLevelSelect
             {
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
                 _selectKeyIndex = int.Parse(button.name);
-                int getSkillBockNum = (int)SaveLoad.MaterialData.GetSkillBock(_selectKeyIndex);
                 OffKeySelect();
                 _ui_Treasure.SetKeyIndex(_selectKeyIndex);
                 _ui_Treasure.OpenCharaSelect();
@@ -74,7 +73,6 @@ public class UI_SkillLearningLevelSelect
             ViewLabels l = _keyWindowList[i];
             int getSkillBockNum = (int)SaveLoad.MaterialData.GetSkillBock(i);
             l.labels[1].text = getSkillBockNum + "こ";
-            UIButton baseButton = l.buttons[0];
             UISprite sprite = l.buttons[0].GetComponent<UISprite>();
             if (getSkillBockNum >= 1)
             {
