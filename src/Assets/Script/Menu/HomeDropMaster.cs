@@ -25,12 +25,12 @@ public class HomeDropMaster : CsvLoadBase {
 	private void StartLoadCard(List<DropData> dropList,string fileName){
 		
 		TextAsset asset = Resources.Load(string.Format("Master/{0}", fileName)) as TextAsset;
-		ArrayList csvTest4 = Library.ConvertCSV(asset.ToString());
-		foreach(ArrayList csvData in csvTest4){
-			DropData work = new DropData();
-			string [] testData = (string [])csvData.ToArray (typeof(string));
-			LoadDropItemData(work,testData,1);
-			dropList.Add(work);
+		ArrayList rows = Library.ConvertCSV(asset.ToString());
+		foreach(ArrayList csvData in rows){
+			DropData drop = new DropData();
+			string [] columns = (string [])csvData.ToArray (typeof(string));
+			LoadDropItemData(drop,columns,1);
+			dropList.Add(drop);
 		}
 		asset = null;
 	}

@@ -217,13 +217,13 @@ public class MakeSpecialItemParameterWindow
             float pow = valList[i] - baseParam;
 
             var paramName = string.Empty;
-            var clopName = string.Empty;
+            var unit = string.Empty;
 
             switch (param)
             {
                 case MakeSpecialItemParameterWindow.Parameter.Power:
                     paramName = "攻撃力";
-                    clopName = "%";
+                    unit = "%";
                     break;
                 case MakeSpecialItemParameterWindow.Parameter.Life:
                     paramName = "HP";
@@ -235,7 +235,7 @@ public class MakeSpecialItemParameterWindow
 
             if (0.01f < pow)
             {
-                place += memberName + "の" + paramName + "アップ " + pow.ToString("F2") + clopName + "\n";
+                place += memberName + "の" + paramName + "アップ " + pow.ToString("F2") + unit + "\n";
             }
         }
 

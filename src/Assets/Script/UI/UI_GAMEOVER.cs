@@ -164,15 +164,15 @@ public class UI_GAMEOVER : UIBase
                         () =>
                         {
                             Close();
-                            var to = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_TOP_STAGE_SEL) as UI_TOPSTAGE_SEL;
-                            to.OnNotSelectQuest = () =>
+                            var stageSelect = UIManager.getInstance().UI_Open(UIEnum.UI_TYPE.UI_TOP_STAGE_SEL) as UI_TOPSTAGE_SEL;
+                            stageSelect.OnNotSelectQuest = () =>
                             {
                                 //クエストを選ばずに戻ったときだけダイアログへ (選んで戦ったあと町で閉じたときは出さない)
                                 if (GameManager.getInstance().getScene() == GameManager.GAME_SCENE.GAMEOVER_SCENE)
                                 {
                                     DialogCreate();
                                 }
-                                to.OnNotSelectQuest = null;
+                                stageSelect.OnNotSelectQuest = null;
                             };
                         };
                     dialog.SetScreenSize(DialogBase.SCREEN_SIZE.S);

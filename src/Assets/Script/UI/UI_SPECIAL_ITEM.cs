@@ -161,12 +161,12 @@ public class UI_SPECIAL_ITEM : UIBase
         itemIconObjList = new List<ViewLabels>();
         for (int i = 0; i < MAX_VIEW_ITEM; ++i)
         {
-            ViewLabels itemKindObj = Instantiate(itemIconOriginal);
-            itemKindObj.transform.parent = itemIconScroll.transform;
-            itemKindObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-            itemKindObj.transform.localPosition = new Vector3((-180 + 180 * (i % 3)), (250 - 180 * (i / 3)), 0.0f);
+            ViewLabels itemIconObj = Instantiate(itemIconOriginal);
+            itemIconObj.transform.parent = itemIconScroll.transform;
+            itemIconObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            itemIconObj.transform.localPosition = new Vector3((-180 + 180 * (i % 3)), (250 - 180 * (i / 3)), 0.0f);
 
-            itemIconObjList.Add(itemKindObj);
+            itemIconObjList.Add(itemIconObj);
         }
 
         Destroy(itemIconOriginal.gameObject);

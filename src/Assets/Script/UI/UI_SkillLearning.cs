@@ -31,7 +31,7 @@ public class UI_SkillLearning : UIBase
     GameObject charaWindow;
 
     UI_SkillLearningLevelSelect _skillLearningLevelSelect;
-    UI_LearningCharacterSelectWindow _treasureCharaSelect;
+    UI_LearningCharacterSelectWindow _learningCharaSelect;
 
     int selectKeyIndex;
 
@@ -70,9 +70,9 @@ public class UI_SkillLearning : UIBase
 
         _skillLearningLevelSelect = new UI_SkillLearningLevelSelect(this, keyButtonOriginal, keyWindow);
 
-        _treasureCharaSelect = new UI_LearningCharacterSelectWindow(charaWindow, skillLearningObject, turnButton, this, learningLabel);
+        _learningCharaSelect = new UI_LearningCharacterSelectWindow(charaWindow, skillLearningObject, turnButton, this, learningLabel);
 
-        _treasureCharaSelect.SetMono(this);
+        _learningCharaSelect.SetMono(this);
 
         main = this;
 
@@ -84,7 +84,7 @@ public class UI_SkillLearning : UIBase
             SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
             if(isOpenCharaSelectWindow)
             {
-                _treasureCharaSelect.OffWindow();
+                _learningCharaSelect.OffWindow();
                 isOpenCharaSelectWindow = false;
             }
             else
@@ -101,13 +101,13 @@ public class UI_SkillLearning : UIBase
 
         _skillLearningLevelSelect.OnKeySelect();
         _skillLearningLevelSelect.UpdateKeyWindow();
-        _treasureCharaSelect.OffWindow();
+        _learningCharaSelect.OffWindow();
         isOpenCharaSelectWindow = false;
     }
 
     public void OpenCharaSelect()
     {
-        _treasureCharaSelect.OnWindow();
+        _learningCharaSelect.OnWindow();
         isOpenCharaSelectWindow = true;
     }
 

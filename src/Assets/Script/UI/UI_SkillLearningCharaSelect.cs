@@ -6,7 +6,7 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
 {
     GameObject _skillLearningBaseObject;
 
-    UI_SkillLearning _ui_Treasure;
+    UI_SkillLearning _ui_SkillLearning;
 
     UIButton _turnButton;
 
@@ -16,9 +16,9 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
 
     Coroutine _coroutine;
 
-    public UI_LearningCharacterSelectWindow(GameObject window, GameObject baseObject, UIButton button, UI_SkillLearning Treasure, UILabel label) : base(window)
+    public UI_LearningCharacterSelectWindow(GameObject window, GameObject baseObject, UIButton button, UI_SkillLearning skillLearning, UILabel label) : base(window)
     {
-        _ui_Treasure = Treasure;
+        _ui_SkillLearning = skillLearning;
         _turnButton = button;
         _turnButton.onClick.Clear();
 
@@ -41,15 +41,15 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
     {
         base.CharaButtonPush(charaID);
 
-        if (SaveLoad.MaterialData.GetSkillBock(_ui_Treasure.GetKeyIndex()) <= 0)
+        if (SaveLoad.MaterialData.GetSkillBock(_ui_SkillLearning.GetKeyIndex()) <= 0)
         {
             SoundManager.main.Play(SoundManager.SOUND_TYPE.Buzzer);
             return;
         }
 
         string text = string.Empty;
-        string textb = string.Empty;
-        int skillTreasureId = _ui_Treasure.GetKeyIndex() + 1;
+        string buttonText = string.Empty;
+        int skillTreasureId = _ui_SkillLearning.GetKeyIndex() + 1;
         SkillFixingBase skillData = SkillStatusFixingManager.getInstance().
             getSkillData((SkillStatusFixingManager.CHARA_KIND)charaID);
         text += skillData.player_name;
@@ -58,29 +58,29 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
 
         bool isNewSkill = false;
 
-        int itemGetater = SaveLoad.GetSkillAwakeningPar(charaID, _ui_Treasure.GetKeyIndex() + 1);
-        if (SaveLoad.get_skill_Level(charaID, _ui_Treasure.GetKeyIndex() + 1) <= 0)
+        int awakeningPar = SaveLoad.GetSkillAwakeningPar(charaID, _ui_SkillLearning.GetKeyIndex() + 1);
+        if (SaveLoad.get_skill_Level(charaID, _ui_SkillLearning.GetKeyIndex() + 1) <= 0)
         {
             SoundManager.main.Play(SoundManager.SOUND_TYPE.congratulations);
             text += "が" + skillName + "を習得!";
-            textb = "習得";
+            buttonText = "習得";
             isNewSkill = true;
         }
 
-        int val = TreasureBoxManager.GetInstance().SettingGiveBockTreasure((SkillStatusFixingManager.CHARA_KIND)charaID, _ui_Treasure.GetKeyIndex());
+        int val = TreasureBoxManager.GetInstance().SettingGiveBockTreasure((SkillStatusFixingManager.CHARA_KIND)charaID, _ui_SkillLearning.GetKeyIndex());
 
         if (!isNewSkill)
         {
-            if (val + itemGetater >= 100)
+            if (val + awakeningPar >= 100)
             {
                 text += "の" + skillName + "を覚醒!";
-                textb = "覚醒";
+                buttonText = "覚醒";
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.congratulations);
             }
             else
             {
                 text += "の" + skillName + "の覚醒率が" + val + "%UP！";
-                textb = val + "%UP！";
+                buttonText = val + "%UP！";
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.lvUp);
             }
         }
@@ -90,7 +90,7 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
 
         _learningLabel.text = _learningLabel.text.Insert(0, text);
 
-        SkillLearning(charaID, textb);
+        SkillLearning(charaID, buttonText);
 
         _coroutine = _mono.StartCoroutine(IconMoveCoroutine());
 
@@ -106,10 +106,10 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
 
     void UpdateDisplays()
     {
-        int keyIndex = _ui_Treasure.GetKeyIndex();
+        int keyIndex = _ui_SkillLearning.GetKeyIndex();
         string titleName = TreasureBoxDataBase.SKILL_BOCK_NAMES[keyIndex];
         int skillBockNum = (int)SaveLoad.MaterialData.GetSkillBock(keyIndex);
-        _ui_Treasure.SetTitleLabel(titleName + " " + skillBockNum + "個\nどのキャラのスキルを覚える？");
+        _ui_SkillLearning.SetTitleLabel(titleName + " " + skillBockNum + "個\nどのキャラのスキルを覚える？");
         UpdateCharaWindow();
     }
 
@@ -132,40 +132,40 @@ public class UI_LearningCharacterSelectWindow : PlayerSelectUIBase
     {
         base.OffWindow();
 
-        _ui_Treasure.OpenKeySelect();
+        _ui_SkillLearning.OpenKeySelect();
 
         _skillLearningBaseObject.SetActive(false);
     }
 
     protected override string SettingStatusText(int charaId)
     {
-        if (_ui_Treasure == null)
+        if (_ui_SkillLearning == null)
         {
             return string.Empty;
         }
 
-        if (SaveLoad.get_skill_Level(charaId, _ui_Treasure.GetKeyIndex() + 1) <= 0)
+        if (SaveLoad.get_skill_Level(charaId, _ui_SkillLearning.GetKeyIndex() + 1) <= 0)
         {
             return "未修得";
         }
         else
         {
-            int awakeningLv = SaveLoad.GetSkillAwakening(charaId, _ui_Treasure.GetKeyIndex() + 1);
-            int awakeningPar = SaveLoad.GetSkillAwakeningPar(charaId, _ui_Treasure.GetKeyIndex() + 1);
+            int awakeningLv = SaveLoad.GetSkillAwakening(charaId, _ui_SkillLearning.GetKeyIndex() + 1);
+            int awakeningPar = SaveLoad.GetSkillAwakeningPar(charaId, _ui_SkillLearning.GetKeyIndex() + 1);
             return "覚醒Lv" + awakeningLv + " " + awakeningPar + "%";
         }
     }
 
     protected override void SettingActionMark(int index)
     {
-        if (_ui_Treasure == null)
+        if (_ui_SkillLearning == null)
         {
             return;
         }
 
-        if (SaveLoad.MaterialData.GetSkillBock(_ui_Treasure.GetKeyIndex()) >= 1)
+        if (SaveLoad.MaterialData.GetSkillBock(_ui_SkillLearning.GetKeyIndex()) >= 1)
         {
-            if (SaveLoad.get_skill_Level(index, _ui_Treasure.GetKeyIndex() + 1) <= 0)
+            if (SaveLoad.get_skill_Level(index, _ui_SkillLearning.GetKeyIndex() + 1) <= 0)
             {
                 charaButtonIconList[index].objs[0].gameObject.SetActive(true);
             }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UI_SkillLearningLevelSelect
 {
-    UI_SkillLearning _ui_Treasure;
+    UI_SkillLearning _ui_SkillLearning;
 
     List<ViewLabels> _keyWindowList;
 
@@ -11,9 +11,9 @@ public class UI_SkillLearningLevelSelect
 
     int _selectKeyIndex;
 
-    public UI_SkillLearningLevelSelect(UI_SkillLearning treasure, ViewLabels keyButtonOriginal, GameObject window)
+    public UI_SkillLearningLevelSelect(UI_SkillLearning skillLearning, ViewLabels keyButtonOriginal, GameObject window)
     {
-        _ui_Treasure = treasure;
+        _ui_SkillLearning = skillLearning;
 
         _keyWindow = window;
 
@@ -38,8 +38,8 @@ public class UI_SkillLearningLevelSelect
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
                 _selectKeyIndex = int.Parse(button.name);
                 OffKeySelect();
-                _ui_Treasure.SetKeyIndex(_selectKeyIndex);
-                _ui_Treasure.OpenCharaSelect();
+                _ui_SkillLearning.SetKeyIndex(_selectKeyIndex);
+                _ui_SkillLearning.OpenCharaSelect();
             }));
 
             keyButton.objs[0].gameObject.SetActive(false);
@@ -53,7 +53,7 @@ public class UI_SkillLearningLevelSelect
     public void OnKeySelect()
     {
         _keyWindow.gameObject.SetActive(true);
-        _ui_Treasure.SetTitleLabel("どのスキル書を使う？");
+        _ui_SkillLearning.SetTitleLabel("どのスキル書を使う？");
     }
 
     public int GetSelectKeyIndex()

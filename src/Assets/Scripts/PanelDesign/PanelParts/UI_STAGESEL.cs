@@ -307,7 +307,7 @@ public class UI_STAGESEL : UIBase {
 			obj.gameObject.SetActive (false); 
 		}
 
-		Color EnableColor = new Color (0.3f, 0.3f, 0.3f);
+		Color DisableColor = new Color (0.3f, 0.3f, 0.3f);
 
 		for (int i = 0; i < stageIdList.Count; i++) {
 			ViewLabels obj = _stageViewList [i]; 
@@ -388,9 +388,9 @@ public class UI_STAGESEL : UIBase {
 
 				obj.buttons [0].onClick.Add (new EventDelegate (()=>{
 
-					int tmpid = int.Parse(buttonObj.name);
+					int index = int.Parse(buttonObj.name);
 
-					StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[tmpid]); 
+					StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[index]); 
 
 					if(_selectStageType == STAGE_SELECT_TYPE.RANDOM)
 					{
@@ -445,9 +445,9 @@ public class UI_STAGESEL : UIBase {
 
 						obj.buttons [1].onClick.Add (new EventDelegate (()=>{
 
-							int tmpid = int.Parse(buttonObj.name);
+							int index = int.Parse(buttonObj.name);
 
-							StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[tmpid]); 
+							StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[index]); 
 
 							nowSelectStageId = stagedata.stageId; 
 
@@ -482,7 +482,7 @@ public class UI_STAGESEL : UIBase {
 
 							status.gameObject.SetActive (false);
 						} else {
-							uis.color = EnableColor; 
+							uis.color = DisableColor; 
 
 							obj.buttons [1].enabled  = false;
 							buttonLabel.text = string.Empty;
@@ -490,7 +490,7 @@ public class UI_STAGESEL : UIBase {
 
 
 					} else {
-						uis.color = EnableColor; 
+						uis.color = DisableColor; 
 						buttonLabel.text = string.Empty; 
 
 						status.gameObject.SetActive (false);
@@ -558,11 +558,11 @@ public class UI_STAGESEL : UIBase {
                 int itemnum = 0;
                 int completenum = 0;
 
-                foreach (var obj2 in data.dropData.TreasureDataList)
+                foreach (var treasure in data.dropData.TreasureDataList)
                 {
-                    if (obj2.itemKind == TreasureBoxDataBase.ITEM_KIND.ITEM_SPECIAL)
+                    if (treasure.itemKind == TreasureBoxDataBase.ITEM_KIND.ITEM_SPECIAL)
                     {
-                        var status = SaveLoad.MySystemData.GetSpecialItemToId(obj2.itemId);
+                        var status = SaveLoad.MySystemData.GetSpecialItemToId(treasure.itemId);
 
                         if (status != null && status.itemLevel >= 1)
                         {
