@@ -13,7 +13,7 @@ public class HomeDropMaster : CsvLoadBase {
 	public void Loadig(){
 		
 		dropData = new List<DropData>();
-		StartLoadCard(dropData,"privateHome_master");
+		StartLoadDrop(dropData,"privateHome_master");
 			
 	}
 	
@@ -22,7 +22,7 @@ public class HomeDropMaster : CsvLoadBase {
 	}
 	
 	
-	private void StartLoadCard(List<DropData> dropList,string fileName){
+	private void StartLoadDrop(List<DropData> dropList,string fileName){
 		
 		TextAsset asset = Resources.Load(string.Format("Master/{0}", fileName)) as TextAsset;
 		ArrayList rows = Library.ConvertCSV(asset.ToString());

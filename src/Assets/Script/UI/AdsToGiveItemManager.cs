@@ -56,12 +56,12 @@ public class AdsToGiveItemManager : MonoBehaviour {
 			tolk = "オーブが" + 10 + "こもらえたよ！";
 			break;
 		case 2: // 30000G
-			long dataTmp = 30000;
-			dataTmp = SaveLoad.MaterialData.CalculationAddGold(dataTmp,100,false);
-			SaveLoad.MaterialData.addGold(dataTmp);
+			long gold = 30000;
+			gold = SaveLoad.MaterialData.CalculationAddGold(gold,100,false);
+			SaveLoad.MaterialData.addGold(gold);
 			// ゴールドのアニメーション
-			ItemManager.getInstance().createItem(Vector3.zero,(int)dataTmp,ItemMove.ITEM_TYPE.GOLD,false);
-			tolk = "ゴールドが" + dataTmp + "Gもらえたよ！";
+			ItemManager.getInstance().createItem(Vector3.zero,(int)gold,ItemMove.ITEM_TYPE.GOLD,false);
+			tolk = "ゴールドが" + gold + "Gもらえたよ！";
 			break;
 		}
 		SaveLoad.MaterialData.SetMovieShowTime();

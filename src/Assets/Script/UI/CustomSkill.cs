@@ -72,11 +72,11 @@ public class CustomSkill
             obj.buttons[(int)BUTTON.LEVEL_UP].name = "" + i;
             //押されたとき
             {
-                UIButton b = obj.buttons[(int)BUTTON.LEVEL_UP];
-                b.onClick.Clear();
-                b.onClick.Add(new EventDelegate(() =>
+                UIButton button = obj.buttons[(int)BUTTON.LEVEL_UP];
+                button.onClick.Clear();
+                button.onClick.Add(new EventDelegate(() =>
                 {
-                    nowSelectSkill = int.Parse(b.name);
+                    nowSelectSkill = int.Parse(button.name);
                     //スキルLv上げる
 
                     int nextMoney = SaveLoad.getSkillLevelUpMoney(nowSelectCharaId, nowSelectSkill);
@@ -111,19 +111,19 @@ public class CustomSkill
             obj.buttons[(int)BUTTON.DETAIL].name = "" + i;
             //押されたとき
             {
-                UIButton b = obj.buttons[(int)BUTTON.DETAIL];
-                b.onClick.Clear();
-                b.onClick.Add(new EventDelegate(() =>
+                UIButton button = obj.buttons[(int)BUTTON.DETAIL];
+                button.onClick.Clear();
+                button.onClick.Add(new EventDelegate(() =>
                 {
-                    nowSelectSkill = int.Parse(b.name);
+                    nowSelectSkill = int.Parse(button.name);
 
                     //詳細画面開きます
-                    ViewLabels Obj = GameObject.Instantiate(_skillDetailObject);
-                    Obj.gameObject.SetActive(true);
+                    ViewLabels detail = GameObject.Instantiate(_skillDetailObject);
+                    detail.gameObject.SetActive(true);
 
                     SkillFixingBase.SkillData data = _skillDataBase.GetSkillData(nowSelectSkill);
                     //:親クラスからデータを持ってくる。
-                    Obj.labels[(int)SKILL_DETAIL.MSG].text = data.skill_details;
+                    detail.labels[(int)SKILL_DETAIL.MSG].text = data.skill_details;
                     SkillStatusFixingManager.CHARA_KIND charaKind = (SkillStatusFixingManager.CHARA_KIND)nowSelectCharaId;
                     int nowDamage = SaveLoad.GetSkillUIDamage(nowSelectSkill, charaKind);
                     int SkillLevelPower = SaveLoad.GetSkillLevelPower(data.skillPower, charaKind);
@@ -131,7 +131,7 @@ public class CustomSkill
                     int AttakPlayerPower = (int)(data.skillPower * SaveLoad.GetPlayerAttakPar(charaKind));
                     int otherPower = nowDamage - data.skillPower - SkillLevelPower - AwakeningPower - AttakPlayerPower;
                     //:親クラスからデータを持ってくる。
-                    Obj.labels[(int)SKILL_DETAIL.ATTACK].text
+                    detail.labels[(int)SKILL_DETAIL.ATTACK].text
                             = "" + data.skillPower +
                             "\n+" + SkillLevelPower +
                             "\n+" + AwakeningPower +
@@ -139,7 +139,7 @@ public class CustomSkill
                             "\n+" + otherPower +
                             "\n\n" + nowDamage;
                     //:親クラスからデータを持ってくる。
-                    Obj.labels[(int)SKILL_DETAIL.AREA].text = "[0000ff]同時攻撃数:[-][000000]" + data.skill_Area + "体";
+                    detail.labels[(int)SKILL_DETAIL.AREA].text = "[0000ff]同時攻撃数:[-][000000]" + data.skill_Area + "体";
 
 
 
@@ -150,8 +150,8 @@ public class CustomSkill
                     //まだ覚えていない
                     if (1 > skillAwakening)
                     {
-                        Obj.labels[(int)SKILL_DETAIL.AwakeiningName].text = "[ffff33]覚醒スキル　[ffffff]?????";
-                        Obj.labels[(int)SKILL_DETAIL.AwakeiningDMsg].text = "?????????";
+                        detail.labels[(int)SKILL_DETAIL.AwakeiningName].text = "[ffff33]覚醒スキル　[ffffff]?????";
+                        detail.labels[(int)SKILL_DETAIL.AwakeiningDMsg].text = "?????????";
                     }
                     else
                     {
@@ -166,17 +166,17 @@ public class CustomSkill
                         SkillFixingBase.Awakening_Skill awakingData = data.skill_Awakening;
 
                         //:親クラスからデータを持ってくる。
-                        Obj.labels[(int)SKILL_DETAIL.AwakeiningName].text
+                        detail.labels[(int)SKILL_DETAIL.AwakeiningName].text
                                 = "[ffff33]覚醒スキル　" + "[" + color + "]"
                                 + SkillFixingBase.AWAKENING_SKILL_NAME[(int)awakingData.kind] + " Lv " + skillAwakening + " / " + 10;
                         //:親クラスからデータを持ってくる。
-                        Obj.labels[(int)SKILL_DETAIL.AwakeiningDMsg].text
+                        detail.labels[(int)SKILL_DETAIL.AwakeiningDMsg].text
                                 = SkillFixingBase.AWAKENING_SKILL_DETAIL[(int)awakingData.kind];
                     }
                     //:親クラスから持ってくる。
                     DialogBase dialog = DialogManager.GetInstance().createDialog(null, _skillDataBase.getSkillName(nowSelectSkill), "", DialogBase.DIALOG_TYPE.OK, DialogBase.SCREEN_SIZE.S);
                     //いくつかの情報を入れて
-                    dialog.setObjct(Obj.gameObject);
+                    dialog.setObjct(detail.gameObject);
                     //大きさを決める
                     dialog.SetScreenSize(DialogBase.SCREEN_SIZE.M);
                 }));

@@ -54,18 +54,18 @@ public class SelectCharaIcon
         for (int i = 0; i < SaveLoad.MAX_PARTY_NUM; i++)
         {
             //複製物を作りつつ情報を記憶
-            ViewLabels obj = GameObject.Instantiate(CharaIconOriginal);
+            ViewLabels icon = GameObject.Instantiate(CharaIconOriginal);
             //名前記憶
-            obj.buttons[0].name = "" + i;
+            icon.buttons[0].name = "" + i;
             //押されたとき
-            UIButton b = obj.buttons[0];
-            b.onClick.Clear();
-            b.onClick.Add(new EventDelegate(() =>
+            UIButton button = icon.buttons[0];
+            button.onClick.Clear();
+            button.onClick.Add(new EventDelegate(() =>
             {
                 //全部オフにして
                 OffAllCharaIcon();
                 //今押したやつだけオン
-                int index = int.Parse(b.name);
+                int index = int.Parse(button.name);
                 charaIconList[index].sprites[0].gameObject.SetActive(true);
 
                 //キャラ選択シーン強化で使いたいため
@@ -78,14 +78,14 @@ public class SelectCharaIcon
                 //効果音出します
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.select, false);
             }));
-            obj.transform.parent = charaIconScroll.transform;
-            obj.transform.localPosition = new Vector3(i * 200, 50, 1);
-            obj.transform.localScale = new Vector3(1, 1, 1);
+            icon.transform.parent = charaIconScroll.transform;
+            icon.transform.localPosition = new Vector3(i * 200, 50, 1);
+            icon.transform.localScale = new Vector3(1, 1, 1);
 
             //初期状態オフ
-            obj.sprites[0].gameObject.SetActive(false);
+            icon.sprites[0].gameObject.SetActive(false);
             //リストに追加。
-            charaIconList.Add(obj);
+            charaIconList.Add(icon);
         }
 
         charaIconScroll.ResetPosition();

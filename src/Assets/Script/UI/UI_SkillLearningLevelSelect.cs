@@ -70,20 +70,20 @@ public class UI_SkillLearningLevelSelect
     {
         for (int i = 0; i < _keyWindowList.Count; i++)
         {
-            ViewLabels l = _keyWindowList[i];
+            ViewLabels keyButton = _keyWindowList[i];
             int getSkillBockNum = (int)SaveLoad.MaterialData.GetSkillBock(i);
-            l.labels[1].text = getSkillBockNum + "こ";
-            UISprite sprite = l.buttons[0].GetComponent<UISprite>();
+            keyButton.labels[1].text = getSkillBockNum + "こ";
+            UISprite sprite = keyButton.buttons[0].GetComponent<UISprite>();
             if (getSkillBockNum >= 1)
             {
-                l.objs[0].gameObject.SetActive(true);
-                l.buttons[0].enabled = true;
+                keyButton.objs[0].gameObject.SetActive(true);
+                keyButton.buttons[0].enabled = true;
                 sprite.color = new Color(1f, 1f, 1f);
             }
             else
             {
-                l.objs[0].gameObject.SetActive(false);
-                l.buttons[0].enabled = false;
+                keyButton.objs[0].gameObject.SetActive(false);
+                keyButton.buttons[0].enabled = false;
                 sprite.color = new Color(0.6f, 0.6f, 0.6f);
             }
         }

@@ -77,14 +77,14 @@ public class UI_TOPSTAGE_SEL : UIBase {
        
         commentaryWindow.OnTouchEvent += () =>
         {
-            int ram = Random.Range(0, randomText.Length);
-            commentaryWindow.SettingCommentary(randomTitle[ram], randomText[ram]);
+            int messageNum = Random.Range(0, randomText.Length);
+            commentaryWindow.SettingCommentary(randomTitle[messageNum], randomText[messageNum]);
         };
 
         commentaryWindow.OnTimeEvent += () =>
         {
-            int ram = Random.Range(0, randomText.Length);
-            commentaryWindow.SettingCommentary(randomTitle[ram], randomText[ram]);
+            int messageNum = Random.Range(0, randomText.Length);
+            commentaryWindow.SettingCommentary(randomTitle[messageNum], randomText[messageNum]);
         };
    
         main = this; 
@@ -92,10 +92,10 @@ public class UI_TOPSTAGE_SEL : UIBase {
 
 
 		for (int i = 0; i < HelpButtons.Count; i++) {
-			UIButton obj = HelpButtons[i]; 
-			obj.name = string.Empty + i; 
-			obj.onClick.Clear (); 
-			obj.onClick.Add (new EventDelegate (() => {
+			UIButton helpButton = HelpButtons[i]; 
+			helpButton.name = string.Empty + i; 
+			helpButton.onClick.Clear (); 
+			helpButton.onClick.Add (new EventDelegate (() => {
 
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.select, false, 1f, 0.8f);
 
@@ -103,7 +103,7 @@ public class UI_TOPSTAGE_SEL : UIBase {
 				string title = string.Empty;
                 DialogBase.SCREEN_SIZE screenSize = DialogBase.SCREEN_SIZE.S; 
 
-				switch(int.Parse(obj.name))
+				switch(int.Parse(helpButton.name))
 				{
 					case 0:
 
