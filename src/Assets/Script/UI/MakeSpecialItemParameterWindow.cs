@@ -77,18 +77,18 @@ public class MakeSpecialItemParameterWindow
 
     public static void MemoryBeforeItemData()
     {
-        var main = GameManager.getInstance().specialItemDataBase;
+        var specialItemDataBase = GameManager.getInstance().specialItemDataBase;
         _memoryData = new MemoryDatas();
 
-        _memoryData.MemoryAllPower = main.GetAllAddPower();
-        _memoryData.MemoryAllHP = main.GetAllAddHP();
-        _memoryData.MemoryAllAddDamage = main.GetAllAddDamage();
+        _memoryData.MemoryAllPower = specialItemDataBase.GetAllAddPower();
+        _memoryData.MemoryAllHP = specialItemDataBase.GetAllAddHP();
+        _memoryData.MemoryAllAddDamage = specialItemDataBase.GetAllAddDamage();
 
         for (int i = 0; i < 7; ++i)
         {
-            _memoryData.MemoryPower[i] = main.GetAddPower(i);
-            _memoryData.MemoryHP[i] = main.GetAddHp(i);
-            _memoryData.MemoryAddDamage[i] = main.GetAddDamage(i);
+            _memoryData.MemoryPower[i] = specialItemDataBase.GetAddPower(i);
+            _memoryData.MemoryHP[i] = specialItemDataBase.GetAddHp(i);
+            _memoryData.MemoryAddDamage[i] = specialItemDataBase.GetAddDamage(i);
         }
 
         _memoryData.skillDatas = new List<MemoryDatas.SkillDatas>();
@@ -96,34 +96,34 @@ public class MakeSpecialItemParameterWindow
 
     public static bool IsDifferenceSpecialItem()
     {
-        var main = GameManager.getInstance().specialItemDataBase;
+        var specialItemDataBase = GameManager.getInstance().specialItemDataBase;
 
-        if (main.GetAllAddPower() != _memoryData.MemoryAllPower)
+        if (specialItemDataBase.GetAllAddPower() != _memoryData.MemoryAllPower)
         {
             return true;
         }
 
-        if (main.GetAllAddHP() != _memoryData.MemoryAllHP)
+        if (specialItemDataBase.GetAllAddHP() != _memoryData.MemoryAllHP)
         {
             return true;
         }
 
-        if (main.GetAllAddDamage() != _memoryData.MemoryAllAddDamage)
+        if (specialItemDataBase.GetAllAddDamage() != _memoryData.MemoryAllAddDamage)
         {
             return true;
         }
 
-        for (int i = 0; i < main.GetAddPower().Length; ++i)
+        for (int i = 0; i < specialItemDataBase.GetAddPower().Length; ++i)
         {
-            if (main.GetAddPower()[i] != _memoryData.MemoryPower[i])
+            if (specialItemDataBase.GetAddPower()[i] != _memoryData.MemoryPower[i])
             {
                 return true;
             }
         }
 
-        for (int i = 0; i < main.GetAddHp().Length; ++i)
+        for (int i = 0; i < specialItemDataBase.GetAddHp().Length; ++i)
         {
-            if (main.GetAddHp()[i] != _memoryData.MemoryHP[i])
+            if (specialItemDataBase.GetAddHp()[i] != _memoryData.MemoryHP[i])
             {
                 return true;
             }
@@ -150,21 +150,21 @@ public class MakeSpecialItemParameterWindow
 
     public static string MakeDifferenceItemPowerUpMsg()
     {
-        var main = GameManager.getInstance().specialItemDataBase;
+        var specialItemDataBase = GameManager.getInstance().specialItemDataBase;
 
         var AddPowers = new float[7];
         for (int i = 0; i < AddPowers.Length; ++i)
         {
-            AddPowers[i] = main.GetAddPower(i) - _memoryData.MemoryPower[i];
+            AddPowers[i] = specialItemDataBase.GetAddPower(i) - _memoryData.MemoryPower[i];
         }
 
         var AddHPs = new float[7];
         for (int i = 0; i < AddHPs.Length; ++i)
         {
-            AddHPs[i] = main.GetAddHp(i) - _memoryData.MemoryHP[i];
+            AddHPs[i] = specialItemDataBase.GetAddHp(i) - _memoryData.MemoryHP[i];
         }
 
-        return MakePowerUpText(main.GetAllAddPower() - _memoryData.MemoryAllPower, main.GetAllAddHP() - _memoryData.MemoryAllHP, main.GetAllAddDamage() - _memoryData.MemoryAllAddDamage, false, AddPowers, AddHPs);
+        return MakePowerUpText(specialItemDataBase.GetAllAddPower() - _memoryData.MemoryAllPower, specialItemDataBase.GetAllAddHP() - _memoryData.MemoryAllHP, specialItemDataBase.GetAllAddDamage() - _memoryData.MemoryAllAddDamage, false, AddPowers, AddHPs);
     }
 
     private static string MakeCharacterNameMsg(int kind)
@@ -201,8 +201,6 @@ public class MakeSpecialItemParameterWindow
 
     private static string CreateAllMemberParameterMsg(MakeSpecialItemParameterWindow.Parameter param, float[] valList, float baseParam)
     {
-        var main = GameManager.getInstance().specialItemDataBase;
-
         var place = string.Empty;
 
         if (valList == null)
