@@ -435,11 +435,11 @@ public class UI_STAGESEL : UIBase {
 
 					obj.buttons [1].onClick.Clear(); 
 
-					UISprite uis = obj.buttons [1].GetComponent<UISprite> (); 
+					UISprite resetSprite = obj.buttons [1].GetComponent<UISprite> (); 
 
 					if (_stageDataSaveLoad.GetStageLevel (stageIdList [i]) >= 2) {
 						
-						uis.color =new Color (1, 1, 1); 
+						resetSprite.color =new Color (1, 1, 1); 
 
 						obj.buttons [1].enabled = true;
 
@@ -482,7 +482,7 @@ public class UI_STAGESEL : UIBase {
 
 							status.gameObject.SetActive (false);
 						} else {
-							uis.color = DisableColor; 
+							resetSprite.color = DisableColor; 
 
 							obj.buttons [1].enabled  = false;
 							buttonLabel.text = string.Empty;
@@ -490,7 +490,7 @@ public class UI_STAGESEL : UIBase {
 
 
 					} else {
-						uis.color = DisableColor; 
+						resetSprite.color = DisableColor; 
 						buttonLabel.text = string.Empty; 
 
 						status.gameObject.SetActive (false);
