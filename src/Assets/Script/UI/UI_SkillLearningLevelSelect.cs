@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UI_SkillLearningLevelSelect
 {
-    UI_SkillLearning _ui_Treasure;
+    UI_SkillLearning _ui_SkillLearning;
 
     List<ViewLabels> _keyWindowList;
 
@@ -11,9 +11,9 @@ public class UI_SkillLearningLevelSelect
 
     int _selectKeyIndex;
 
-    public UI_SkillLearningLevelSelect(UI_SkillLearning treasure, ViewLabels keyButtonOriginal, GameObject window)
+    public UI_SkillLearningLevelSelect(UI_SkillLearning skillLearning, ViewLabels keyButtonOriginal, GameObject window)
     {
-        _ui_Treasure = treasure;
+        _ui_SkillLearning = skillLearning;
 
         _keyWindow = window;
 
@@ -21,7 +21,7 @@ public class UI_SkillLearningLevelSelect
 
         for (int i = 0; i < 5; i++)
         {
-            ViewLabels keyButton = Object.Instantiate(keyButtonOriginal) as ViewLabels;
+            ViewLabels keyButton = Object.Instantiate(keyButtonOriginal);
             keyButton.transform.parent = _keyWindow.transform;
             keyButton.transform.localPosition = new Vector3(-240 + 240 * (i % 3),
                 140 - i / 3 * 240, 0);
@@ -37,10 +37,9 @@ public class UI_SkillLearningLevelSelect
             {
                 SoundManager.main.Play(SoundManager.SOUND_TYPE.select);
                 _selectKeyIndex = int.Parse(button.name);
-                int getSkillBockNum = (int)SaveLoad.MaterialData.GetSkillBock(_selectKeyIndex);
                 OffKeySelect();
-                _ui_Treasure.SetKeyIndex(_selectKeyIndex);
-                _ui_Treasure.OpenCharaSelect();
+                _ui_SkillLearning.SetKeyIndex(_selectKeyIndex);
+                _ui_SkillLearning.OpenCharaSelect();
             }));
 
             keyButton.objs[0].gameObject.SetActive(false);
@@ -54,7 +53,7 @@ public class UI_SkillLearningLevelSelect
     public void OnKeySelect()
     {
         _keyWindow.gameObject.SetActive(true);
-        _ui_Treasure.SetTitleLabel("どのスキル書を使う？");
+        _ui_SkillLearning.SetTitleLabel("どのスキル書を使う？");
     }
 
     public int GetSelectKeyIndex()
@@ -71,21 +70,20 @@ public class UI_SkillLearningLevelSelect
     {
         for (int i = 0; i < _keyWindowList.Count; i++)
         {
-            ViewLabels l = _keyWindowList[i];
+            ViewLabels keyButton = _keyWindowList[i];
             int getSkillBockNum = (int)SaveLoad.MaterialData.GetSkillBock(i);
-            l.labels[1].text = getSkillBockNum + "こ";
-            UIButton baseButton = l.buttons[0];
-            UISprite sprite = l.buttons[0].GetComponent<UISprite>();
+            keyButton.labels[1].text = getSkillBockNum + "こ";
+            UISprite sprite = keyButton.buttons[0].GetComponent<UISprite>();
             if (getSkillBockNum >= 1)
             {
-                l.objs[0].gameObject.SetActive(true);
-                l.buttons[0].enabled = true;
+                keyButton.objs[0].gameObject.SetActive(true);
+                keyButton.buttons[0].enabled = true;
                 sprite.color = new Color(1f, 1f, 1f);
             }
             else
             {
-                l.objs[0].gameObject.SetActive(false);
-                l.buttons[0].enabled = false;
+                keyButton.objs[0].gameObject.SetActive(false);
+                keyButton.buttons[0].enabled = false;
                 sprite.color = new Color(0.6f, 0.6f, 0.6f);
             }
         }

@@ -211,7 +211,7 @@ public class UI_STAGESEL : UIBase {
 	{
 		if (_stageViewList.Count == 0) {
 			for (int i = 0; i < 10; i++) {
-				ViewLabels obj = ((ViewLabels)GameObject.Instantiate (StageOriginal)).GetComponent<ViewLabels>(); 
+				ViewLabels obj = GameObject.Instantiate (StageOriginal); 
 				obj.transform.parent = StageScroll.transform; 
 				obj.transform.localPosition = new Vector3 (-325, i * -160, 0); 
 				obj.transform.localScale = new Vector3 (1, 1, 1); 
@@ -307,7 +307,7 @@ public class UI_STAGESEL : UIBase {
 			obj.gameObject.SetActive (false); 
 		}
 
-		Color EnableColor = new Color (0.3f, 0.3f, 0.3f);
+		Color DisableColor = new Color (0.3f, 0.3f, 0.3f);
 
 		for (int i = 0; i < stageIdList.Count; i++) {
 			ViewLabels obj = _stageViewList [i]; 
@@ -388,9 +388,9 @@ public class UI_STAGESEL : UIBase {
 
 				obj.buttons [0].onClick.Add (new EventDelegate (()=>{
 
-					int tmpid = int.Parse(buttonObj.name);
+					int index = int.Parse(buttonObj.name);
 
-					StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[tmpid]); 
+					StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[index]); 
 
 					if(_selectStageType == STAGE_SELECT_TYPE.RANDOM)
 					{
@@ -435,19 +435,19 @@ public class UI_STAGESEL : UIBase {
 
 					obj.buttons [1].onClick.Clear(); 
 
-					UISprite uis = obj.buttons [1].GetComponent<UISprite> (); 
+					UISprite resetSprite = obj.buttons [1].GetComponent<UISprite> (); 
 
 					if (_stageDataSaveLoad.GetStageLevel (stageIdList [i]) >= 2) {
 						
-						uis.color =new Color (1, 1, 1); 
+						resetSprite.color =new Color (1, 1, 1); 
 
 						obj.buttons [1].enabled = true;
 
 						obj.buttons [1].onClick.Add (new EventDelegate (()=>{
 
-							int tmpid = int.Parse(buttonObj.name);
+							int index = int.Parse(buttonObj.name);
 
-							StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[tmpid]); 
+							StageDataBase stagedata =StageDataBaseManager.getInstance().GetStage(stageIdList[index]); 
 
 							nowSelectStageId = stagedata.stageId; 
 
@@ -482,7 +482,7 @@ public class UI_STAGESEL : UIBase {
 
 							status.gameObject.SetActive (false);
 						} else {
-							uis.color = EnableColor; 
+							resetSprite.color = DisableColor; 
 
 							obj.buttons [1].enabled  = false;
 							buttonLabel.text = string.Empty;
@@ -490,7 +490,7 @@ public class UI_STAGESEL : UIBase {
 
 
 					} else {
-						uis.color = EnableColor; 
+						resetSprite.color = DisableColor; 
 						buttonLabel.text = string.Empty; 
 
 						status.gameObject.SetActive (false);
@@ -558,11 +558,11 @@ public class UI_STAGESEL : UIBase {
                 int itemnum = 0;
                 int completenum = 0;
 
-                foreach (var obj2 in data.dropData.TreasureDataList)
+                foreach (var treasure in data.dropData.TreasureDataList)
                 {
-                    if (obj2.itemKind == TreasureBoxDataBase.ITEM_KIND.ITEM_SPECIAL)
+                    if (treasure.itemKind == TreasureBoxDataBase.ITEM_KIND.ITEM_SPECIAL)
                     {
-                        var status = SaveLoad.MySystemData.GetSpecialItemToId(obj2.itemId);
+                        var status = SaveLoad.MySystemData.GetSpecialItemToId(treasure.itemId);
 
                         if (status != null && status.itemLevel >= 1)
                         {
@@ -665,7 +665,7 @@ public class UI_STAGESEL : UIBase {
             ShuffleOk = true;
         }else
         {
-            var timeSpan = SaveLoad.getRestTimeSpan(14);
+            var timeSpan = SaveLoad.getRestTimeSpan((int)SaveLoad.SAVE_LONG_KIND.KIND_LONG_RANDOM_STAGE_RESET);
 
             int min = 30 - timeSpan.Minutes - 1;
             int s = (60 - timeSpan.Seconds - 1);
