@@ -47,7 +47,7 @@ public static class SaveLoad
 	}
 
 	//時刻 (SaveSystemData.saveDataValLong の添字, DateTime の Ticks)
-	//12 と 14 は UI が数のまま getRestTimeSpan に渡すのでこの番号にする
+	//番号は保存データの添字なので変えない
 	public enum SAVE_LONG_KIND
 	{
 		KIND_LONG_STAGE_RESET = 0,
