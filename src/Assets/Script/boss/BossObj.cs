@@ -32,7 +32,7 @@ public class BossObj : MonoBehaviour
     void Start()
     {
         normalMoveOk = false;
-        targetObj = Instantiate(targetOriginal) as GameObject;
+        targetObj = Instantiate(targetOriginal);
         targetObj.transform.parent = transform;
         targetObj.gameObject.SetActive(false);
     }

@@ -26,7 +26,7 @@ public class EffectBom : EffectMain {
 		BaseObj.transform.localPosition = Vector3.zero;
 		int maxBom = Random.Range( 1, 3 );
 		for ( int i = 0; i < maxBom; i++ ) {
-			GameObject bom = Instantiate( BomSmale ) as GameObject;
+			GameObject bom = Instantiate( BomSmale );
 			bom.transform.parent = BaseObj.transform;
 			bom.transform.localPosition = new Vector3( Random.Range( -100, 100 ), Random.Range( -100, 100 ), -10 + Random.Range( -5, 5 ) );
 			SoundManager.main.Play( SoundManager.SOUND_TYPE.bomSmale );

@@ -26,13 +26,13 @@ public class Effect_BossDeadBom : EffectMain {
 		BaseObj.transform.localPosition = Vector3.zero;
 		int maxBom = 5;
 		for ( int i = 0; i < maxBom; i++ ) {
-			GameObject bom = Instantiate( BomSmale ) as GameObject;
+			GameObject bom = Instantiate( BomSmale );
 			bom.transform.parent = BaseObj.transform;
 			bom.transform.localPosition = new Vector3( Random.Range( -150, 150 ), Random.Range( -150, 150 ), -10 + Random.Range( -5, 5 ) );
 			SoundManager.main.Play( SoundManager.SOUND_TYPE.bomSmale );
 			yield return new WaitForSeconds( 0.5f );
 		}
-		GameObject bomBig = Instantiate( BossDeadBom ) as GameObject;
+		GameObject bomBig = Instantiate( BossDeadBom );
 		bomBig.transform.parent = BaseObj.transform;
 		bomBig.transform.localPosition = new Vector3( 0, 0, -10 + Random.Range( -5, 5 ) );
 		SoundManager.main.Play( SoundManager.SOUND_TYPE.bomBig );

@@ -27,7 +27,7 @@ public class Effect_Num : EffectMain
 
         for (int i = 0; i < MAX_NUMS; i++)
         {
-            tk2dSprite digit = Object.Instantiate(numOriginal) as tk2dSprite;
+            tk2dSprite digit = Object.Instantiate(numOriginal);
             digit.gameObject.SetActive(false);
             digit.transform.parent = transform;
 
